@@ -1,0 +1,15 @@
+using DeadMosquito.IosGoodies;
+using UnityEngine;
+
+public class ADDNUMBER : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

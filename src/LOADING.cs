@@ -1,0 +1,50 @@
+using System.Collections;
+using UnityEngine;
+
+public class LOADING : MonoBehaviour
+{
+	public TIMEAPP TIMEAPP;
+
+	public AnimationCurve CURVA;
+
+	public GameObject DER;
+
+	public GameObject IZQ;
+
+	private void OnEnable()
+	{
+		this.LOADING_M();
+	}
+
+	private void LOADING_M()
+	{
+		this.DER.transform.eulerAngles = new Vector3(0f, 0f, 0f);
+		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
+		base.StartCoroutine(this.ANIMAR());
+	}
+
+	private IEnumerator ANIMAR()
+	{
+		float num = 0f;
+		num = 0f;
+		while (num <= 1f)
+		{
+			num += 0.04f * this.TIMEAPP.multiplicador;
+			yield return new WaitForSeconds(0.01f);
+			this.DER.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(num) * -1f);
+		}
+		this.DER.transform.eulerAngles = new Vector3(0f, 0f, 0f);
+		yield return new WaitForSeconds(0.01f);
+		num = 0f;
+		while (num <= 1f)
+		{
+			num += 0.04f * this.TIMEAPP.multiplicador;
+			yield return new WaitForSeconds(0.01f);
+			this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(num));
+		}
+		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
+		yield return new WaitForSeconds(0.01f);
+		base.StartCoroutine(this.ANIMAR());
+		yield break;
+	}
+}
