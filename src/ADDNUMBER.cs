@@ -1,4 +1,3 @@
-using DeadMosquito.IosGoodies;
 using UnityEngine;
 
 public class ADDNUMBER : MonoBehaviour

@@ -4,9 +4,7 @@ using System.Text;
 using LitJson;
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 using CatlikeCoding.TextBox;
-using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class BONUS_XL : MonoBehaviour {
 

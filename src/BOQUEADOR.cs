@@ -1,6 +1,5 @@
 using UnityEngine;
 using CatlikeCoding.TextBox;
-using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class BOQUEADOR : MonoBehaviour {
 

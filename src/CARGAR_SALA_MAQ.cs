@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class CARGAR_SALA_MAQ : MonoBehaviour {
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
-using UnityEngine.Networking;
 using CatlikeCoding.TextBox;
 
 

@@ -15,8 +15,6 @@ using System.IO;
 using UnityEngine;
 using CatlikeCoding.TextBox;
 using CodeStage.AntiCheat.ObscuredTypes;
-using UnityEngine.Purchasing;
-using CompleteProject;
 public class HUB : MonoBehaviour {
 	public CARTEL_INGAME CARTEL_INGAME;
 	public Facebook_mio FACEBOOK_MIO;

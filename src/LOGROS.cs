@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using CatlikeCoding.TextBox;
 
 public class LOGROS : MonoBehaviour

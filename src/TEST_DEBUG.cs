@@ -1,6 +1,5 @@
 using CatlikeCoding.TextBox;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class TEST_DEBUG : MonoBehaviour
 {

@@ -1,0 +1,94 @@
+// The player's side of the host: taps, holds, drags and the back key as input frames, and what the screen shows.
+using System;
+using System.IO;
+using System.Linq;
+using CatlikeCoding.TextBox;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+
+public class Player
+{
+	readonly TextWriter output;
+	Vector3 pointer = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+
+	public Player(TextWriter output)
+	{
+		this.output = output;
+		Scene.Build();
+		Frames(1);
+	}
+
+	public void Run(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		string arg = w.Length > 1 ? w[1].Trim() : "";
+		switch (w[0])
+		{
+			case "tap": Press(arg, 0.05f); break;
+			case "hold": Press(arg, 1f); break;
+			case "drag": Drag(float.Parse(arg)); break;
+			case "back": Input.SetState(pointer, false, true); Frames(1); Input.SetState(pointer, false, false); Wait(0.5f); break;
+			case "wait": Wait(float.Parse(arg)); break;
+			case "show": Show(); break;
+			case "help":
+				output.WriteLine("tap NAME | hold NAME | drag DX | back | wait SECONDS | show | quit");
+				break;
+			default: output.WriteLine("unknown command: " + w[0] + " (help lists the commands)"); break;
+		}
+	}
+
+	// Press over the collider named NAME, keep it down for the given time, release and let half a second run.
+	public void Press(string name, float seconds)
+	{
+		Vector3? at = ScreenPoint(name);
+		if (at == null) { output.WriteLine("nothing named " + name + " can be touched now"); return; }
+		pointer = at.Value;
+		Input.SetState(pointer, true, false);
+		Frames(1);
+		Wait(seconds);
+		Input.SetState(pointer, false, false);
+		Wait(0.5f);
+	}
+
+	public void Drag(float dx)
+	{
+		Vector3 start = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		for (int i = 0; i <= 20; i++) { pointer = start + new Vector3(dx * i / 20, 0, 0); Input.SetState(pointer, true, false); Frames(1); }
+		Input.SetState(pointer, false, false);
+		Wait(0.5f);
+	}
+
+	public void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / Engine.FrameSeconds)); }
+
+	public static void Frames(int n) { for (int i = 0; i < n; i++) { Input.SetState(Input.mousePosition, Input.GetMouseButton(0), false); Engine.Frame(); } }
+
+	// The screen point of an active collider named NAME: 2D colliders through the hub camera, 3D ones through the lobby camera.
+	Vector3? ScreenPoint(string name)
+	{
+		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.name == name && g.activeInHierarchy))
+		{
+			BoxCollider2D b2 = go.GetComponent<BoxCollider2D>();
+			if (b2 != null && b2.enabled) return Project(Scene.Camera2D, go.transform.TransformPoint(b2.offset));
+			BoxCollider b3 = go.GetComponent<BoxCollider>();
+			if (b3 != null && b3.enabled) return Project(Scene.Camera3D, go.transform.TransformPoint(b3.center));
+		}
+		return null;
+	}
+
+	static Vector3 Project(Camera cam, Vector3 world)
+	{
+		Vector3 l = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
+		float aspect = (float)Screen.width / Screen.height;
+		float h = cam.orthographic ? cam.orthographicSize : l.z * (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2);
+		return new Vector3((l.x / (h * aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, 0);
+	}
+
+	public void Show()
+	{
+		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.activeInHierarchy))
+			foreach (TextBox t in go.GetComponents<TextBox>())
+				if (!string.IsNullOrEmpty(t.text)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
+		output.WriteLine("BALANCE " + ObscuredPrefs.GetLong("BALANCE").ToString("N0") + "  LEVEL " + ObscuredPrefs.GetInt("LEVEL"));
+	}
+}
