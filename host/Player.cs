@@ -15,7 +15,7 @@ public class Player
 	{
 		this.output = output;
 		Scene.Build();
-		Frames(1);
+		Wait(0);
 	}
 
 	public void Run(string line)
@@ -28,7 +28,7 @@ public class Player
 			case "tap": Press(arg, 0.05f); break;
 			case "hold": Press(arg, 1f); break;
 			case "drag": Drag(float.Parse(arg)); break;
-			case "back": Input.SetState(pointer, false, true); Frames(1); Input.SetState(pointer, false, false); Wait(0.5f); break;
+			case "back": Step(false, true); Wait(0.5f); break;
 			case "wait": Wait(float.Parse(arg)); break;
 			case "show": Show(); break;
 			case "help":
@@ -44,24 +44,21 @@ public class Player
 		Vector3? at = ScreenPoint(name);
 		if (at == null) { output.WriteLine("nothing named " + name + " can be touched now"); return; }
 		pointer = at.Value;
-		Input.SetState(pointer, true, false);
-		Frames(1);
-		Wait(seconds);
-		Input.SetState(pointer, false, false);
+		for (int i = Mathf.CeilToInt(seconds / Engine.FrameSeconds); i >= 0; i--) Step(true, false);
 		Wait(0.5f);
 	}
 
 	public void Drag(float dx)
 	{
 		Vector3 start = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-		for (int i = 0; i <= 20; i++) { pointer = start + new Vector3(dx * i / 20, 0, 0); Input.SetState(pointer, true, false); Frames(1); }
-		Input.SetState(pointer, false, false);
+		for (int i = 0; i <= 20; i++) { pointer = start + new Vector3(dx * i / 20, 0, 0); Step(true, false); }
 		Wait(0.5f);
 	}
 
-	public void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / Engine.FrameSeconds)); }
+	// Lets the game run with the finger up; the first frame after a press is the release.
+	public void Wait(float seconds) { for (int i = Mathf.CeilToInt(seconds / Engine.FrameSeconds); i > 0; i--) Step(false, false); }
 
-	public static void Frames(int n) { for (int i = 0; i < n; i++) { Input.SetState(Input.mousePosition, Input.GetMouseButton(0), false); Engine.Frame(); } }
+	void Step(bool held, bool back) { Input.SetState(pointer, held, back); Engine.Frame(); }
 
 	// The screen point of an active collider named NAME: 2D colliders through the hub camera, 3D ones through the lobby camera.
 	Vector3? ScreenPoint(string name)

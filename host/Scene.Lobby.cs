@@ -40,12 +40,13 @@ public static partial class Scene
 		torneo.TX_INFO = Texts("TX_INFO", torneo.transform, 5);
 		torneo.TX_START = Texts("TX_START", torneo.transform, 2);
 		torneo.TX_NEXT_TORNEO = Texts("TX_NEXT_TORNEO", torneo.transform, 6);
-		torneo.TX_POSITION = Texts("TX_POSITION", torneo.transform, 5);
-		torneo.TX_PRIZE = Texts("TX_PRIZE", torneo.transform, 5);
-		torneo.TX_NAME = Texts("TX_NAME", torneo.transform, 5);
-		torneo.TX_PUNTOS = Texts("TX_PUNTOS", torneo.transform, 5);
-		torneo.SR_AVATAR = Many("SR_AVATAR", torneo.transform, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
-		torneo.SR_MARCO = Many("SR_MARCO", torneo.transform, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
+		Transform tabla = Obj("TABLA", torneo.transform, 0, 0, 0, false).transform;
+		torneo.TX_POSITION = Texts("TX_POSITION", tabla, 5);
+		torneo.TX_PRIZE = Texts("TX_PRIZE", tabla, 5);
+		torneo.TX_NAME = Texts("TX_NAME", tabla, 5);
+		torneo.TX_PUNTOS = Texts("TX_PUNTOS", tabla, 5);
+		torneo.SR_AVATAR = Many("SR_AVATAR", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
+		torneo.SR_MARCO = Many("SR_MARCO", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
 		Single<CARTELES_HUB>("CARTELES_HUB");
 		Single<ANI_MONEDAS>("ANIMAR_MONEDAS");
 
@@ -54,9 +55,9 @@ public static partial class Scene
 		hub.C_HUB = hub.C_SLOT = Camera2D;
 		hub.C_3D = hub.C_3D2 = Camera3D;
 		hub.GO_3D = c3;
-		GameObject blocker = Button("BLOQUEADOR", hud, 0, 0, -2, 40, 20, false).gameObject;
+		GameObject blocker = Button("BLOQUEADOR", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
 		hub.BLOQUEADOR = blocker;
-		hub.BLOQUEADOR_FULL = Button("BLOQUEADOR_FULL", hud, 0, 0, -2, 40, 20, false).gameObject;
+		hub.BLOQUEADOR_FULL = Button("BLOQUEADOR_FULL", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
 		hub.LOBBY_G = Obj("LOBBY_G");
 		hub.LOBBY_HUB = Obj("LOBBY_HUB", hud, 0, 0, 0, false);
 		hub.BOTTON = Obj("BOTTON", hud);
@@ -73,7 +74,7 @@ public static partial class Scene
 		hub.POP_TX_BOTON = Text("POP_TX_BOTON", hub.POP_GO.transform);
 		hub.FONDO_FULL = Obj("FONDO_FULL", hud, 0, 0, 1).AddComponent<SpriteRenderer>();
 		hub.FONDO_FULL.color = new Color(0, 0, 0, 0);
-		Button("SLOT_LOBBY", hub.LOBBY_HUB.transform, -8, 4, -1);
+		Button("SLOT_LOBBY", hub.LOBBY_HUB.transform, -8, 4);
 		hub.TX_VIP_ARR = Texts("TX_VIP_ARR", hub.transform, 11);
 		hub.CHECK_ON = Objs("CHECK_ON", hub.transform, 3);
 		hub.MR_COUPON = Many("MR_COUPON", hub.transform, 8, (s, p) => Obj(s, p).AddComponent<MeshRenderer>());

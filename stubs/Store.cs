@@ -1,4 +1,4 @@
-// Stands in for Unity IAP (the app store's billing): products can be listed, but every purchase comes back failed as cancelled by the user, so nothing is paid (only a test can set payNext).
+// Stands in for Unity IAP (the app store's billing): products can be listed, but every purchase comes back failed as cancelled by the user, so nothing is paid.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -52,9 +52,6 @@ namespace UnityEngine.Purchasing
 
 	public static class UnityPurchasing
 	{
-		// Tests only (the game and the host never set it): the next purchase is paid instead of cancelled.
-		public static bool payNext;
-
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			listener.OnInitialized(new Controller { listener = listener, builder = builder }, null);
@@ -68,10 +65,7 @@ namespace UnityEngine.Purchasing
 			public void InitiatePurchase(string productId)
 			{
 				Product product = new Product { definition = new ProductDefinition { id = productId } };
-				bool paid = payNext && builder.products.Contains(productId);
-				payNext = false;
-				if (paid) listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
-				else listener.OnPurchaseFailed(product, builder.products.Contains(productId) ? PurchaseFailureReason.UserCancelled : PurchaseFailureReason.ProductUnavailable);
+				listener.OnPurchaseFailed(product, builder.products.Contains(productId) ? PurchaseFailureReason.UserCancelled : PurchaseFailureReason.ProductUnavailable);
 			}
 		}
 	}

@@ -61,7 +61,7 @@ namespace UnityEngine
 			{
 				double m10 = 2.0 * (x * y + w * z), m11 = 1 - 2.0 * (x * x + z * z), cx = Math.Sqrt(m10 * m10 + m11 * m11), ey, ez;
 				double ex = Math.Atan2(-2.0 * (y * z - w * x), cx);
-				if (cx > 1e-6)
+				if (cx > 1e-3)
 				{
 					ey = Math.Atan2(2.0 * (x * z + w * y), 1 - 2.0 * (x * x + y * y));
 					ez = Math.Atan2(m10, m11);
@@ -187,6 +187,7 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
+		public AnimationCurve() : this(new Keyframe[0]) { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
 		{

@@ -35,14 +35,14 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// Host: the folder that holds src/Resources; by default found by walking up from the current folder.
+		// Host: the folder that holds src/Resources; by default found by walking up from the current folder or the program's.
 		public static string root;
 
 		// One blank sprite per file in <root>/src/Resources/<path>/, named after the file, in name order.
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			if (root == null)
-				for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null && root == null; d = d.Parent)
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), System.AppContext.BaseDirectory })
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null && root == null; d = d.Parent)
 					if (Directory.Exists(Path.Combine(d.FullName, "src", "Resources"))) root = d.FullName;
 			string dir = Path.Combine(root ?? "", "src", "Resources", path);
 			if (!Directory.Exists(dir)) return new T[0];
