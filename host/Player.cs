@@ -73,6 +73,16 @@ public class Player
 		return null;
 	}
 
+	// Whether a tap on this object reaches it: the front-most 2D collider at its point, else the nearest 3D one.
+	bool Hits(GameObject go)
+	{
+		Vector3? at = ScreenPoint(go.name);
+		if (at == null || go.name.StartsWith("BLOQUE")) return false;
+		RaycastHit2D h2 = Physics2D.Raycast(Scene.Camera2D.ScreenToWorldPoint(at.Value), Vector2.zero);
+		if (h2.collider != null) return h2.collider.gameObject == go;
+		return Physics.Raycast(Scene.Camera3D.ScreenPointToRay(at.Value), out RaycastHit h3) && h3.collider.gameObject == go;
+	}
+
 	static Vector3 Project(Camera cam, Vector3 world)
 	{
 		Vector3 l = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
@@ -86,6 +96,7 @@ public class Player
 		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.activeInHierarchy))
 			foreach (TextBox t in go.GetComponents<TextBox>())
 				if (!string.IsNullOrEmpty(t.text)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
+		output.WriteLine("  touch: " + string.Join(" ", Engine.AllGameObjects().Where(g => g.activeInHierarchy && Hits(g)).Select(g => g.name).Distinct()));
 		output.WriteLine("BALANCE " + ObscuredPrefs.GetLong("BALANCE").ToString("N0") + "  LEVEL " + ObscuredPrefs.GetInt("LEVEL"));
 	}
 }

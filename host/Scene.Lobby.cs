@@ -61,11 +61,41 @@ public static partial class Scene
 		hub.LOBBY_G = Obj("LOBBY_G");
 		hub.LOBBY_HUB = Obj("LOBBY_HUB", hud, 0, 0, 0, false);
 		hub.BOTTON = Obj("BOTTON", hud);
-		hub.WELCOME_FULL = Obj("WELCOME_FULL", hud, 0, 0, -3, false);
-		Button("WELCOME_FREE", hub.WELCOME_FULL.transform, 0, -2, -1);
-		hub.XL_FULL = Obj("XL_FULL", hud, 0, 0, -3, false);
-		Button("FULL_XL", hub.XL_FULL.transform, -2, -2, -1);
-		Button("EXIT_XL", hub.XL_FULL.transform, 2, -2, -1);
+		hub.CURVA_FULL = AnimationCurve.Linear(0, 20, 1, 0);
+		hub.CURVA_FULL2 = AnimationCurve.Linear(0, 0, 1, 20);
+		// The full-screen cards, each with its texts and buttons; the field names say which card a text belongs to.
+		hub.WELCOME_FULL = Card("WELCOME_FULL", hud, "WELCOME_FREE");
+		hub.XL_FULL = Card("XL_FULL", hud, "FULL_XL", "EXIT_XL");
+		hub.SALE_FULL = Card("SALE_FULL", hud, "SALE_IR", "EXIT_SALE");
+		hub.SALEDIARY_FULL = Card("SALEDIARY_FULL", hud, "SALE_IR", "EXIT_SALE");
+		hub.OUT_FULL = Card("OUT_FULL", hud, "OUTCOIN_ADS", "EXIT_FULL");
+		hub.RATE_FULL = Card("RATE_FULL", hud, "RATE_OK", "EXIT_FULL");
+		hub.TORNEO_FULL = Card("TORNEO_FULL", hud, "CLAIM");
+		hub.INVITAR_FULL = Card("INVITAR_FULL", hud, "FACE_INVITAR", "EXIT_FULL");
+		hub.NEWAPP_FULL = Card("NEWAPP_FULL", hud, "URLVEGASTOWER", "EXIT_FULL");
+		hub.FACEBOOK_FULL = Card("FACEBOOK_FULL", hud, "LOGIN_FACEBOOK", "EXIT_FULL");
+		hub.VIP_FULL = Card("VIP_FULL", hud, "EXIT_FULL");
+		hub.GOLDUP_FULL = Card("GOLDUP_FULL", hud, "CAJERO_PACK_VIP", "EXIT_FULL");
+		hub.CERDITO_FULL = Card("CERDITO_FULL", hud, "CAJERO_BUY_CERDITO", "EXIT_FULL");
+		hub.RULETA_FULL = Card("RULETA_FULL", hud, "CAJERO_RULETAX50", "EXIT_FULL");
+		hub.JACKPOT_FULL = Card("JACKPOT_FULL", hud, "EXIT_FULL");
+		hub.SALE_HUB = Obj("SALE_HUB", hud, 4, 4, 0, false);
+		hub.TX_SALE_HUB = Text("TX_SALE_HUB", hub.SALE_HUB.transform);
+		hub.TX_SALE_TIME_FULL = Text("TX_SALE_TIME_FULL", hub.SALE_FULL.transform);
+		hub.TX_SALE_OFERTA_FULL = Text("TX_SALE_OFERTA_FULL", hub.SALE_FULL.transform);
+		hub.TX_SALED_TIME_FULL = Text("TX_SALED_TIME_FULL", hub.SALEDIARY_FULL.transform);
+		hub.TX_SALED_OFERTA_FULL = Text("TX_SALED_OFERTA_FULL", hub.SALEDIARY_FULL.transform);
+		hub.TX_GOLDUP_FULL = Text("TX_GOLDUP_FULL", hub.GOLDUP_FULL.transform);
+		hub.TX_CERDITO_FULL = Text("TX_CERDITO_FULL", hub.CERDITO_FULL.transform);
+		hub.TX_CERDITO_FULL2 = Text("TX_CERDITO_FULL2", hub.CERDITO_FULL.transform);
+		hub.TX_VIP_FULL = Text("TX_VIP_FULL", hub.VIP_FULL.transform);
+		hub.SR_VIP_FULL = Obj("SR_VIP_FULL", hub.VIP_FULL.transform).AddComponent<SpriteRenderer>();
+		hub.TX_POS_FULL = Text("TX_POS_FULL", hub.TORNEO_FULL.transform);
+		hub.TX_COIN_FULL = Text("TX_COIN_FULL", hub.TORNEO_FULL.transform);
+		hub.TX_COIN_FULL2 = Text("TX_COIN_FULL2", hub.TORNEO_FULL.transform);
+		hub.TX_JACKPOT_FECHA_FULL = Text("TX_JACKPOT_FECHA_FULL", hub.JACKPOT_FULL.transform);
+		hub.TX_JACKPOT_NAME_FULL = Text("TX_JACKPOT_NAME_FULL", hub.JACKPOT_FULL.transform);
+		hub.TX_JACKPOT_COIN_FULL = Text("TX_JACKPOT_COIN_FULL", hub.JACKPOT_FULL.transform);
 		hub.POP_GO = Obj("POP_GO", hud, 0, 0, -3, false);
 		Button("CARTEL_POP_BUTTON", hub.POP_GO.transform, 0, -2, -1);
 		Button("CARTEL_POP_EXIT", hub.POP_GO.transform, 3, 2, -1);
@@ -105,7 +135,7 @@ public static partial class Scene
 		drag.PARENT_MODULOS = Obj("PARENT_MODULOS", drag.ESCENARIO.transform);
 		drag.BLOQUEADOR = blocker;
 		drag.POSE_OLD = 2;
-		drag.VELOCIDAD = 0.05f;
+		drag.VELOCIDAD = 10;
 		drag.min = 1;
 		drag.max = -1;
 		drag.FRENO_STATIC = 0.05f;
@@ -116,6 +146,7 @@ public static partial class Scene
 		drag.MODULOS = new[] { RoomRuleta(), RoomXL(), RoomMaquinas() };
 
 		BuildSlot(hud);
+		hub.MAQ_G = MaqRoot;
 	}
 
 	// The slot room: CARGAR_SALA_MAQ places the five cabinets and the lock over the ones not yet open.
@@ -135,6 +166,13 @@ public static partial class Scene
 		BOQUEADOR lockText = sala.BLOQUEADOR_PREFABS.AddComponent<BOQUEADOR>();
 		lockText.text = Text("TX_BLOQUEO", sala.BLOQUEADOR_PREFABS.transform);
 		return room;
+	}
+
+	static GameObject Card(string name, Transform hud, params string[] buttons)
+	{
+		GameObject card = Obj(name, hud, 0, 0, 0, false);
+		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], card.transform, i * 3 - 1.5f * (buttons.Length - 1), -3, -1, 2, 1);
+		return card;
 	}
 
 	static AudioClip[] Clips(string name, int n) { return Enumerable.Range(0, n).Select(i => new AudioClip { name = name + i, length = 1 }).ToArray(); }

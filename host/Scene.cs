@@ -11,8 +11,8 @@ public static partial class Scene
 	public static Camera Camera2D, Camera3D;
 	static Transform prefabs;
 	static readonly Dictionary<Type, Component> singles = new Dictionary<Type, Component>();
-	// Inspector fields that the scene leaves empty: the code fills them itself.
-	static readonly string[] Empty = { "PANEL_ACTUAL" };
+	// Inspector fields that the scene leaves empty: the code tests them for null and fills them itself.
+	static readonly string[] Empty = { "PANEL_ACTUAL", "CARTEL_TEMP", "RULETA_GO", "TEMP_MODULO_0", "TEMP_MODULO_180", "TEMPPULSADO", "REEL" };
 
 	// Builds the whole scene as a scene load: objects and references first, then Awake and OnEnable, then the first frame.
 	public static void Build()
