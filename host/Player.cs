@@ -68,7 +68,10 @@ public class Player
 			BoxCollider2D b2 = go.GetComponent<BoxCollider2D>();
 			if (b2 != null && b2.enabled) return Project(Scene.Camera2D, go.transform.TransformPoint(b2.offset));
 			BoxCollider b3 = go.GetComponent<BoxCollider>();
-			if (b3 != null && b3.enabled) return Project(Scene.Camera3D, go.transform.TransformPoint(b3.center));
+			Vector3 w = b3 == null ? Vector3.zero : go.transform.TransformPoint(b3.center);
+			// 3D objects behind the lobby camera are out of sight.
+			if (b3 != null && b3.enabled && (Quaternion.Inverse(Scene.Camera3D.transform.rotation) * (w - Scene.Camera3D.transform.position)).z > 0)
+				return Project(Scene.Camera3D, w);
 		}
 		return null;
 	}

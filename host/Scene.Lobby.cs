@@ -23,7 +23,9 @@ public static partial class Scene
 		Camera2D = c2.AddComponent<Camera>();
 		Camera2D.orthographic = true;
 		Camera2D.depth = 1;
-		GameObject c3 = Obj("3D_CAMERA");
+		// GO_3D is the lobby camera's rig: the zooms tilt it, the camera inside looks along -z.
+		GameObject rig = Obj("GO_3D");
+		GameObject c3 = Obj("3D_CAMERA", rig.transform);
 		c3.transform.localEulerAngles = new Vector3(0, 180, 0);
 		Camera3D = c3.AddComponent<Camera>();
 		Transform hud = Obj("HUD").transform;
@@ -54,7 +56,7 @@ public static partial class Scene
 		hub.MODO_POP = "null";
 		hub.C_HUB = hub.C_SLOT = Camera2D;
 		hub.C_3D = hub.C_3D2 = Camera3D;
-		hub.GO_3D = c3;
+		hub.GO_3D = rig;
 		GameObject blocker = Button("BLOQUEADOR", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
 		hub.BLOQUEADOR = blocker;
 		hub.BLOQUEADOR_FULL = Button("BLOQUEADOR_FULL", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
@@ -104,7 +106,7 @@ public static partial class Scene
 		hub.POP_TX_BOTON = Text("POP_TX_BOTON", hub.POP_GO.transform);
 		hub.FONDO_FULL = Obj("FONDO_FULL", hud, 0, 0, 1).AddComponent<SpriteRenderer>();
 		hub.FONDO_FULL.color = new Color(0, 0, 0, 0);
-		Button("SLOT_LOBBY", hub.LOBBY_HUB.transform, -8, 4);
+		Button("SLOT_LOBBY", hub.LOBBY_HUB.transform, -8, 4, 1);
 		hub.TX_VIP_ARR = Texts("TX_VIP_ARR", hub.transform, 11);
 		hub.CHECK_ON = Objs("CHECK_ON", hub.transform, 3);
 		hub.MR_COUPON = Many("MR_COUPON", hub.transform, 8, (s, p) => Obj(s, p).AddComponent<MeshRenderer>());
@@ -171,6 +173,7 @@ public static partial class Scene
 	static GameObject Card(string name, Transform hud, params string[] buttons)
 	{
 		GameObject card = Obj(name, hud, 0, 0, 0, false);
+		card.AddComponent<BoxCollider2D>().size = new Vector2(40, 20);
 		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], card.transform, i * 3 - 1.5f * (buttons.Length - 1), -3, -1, 2, 1);
 		return card;
 	}

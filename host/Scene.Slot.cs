@@ -48,10 +48,10 @@ public static partial class Scene
 		maq.CARTEL_HUB_CARTEL = Texts("CARTEL_HUB_CARTEL", maq.HUB_FREE.transform, 5);
 		string[] names = { "SLOT_BET_SPIN", "SLOT_BET_MAX", "SLOT_BET_MAS", "SLOT_BET_MENOS", "SLOT_INFO" };
 		float[] xs = { 6.5f, 3, 0, -3, -6.5f };
-		BoxCollider2D[] buttons = names.Select((n, i) => Button(n, maq.HUB_NORMAL.transform, xs[i], -4.2f, -1, 2, 1)).ToArray();
+		BoxCollider2D[] buttons = names.Select((n, i) => Button(n, maq.HUB_NORMAL.transform, xs[i], -4.2f, 1, 2, 1)).ToArray();
 		maq.BOTONES_PRES = buttons.Select(b => b.gameObject.AddComponent<SpriteRenderer>()).ToArray();
 		maq.BOTONES_LUZ = buttons.Select(b => SpriteObj("LUZ", b.transform)).ToArray();
-		Button("SLOT_INFO_EXIT", bar, 7.5f, 1.5f, -1, 2, 1);
+		Button("SLOT_INFO_EXIT", bar, 7.5f, 1.5f, 1, 2, 1);
 	}
 
 	// Machine 1: a classic 3-reel, 1-line drum machine with six fruits and a doubling wild; pays are 3 of a kind in credits

@@ -2020,7 +2020,7 @@ public class HUB : MonoBehaviour {
 			// built.
 			if (ObscuredPrefs.GetFloat ("OUT_DESCUENTO") < 1) {
 				ObscuredPrefs.SetFloat ("OUT_DESCUENTO", 1.5f);
-				ObscuredPrefs.SetInt ("OUT_TIEMPO", 15);
+				ObscuredPrefs.SetFloat ("OUT_TIEMPO", 15);
 			}
 			// The end time is HOY_TIME plus OUT_TIEMPO read as seconds. BUY_MULTI takes the
 			// discount, for example 1.5.
