@@ -76,5 +76,15 @@ public class FirstRunTests
 		player.Run("wait 8");
 		Assert.Null(GameObject.Find("MAQ"));
 		Play.NoException();
+
+		// A second start with the same saved values skips the tour and opens the lobby with the balance and level left.
+		long balance = Balance;
+		int level = ObscuredPrefs.GetInt("LEVEL");
+		Play.Start(Application.persistentDataPath).Wait(5);
+		Assert.Equal(balance, Balance);
+		Assert.Equal(level, ObscuredPrefs.GetInt("LEVEL"));
+		Assert.Contains(balance.ToString("N0"), GameObject.Find("TX_HEADER1").GetComponent<TextBox>().text);
+		Assert.True(GameObject.Find("LOBBY").GetComponent<Drag>().MOVER);
+		Play.NoException();
 	}
 }
