@@ -41,7 +41,7 @@ public class Player
 	// Press over the collider named NAME, keep it down for the given time, release and let half a second run.
 	public void Press(string name, float seconds)
 	{
-		Vector3? at = ScreenPoint(name);
+		Vector3? at = Engine.AllGameObjects().Where(g => g.name == name).Select(ScreenPoint).FirstOrDefault(p => p != null);
 		if (at == null) { output.WriteLine("nothing named " + name + " can be touched now"); return; }
 		pointer = at.Value;
 		for (int i = Mathf.CeilToInt(seconds / Engine.FrameSeconds); i >= 0; i--) Step(true, false);
@@ -60,26 +60,23 @@ public class Player
 
 	void Step(bool held, bool back) { Input.SetState(pointer, held, back); Engine.Frame(); }
 
-	// The screen point of an active collider named NAME: 2D colliders through the hub camera, 3D ones through the lobby camera.
-	Vector3? ScreenPoint(string name)
+	// The screen point of an active object's enabled collider: 2D colliders through the hub camera, 3D ones in sight of the lobby camera.
+	static Vector3? ScreenPoint(GameObject go)
 	{
-		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.name == name && g.activeInHierarchy))
-		{
-			BoxCollider2D b2 = go.GetComponent<BoxCollider2D>();
-			if (b2 != null && b2.enabled) return Project(Scene.Camera2D, go.transform.TransformPoint(b2.offset));
-			BoxCollider b3 = go.GetComponent<BoxCollider>();
-			Vector3 w = b3 == null ? Vector3.zero : go.transform.TransformPoint(b3.center);
-			// 3D objects behind the lobby camera are out of sight.
-			if (b3 != null && b3.enabled && (Quaternion.Inverse(Scene.Camera3D.transform.rotation) * (w - Scene.Camera3D.transform.position)).z > 0)
-				return Project(Scene.Camera3D, w);
-		}
-		return null;
+		if (!go.activeInHierarchy) return null;
+		BoxCollider2D b2 = go.GetComponent<BoxCollider2D>();
+		if (b2 != null && b2.enabled) return Project(Scene.Camera2D, go.transform.TransformPoint(b2.offset));
+		BoxCollider b3 = go.GetComponent<BoxCollider>();
+		if (b3 == null || !b3.enabled) return null;
+		Vector3 w = go.transform.TransformPoint(b3.center);
+		// 3D objects behind the lobby camera are out of sight.
+		return (Quaternion.Inverse(Scene.Camera3D.transform.rotation) * (w - Scene.Camera3D.transform.position)).z > 0 ? Project(Scene.Camera3D, w) : (Vector3?)null;
 	}
 
 	// Whether a tap on this object reaches it: the front-most 2D collider at its point, else the nearest 3D one.
 	bool Hits(GameObject go)
 	{
-		Vector3? at = ScreenPoint(go.name);
+		Vector3? at = ScreenPoint(go);
 		if (at == null || go.name.StartsWith("BLOQUE")) return false;
 		RaycastHit2D h2 = Physics2D.Raycast(Scene.Camera2D.ScreenToWorldPoint(at.Value), Vector2.zero);
 		if (h2.collider != null) return h2.collider.gameObject == go;
@@ -99,7 +96,7 @@ public class Player
 		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.activeInHierarchy))
 			foreach (TextBox t in go.GetComponents<TextBox>())
 				if (!string.IsNullOrEmpty(t.text)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
-		output.WriteLine("  touch: " + string.Join(" ", Engine.AllGameObjects().Where(g => g.activeInHierarchy && Hits(g)).Select(g => g.name).Distinct()));
+		output.WriteLine("  touch: " + string.Join(" ", Engine.AllGameObjects().Where(Hits).Select(g => g.name).Distinct()));
 		output.WriteLine("BALANCE " + ObscuredPrefs.GetLong("BALANCE").ToString("N0") + "  LEVEL " + ObscuredPrefs.GetInt("LEVEL"));
 	}
 }

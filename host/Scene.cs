@@ -48,8 +48,6 @@ public static partial class Scene
 		return c;
 	}
 
-	public static T Get<T>() where T : Component { return (T)singles[typeof(T)]; }
-
 	public static BoxCollider2D Button(string name, Transform parent, float x, float y, float z = 0, float w = 1, float h = 1, bool active = true)
 	{
 		BoxCollider2D b = Obj(name, parent, x, y, z, active).AddComponent<BoxCollider2D>();

@@ -35,8 +35,8 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// Host: the folder that holds src/Resources; by default found by walking up from the current folder or the program's.
-		public static string root;
+		// The folder that holds src/Resources, found by walking up from the current folder or the program's.
+		static string root;
 
 		// One blank sprite per file in <root>/src/Resources/<path>/, named after the file, in name order.
 		public static T[] LoadAll<T>(string path) where T : Object
