@@ -145,7 +145,9 @@ public static partial class Scene
 		drag.TX_CONO = Objs("TX_CONO", hud, 4, false);
 		drag.CONO_GO = Obj("CONO_GO", hud, 0, 0, 0, false);
 		drag.CONO_GO_TIPO = Objs("CONO_GO_TIPO", drag.CONO_GO.transform, 2, false);
-		drag.MODULOS = new[] { RoomRuleta(), RoomXL(), RoomMaquinas() };
+		// The drum's rooms; the hub bar's FOCUS_ROOM_n shortcuts (tagged split) turn the lobby to room n.
+		drag.MODULOS = new[] { RoomRuleta(), RoomXL(), RoomMaquinas(), RoomSala(6), RoomSala(11), RoomPoker(), RoomKeno() };
+		for (int i = 0; i < drag.MODULOS.Length; i++) Button("FOCUS_ROOM_" + i, hub.BOTTON.transform, -6 + 2 * i, -4.5f, 0, 1.5f, 0.8f).tag = "split";
 
 		BuildSlot(hud);
 		hub.MAQ_G = MaqRoot;
@@ -167,6 +169,13 @@ public static partial class Scene
 		sala.BLOQUEADOR_PREFABS.AddComponent<BoxCollider>().size = new Vector3(1.8f, 3.2f, 1.2f);
 		BOQUEADOR lockText = sala.BLOQUEADOR_PREFABS.AddComponent<BOQUEADOR>();
 		lockText.text = Text("TX_BLOQUEO", sala.BLOQUEADOR_PREFABS.transform);
+		return room;
+	}
+
+	// A room of five slot cabinets from machine FIRST on.
+	static GameObject RoomSala(int first)
+	{
+		GameObject room = Prefab("ROOM_SALA_" + first.ToString("00"));
 		return room;
 	}
 
