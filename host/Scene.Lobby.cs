@@ -148,6 +148,10 @@ public static partial class Scene
 		// The drum's rooms; the hub bar's FOCUS_ROOM_n shortcuts (tagged split) turn the lobby to room n.
 		drag.MODULOS = new[] { RoomRuleta(), RoomXL(), RoomMaquinas(), RoomSala(6), RoomSala(11), RoomPoker(), RoomKeno() };
 		for (int i = 0; i < drag.MODULOS.Length; i++) Button("FOCUS_ROOM_" + i, hub.BOTTON.transform, -6 + 2 * i, -4.5f, 0, 1.5f, 0.8f).tag = "split";
+		// The hint cone's text takes the tap that hides it; the hub bar's edges hold the new-app card and the elevator.
+		Button("CONO", drag.CONO_GO.transform, -3.5f, 2.5f, 0, 4, 1.5f);
+		Button("NEWAPP", hub.BOTTON.transform, 8.2f, 0, 0, 1.2f, 1.5f);
+		Button("ASCENSOR", hub.BOTTON.transform, -8.2f, 0, 0, 1.2f, 1.5f);
 
 		BuildSlot(hud);
 		hub.MAQ_G = MaqRoot;
