@@ -22,8 +22,9 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
 		public static void Quit() { quitRequested = true; }
-		// Host: each address the game asks to open goes to the log.
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+		// Host: the last address the game asked to open; each one also goes to the log.
+		public static string openedURL;
+		public static void OpenURL(string url) { openedURL = url; Debug.Log("OpenURL: " + url); }
 	}
 
 	public static class Screen
