@@ -18,7 +18,7 @@ public static partial class Scene
 		Single<DEBUG_BETA>("DEBUG_BETA");
 		Single<NEXTTOURNAMENT>("NEXTTOURNAMENT");
 
-		GameObject c2 = Obj("2D_CAMERA", null, 0, 0, -10);
+		GameObject c2 = Obj("HUB_CAMERA", null, 0, 0, -10);
 		c2.tag = "MainCamera";
 		Camera2D = c2.AddComponent<Camera>();
 		Camera2D.orthographic = true;

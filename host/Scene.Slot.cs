@@ -37,6 +37,7 @@ public static partial class Scene
 		CREATE_MAQ create = Single<CREATE_MAQ>("CREATE_MAQ", MaqRoot.transform);
 		create.REEL_PADRE = reels;
 		create.PREFABS_MAQ = new[] { Machine1() };
+		create.PREFABS_POKER = PokerTables();
 
 		// The machine's HUD: bet and win texts, the normal and free-spin bars; the buttons' pressed sprites and lights
 		// in MECANIC_SLOT's order SPIN, MAX, MAS, MENOS, INFO.

@@ -567,7 +567,7 @@ public class POKER_GENERICO : MonoBehaviour
 		}
 	}
 
-	int PULSADO;
+	int PULSADO = -1;
 	void PULSAR (string BOTTON)
 	{
 		switch (BOTTON) {
