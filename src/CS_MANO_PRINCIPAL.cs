@@ -149,7 +149,7 @@ public class CS_MANO_PRINCIPAL : MonoBehaviour
                                 W_ESCALERA_FIN = i;
                                 if (TEMP_AS)
                                 {
-                                    if (i > 10)
+                                    if (i > 9)
                                     {
                                         W_ESCALERA_FIN = 13;
                                     }else{
@@ -478,11 +478,11 @@ public class CS_MANO_PRINCIPAL : MonoBehaviour
     {
         if (dinero > TEMP_WIN)
         {
-            TEMP_WIN = dinero;
+            POKER_GENERICO.GANAS(dinero - TEMP_WIN);
             WIN.SetActive(true);
             SR_WIN.material = POKER_GENERICO.COLOR_WINNER[color];
             TEXT_WIN.MI_SetText("GENERAL",name+"\n"+((dinero*POKER_GENERICO.MIDENOM).ToString("n0"))+string.Empty);
-            POKER_GENERICO.GANAS(dinero);
+            TEMP_WIN = dinero;
         }
     }
 

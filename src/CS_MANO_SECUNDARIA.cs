@@ -136,12 +136,12 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 							{
 								this.W_ESCALERA_FIN = l;
 								// Index 0 closes the straight at one end. If the top single is
-								// above 10, FIN becomes 13, so 0,9,10,11,12 gives 13-9 = 4.
+								// above 9, FIN becomes 13, so 0,9,10,11,12 gives 13-9 = 4.
 								// Otherwise INICIO becomes 0, so 0,1,2,3,4 gives 4-0 = 4, and in
 								// WILD mode 0,2,3,4 plus one wild also gives 4.
 								if (this.TEMP_AS)
 								{
-									if (l > 10)
+									if (l > 9)
 									{
 										this.W_ESCALERA_FIN = 13;
 									}
@@ -525,13 +525,13 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The text shows dinero times MIDENOM, while POKER_GENERICO.GANAS receives dinero itself.
+	/// The text shows dinero times MIDENOM, while POKER_GENERICO.GANAS receives what dinero adds to the hand's best line so far.
 	/// </summary>
 	public void GANAS(int dinero, string name, int color)
 	{
 		if ((float)dinero > this.TEMP_WIN)
 		{
-			this.TEMP_WIN = (float)dinero;
+			this.POKER_GENERICO.GANAS((float)dinero - this.TEMP_WIN);
 			this.WIN.SetActive(true);
 			this.SR_WIN.material = this.POKER_GENERICO.COLOR_WINNER[color];
 			this.TEXT_WIN.MI_SetText("GENERAL", string.Concat(new string[]
@@ -541,7 +541,7 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 				((float)dinero * this.POKER_GENERICO.MIDENOM).ToString("n0"),
 				string.Empty
 			}));
-			this.POKER_GENERICO.GANAS((float)dinero);
+			this.TEMP_WIN = (float)dinero;
 		}
 	}
 
