@@ -38,18 +38,8 @@ public static partial class Scene
 		sonido.OIDO = Obj("OIDO", sonido.transform);
 		Single<CARTEL_INGAME>("CARTEL_INGAME");
 		Single<ADS_MEDIA>("ADS_MEDIA");
-		TOURNAMENT torneo = Single<TOURNAMENT>("TOURNAMENT");
-		torneo.TX_INFO = Texts("TX_INFO", torneo.transform, 5);
-		torneo.TX_START = Texts("TX_START", torneo.transform, 2);
-		torneo.TX_NEXT_TORNEO = Texts("TX_NEXT_TORNEO", torneo.transform, 6);
-		Transform tabla = Obj("TABLA", torneo.transform, 0, 0, 0, false).transform;
-		torneo.TX_POSITION = Texts("TX_POSITION", tabla, 5);
-		torneo.TX_PRIZE = Texts("TX_PRIZE", tabla, 5);
-		torneo.TX_NAME = Texts("TX_NAME", tabla, 5);
-		torneo.TX_PUNTOS = Texts("TX_PUNTOS", tabla, 5);
-		torneo.SR_AVATAR = Many("SR_AVATAR", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
-		torneo.SR_MARCO = Many("SR_MARCO", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
 		Single<CARTELES_HUB>("CARTELES_HUB");
+		BuildTournament(hud);
 		Single<ANI_MONEDAS>("ANIMAR_MONEDAS");
 
 		HUB hub = Single<HUB>("SCRIPT");

@@ -3,7 +3,8 @@
  * scene's own Awake and Start already parse: the clock HOY_TIME, the "null" dates and the machine
  * settings FREQ_<ID>. Start logs in (a new player as a guest, a Facebook player through Facebook,
  * with the connect panel when that fails), counts the session and opens the lobby. While the game
- * runs HOY_TIME and TIMEPLAY advance once a second. HUB sends the coupon, referral, jackpot,
+ * runs HOY_TIME and TIMEPLAY advance once a second, and every 5 seconds the tournament points are
+ * sent and the server's ranking is shown on TOURNAMENT. HUB sends the coupon, referral, jackpot,
  * purchase, device and reconnect requests.
  */
 using UnityEngine;
@@ -28,6 +29,9 @@ public class CONECT_BD : MonoBehaviour {
 	VALUES VALUES;
 	bool CONECTADO = false;
 	float FRACCION = 0f;
+	int SEGUNDOS = 0;
+	float PUNTOS_ENVIADOS = 0f;
+	System.DateTime TORNEO_INICIO;
 
 	void Awake () {
 		ANTIHACK.CARGAR_ENCRI ();
@@ -83,6 +87,9 @@ public class CONECT_BD : MonoBehaviour {
 			if (CONECTADO && HUB.CARTELES_HUB.NEXTTOURNAMENT.NEXT_T_TIME1 <= 0) {
 				TORNEOS ();
 			}
+			if (CONECTADO && ++SEGUNDOS % 5 == 0) {
+				RANKING ();
+			}
 		}
 	}
 	/// <summary>
@@ -113,6 +120,7 @@ public class CONECT_BD : MonoBehaviour {
 		JACKPOT ();
 		TORNEOS ();
 		CONECTADO = true;
+		RANKING ();
 		if (REGALO) {
 			HUB.StartCoroutine (HUB.CARGAR_POP ("REGALO_FACE", "WELCOME!", "THANKS FOR CONNECTING WITH FACEBOOK. 10,000 <ICON>A</ICON> ARE YOURS!", "COLLECT", true, false));
 		}
@@ -230,12 +238,68 @@ public class CONECT_BD : MonoBehaviour {
 	void TORNEOS () {
 		NEXTTOURNAMENT NEXT = HUB.CARTELES_HUB.NEXTTOURNAMENT;
 		System.DateTime[] INICIO = SERVIDOR.TournamentStarts ();
-		NEXT.NEXT_T_NAME1 = SERVIDOR.TournamentNames [0];
-		NEXT.NEXT_T_NAME2 = SERVIDOR.TournamentNames [1];
+		NEXT.NEXT_T_NAME1 = SERVIDOR.TournamentName (INICIO [0]);
+		NEXT.NEXT_T_NAME2 = SERVIDOR.TournamentName (INICIO [1]);
 		NEXT.SPECIAL_T_NAME = SERVIDOR.TournamentNames [2];
 		NEXT.NEXT_T_TIME1 = (int)(INICIO [0] - SERVIDOR.Now).TotalSeconds;
 		NEXT.NEXT_T_TIME2 = (int)(INICIO [1] - SERVIDOR.Now).TotalSeconds;
 		NEXT.SPECIAL_T_TIME = (int)(INICIO [2] - SERVIDOR.Now).TotalSeconds;
+		if (HUB.CARTELES_HUB.MOSTRADO_NEXT == false) {
+			HUB.TORNEO ();
+		}
+	}
+	/// <summary>
+	/// Sends the tournament points that the machines added since the last send and shows the
+	/// answer: the qualifying points (START) or the rank with the rows around it (RANKING). When
+	/// the tournament shown before has ended, a player who finished in the prizes is shown the final
+	/// rank and gets the TORNEO card with the prize that TOURNAMENT computes; the new tournament
+	/// shows at the next send.
+	/// </summary>
+	void RANKING () {
+		TOURNAMENT T = HUB.TOURNAMENT;
+		float PUNTOS = HUB.MECANIC_SLOT.PUNTOS_TORNEO - PUNTOS_ENVIADOS;
+		PUNTOS_ENVIADOS += PUNTOS;
+		GameServer.Standing YO = SERVIDOR.Tournament (ObscuredPrefs.GetString ("USER_ID"), PUNTOS);
+		GameServer.Standing FIN = YO.Start != TORNEO_INICIO ? SERVIDOR.Result (ObscuredPrefs.GetString ("USER_ID"), TORNEO_INICIO) : null;
+		TORNEO_INICIO = YO.Start;
+		if (FIN != null && FIN.Position > 0) {
+			MOSTRAR (FIN);
+			int PREMIO = int.Parse (T.PREMIO_CELDA (FIN.Position), System.Globalization.NumberStyles.AllowThousands);
+			if (PREMIO > 0) {
+				HUB.CARTEL_TORNEO_POS (FIN.Position);
+				HUB.CARTEL_TORNEO (PREMIO);
+			}
+			return;
+		}
+		MOSTRAR (YO);
+	}
+	/// <summary>
+	/// Puts a standing into TOURNAMENT's fields, the four rows as TOURNAMENT places the player
+	/// among them (first row, second row, last row when last, else third), then loads the panel.
+	/// </summary>
+	void MOSTRAR (GameServer.Standing YO) {
+		TOURNAMENT T = HUB.TOURNAMENT;
+		T.TIEMPO_REFRESCO = Time.time;
+		T.VAR_NAME = YO.Name;
+		T.VAR_MULTI = YO.Multi;
+		T.VAR_TIME = YO.Seconds;
+		T.VAR_PLAYER = YO.Players;
+		if (YO.Position == 0) {
+			T.PUNTOS_START = YO.Points;
+			T.ESTADO ("START");
+		} else {
+			T.VAR_YO_POS = YO.Position;
+			T.VAR_YO_PUNTOS = YO.Points;
+			int FILA = YO.Position == 1 ? 1 : YO.Position == 2 ? 2 : YO.Position == YO.Players ? 4 : 3;
+			for (int i = 0; i < 4; i++) {
+				GameServer.Entrant OTRO = SERVIDOR.Rank (YO.Start, YO.Position - FILA + 1 + i);
+				T.OTRO_NAME [i] = OTRO == null ? string.Empty : OTRO.Name;
+				T.OTRO_PUNTOS [i] = OTRO == null ? 0f : OTRO.Points;
+				T.OTRO_AVATAR [i] = OTRO == null ? 0 : OTRO.Avatar;
+			}
+			T.ESTADO ("RANKING");
+		}
+		T.StartCoroutine (T.CARGARRANK (true));
 	}
 	/// <summary>
 	/// An id made once for this installation and kept in the saved values.

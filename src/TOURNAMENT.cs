@@ -638,7 +638,7 @@ public class TOURNAMENT : MonoBehaviour {
 
 
 
-    private string PREMIO_CELDA(int POS)
+    public string PREMIO_CELDA(int POS)
     {
         if (POS <= PREMIADOS(VAR_PLAYER) && POS > 0) { return (PREMIO_POOL * TIER_T[ID_RANGO, RANGO_USER_PREMIO(POS)] / 100).ToString("n0"); }
         return "0";

@@ -1,4 +1,5 @@
-// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, the jackpot, the tournament schedule, the machine settings and the clock, all kept in memory.
+// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, the jackpot, the tournaments
+// (their schedule, entrants and ranking), the machine settings and the clock, all kept in memory. Not the real server.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +37,9 @@ public class GameServer
 		for (int id = 1; id <= 15; id++) Machines[id] = "30";
 	}
 
-	public DateTime Now { get { return DateTime.Now; } }
+	// The clock: this machine's time when the server started, moved on by the game's time (the host's frames).
+	public DateTime Started = DateTime.Now;
+	public DateTime Now { get { return Started.AddSeconds(UnityEngine.Time.realtimeSinceStartup); } }
 
 	// A Facebook id finds its account; otherwise the account userId is used (a guest who signs in with Facebook keeps it). Unknown players get a new guest account on this device.
 	public User Login(string userId, string device, string facebook, string name)
@@ -122,6 +125,91 @@ public class GameServer
 	{
 		DateTime hour = Now.Date.AddHours(Now.Hour + 1), daily = Now.Date.AddHours(20);
 		return new DateTime[] { hour, hour.AddHours(1), daily > Now ? daily : daily.AddDays(1) };
+	}
+
+	// The tournaments: one a full hour, the daily one at 20:00 with five times the prizes. The entrants are the players that
+	// send points and others kept here (20 to 60 a tournament), whose points grow at their own rate, most of them slowly.
+	public class Entrant
+	{
+		public string Id, Name;
+		public long Avatar;
+		public float Points, Rate;
+	}
+
+	public class Standing
+	{
+		public string Name;
+		public DateTime Start;
+		public int Seconds, Players, Multi, Position;
+		public float Points;
+	}
+
+	// A player's rank counts from this many points; below them the panel shows the qualifying points.
+	public const float Qualify = 5f;
+	public DateTime TournamentStart, LastStart;
+	// The running tournament's entrants, best first, and the final table of the one before.
+	public List<Entrant> Entrants = new List<Entrant>(), LastEntrants = new List<Entrant>();
+	public string[] EntrantNames = { "LUCIA", "MATEO", "SOFIA", "HUGO", "MARTINA", "LEO", "VALERIA", "DANIEL", "PAULA", "ALEX", "CARMEN", "DIEGO" };
+
+	public string TournamentName(DateTime start) { return TournamentNames[start.Hour == 20 ? 2 : 0]; }
+
+	// Adds the points a player earned since the last call to the running tournament; answers the player's standing in it.
+	public Standing Tournament(string userId, float points)
+	{
+		RunTournaments();
+		Entrant me = Entrants.Find(e => e.Id == userId);
+		if (me == null) Entrants.Add(me = new Entrant { Id = userId, Name = Users[userId].Name });
+		me.Points += points;
+		Entrants = Entrants.OrderByDescending(e => e.Points).ToList();
+		return Stand(Entrants, TournamentStart, userId);
+	}
+
+	// The entrant at a rank (1 the best) of the tournament that started at start (the running one or the one before), or null.
+	public Entrant Rank(DateTime start, int position)
+	{
+		List<Entrant> table = start == LastStart ? LastEntrants : Entrants;
+		return position >= 1 && position <= table.Count ? table[position - 1] : null;
+	}
+
+	// The player's final standing in the tournament that started at start, or null when the player was not in it.
+	public Standing Result(string userId, DateTime start)
+	{
+		RunTournaments();
+		return start == LastStart ? Stand(LastEntrants, LastStart, userId) : null;
+	}
+
+	// Moves the others' points on to the clock; at a full hour the running tournament ends with its final table and the next one starts.
+	void RunTournaments()
+	{
+		DateTime hour = Now.Date.AddHours(Now.Hour);
+		if (TournamentStart != hour && Entrants.Count > 0)
+		{
+			Advance(TournamentStart.AddHours(1));
+			LastStart = TournamentStart;
+			LastEntrants = Entrants;
+		}
+		if (TournamentStart != hour)
+		{
+			TournamentStart = hour;
+			Entrants = new List<Entrant>();
+			for (int i = random.Next(20, 61); i > 0; i--)
+				Entrants.Add(new Entrant { Name = EntrantNames[random.Next(EntrantNames.Length)], Avatar = random.Next(36), Rate = 0.03f * (float)Math.Pow(random.NextDouble(), 3) });
+		}
+		Advance(Now);
+	}
+
+	void Advance(DateTime until)
+	{
+		foreach (Entrant e in Entrants) if (e.Id == null) e.Points = e.Rate * (float)(until - TournamentStart).TotalSeconds;
+		Entrants = Entrants.OrderByDescending(e => e.Points).ToList();
+	}
+
+	Standing Stand(List<Entrant> table, DateTime start, string userId)
+	{
+		Entrant me = table.Find(e => e.Id == userId);
+		if (me == null) return null;
+		return new Standing { Name = TournamentName(start), Start = start, Seconds = (int)(start.AddHours(1) - Now).TotalSeconds, Players = table.Count,
+			Multi = start.Hour == 20 ? 5 : 1, Points = me.Points, Position = me.Points >= Qualify ? table.IndexOf(me) + 1 : 0 };
 	}
 
 	string NewCode(int icons)
