@@ -193,7 +193,7 @@ public class GameServer
 			TournamentStart = hour;
 			Entrants = new List<Entrant>();
 			for (int i = random.Next(20, 61); i > 0; i--)
-				Entrants.Add(new Entrant { Name = EntrantNames[random.Next(EntrantNames.Length)], Avatar = random.Next(36), Rate = 0.03f * (float)Math.Pow(random.NextDouble(), 3) });
+				Entrants.Add(new Entrant { Name = EntrantNames[random.Next(EntrantNames.Length)], Avatar = random.Next(36), Rate = 0.02f * (float)Math.Pow(random.NextDouble(), 4) });
 		}
 		Advance(Now);
 	}
