@@ -107,30 +107,10 @@ public static partial class Scene
 		hub.FONDO_FULL = Obj("FONDO_FULL", hud, 0, 0, 1).AddComponent<SpriteRenderer>();
 		hub.FONDO_FULL.color = new Color(0, 0, 0, 0);
 		Button("SLOT_LOBBY", hub.LOBBY_HUB.transform, -8, 4, 1);
-		hub.TX_VIP_ARR = Texts("TX_VIP_ARR", hub.transform, 11);
-		hub.CHECK_ON = Objs("CHECK_ON", hub.transform, 3);
-		hub.MR_COUPON = Many("MR_COUPON", hub.transform, 8, (s, p) => Obj(s, p).AddComponent<MeshRenderer>());
 		hub.S_VIP = Sprites("S_VIP", 9);
 		hub.T_VIP = Sprites("T_VIP", 9);
 
-		CARTELERIA carteleria = Single<CARTELERIA>("CARTELERIA");
-		carteleria.HUB_CS = hub;
-		carteleria.CAMARA3D = c3;
-		carteleria.CARTEL = Objs("CARTEL", hud, 2, false);
-		carteleria.TX_TICKET = Texts("TX_TICKET", carteleria.transform, 2);
-		carteleria.TX_HEADER = Texts("TX_HEADER", hud, 2);
-		carteleria.BACK = Button("CAJERO_IRA_INICIAL", hud, 6, 4, -1, 1, 1, false).gameObject;
-		carteleria.EXIT = Button("CAJERO_EXIT", hud, 8, 4, -1, 1, 1, false).gameObject;
-		carteleria.PREF_AVATAR = Prefab("AVATAR");
-		carteleria.PREF_AVATAR.AddComponent<SpriteRenderer>();
-		carteleria.PARENT_AVATAR = Obj("PARENT_AVATAR", carteleria.transform);
-		carteleria.PARENT_MARCOS = Obj("PARENT_MARCOS", carteleria.transform);
-		carteleria.BUYCOIN_T_FREE = Texts("BUYCOIN_T_FREE", carteleria.transform, 6);
-		carteleria.BUYCOIN_T_BASE = Texts("BUYCOIN_T_BASE", carteleria.transform, 6);
-		carteleria.BUYCOIN_T_COIN = Texts("BUYCOIN_T_COIN", carteleria.transform, 6);
-		carteleria.BUYCOIN_T_VIPMULTI = Texts("BUYCOIN_T_VIPMULTI", carteleria.transform, 6);
-		carteleria.BUYCOIN_T_VIP = Texts("BUYCOIN_T_VIP", carteleria.transform, 6);
-		carteleria.TACHADOS = Objs("TACHADOS", carteleria.transform, 6);
+		BuildCashier(hub, hud, c3);
 
 		Drag drag = Single<Drag>("LOBBY");
 		drag.ESCENARIO = Obj("ESCENARIO", hub.LOBBY_G.transform);

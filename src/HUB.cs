@@ -601,11 +601,12 @@ public class HUB : MonoBehaviour {
 		LOBBY_MOVE.CARGAR_MODULO_INICIAL ("RULETA");
 	}
 	/// <summary>
-	/// Refreshes the music state, then the checkboxes. Slot 0 shows music and slot 2 shows effects.
+	/// Refreshes the music state, then the checkboxes. Slot 0 shows music, slot 1 vibration and slot 2 effects.
 	/// </summary>
 	void CARGARMENU() {
 		SONIDO.UPDATE_MUSIC (false);
 		CHECK_ON[0].SetActive (ObscuredPrefs.GetBool ("MENU_MUSIC"));
+		CHECK_ON[1].SetActive (ObscuredPrefs.GetBool ("MENU_VIBRACION"));
 		CHECK_ON[2].SetActive (ObscuredPrefs.GetBool ("MENU_EFECTOS"));
 	}
 	/// <summary>

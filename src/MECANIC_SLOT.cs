@@ -656,11 +656,13 @@ public class MECANIC_SLOT : MonoBehaviour {
 		DEBUG_SLOT.ganancias += CREDITOS;
 		ObscuredPrefs.SetFloat("L_WIN",ObscuredPrefs.GetFloat("L_WIN")+CREDITOS);
 		ObscuredPrefs.SetFloat("L_WIN_"+DATOS_MAQ.ID,ObscuredPrefs.GetFloat("L_WIN_"+DATOS_MAQ.ID)+CREDITOS);
+		LOGROS.ADDCREDITOS(CREDITOS);
 	}
 	public void SPINLOG() { 
 
 		ObscuredPrefs.SetInt("L_SPIN",ObscuredPrefs.GetInt("L_SPIN")+1);
 		ObscuredPrefs.SetInt("L_SPIN_"+DATOS_MAQ.ID,ObscuredPrefs.GetInt("L_SPIN_"+DATOS_MAQ.ID)+1);
+		LOGROS.ADDSPIN();
 	}
 
 
@@ -3868,6 +3870,7 @@ public class MECANIC_SLOT : MonoBehaviour {
             yield return StartCoroutine(CARTEL_INGAME.M_BIGWIN(ganas,true));
             ANIMAR_LUZ_BOTONES_WIN();
             Debug.Log("REPARTIR_PREMIOS M_BIGWIN");
+            LOGROS.ADDBIGWIN();
             MOSTRANDO_CARTEL=false;
         }
         else
