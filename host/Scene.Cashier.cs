@@ -24,17 +24,27 @@ public static partial class Scene
 
 		hub.PANEL_INICIAL = Panel("PANEL_INICIAL", f, "TIENDACOIN", "TIENDABOOST", "CERDITO", "VIP", "LOGROS", "AVATAR", "COUPON", "MENU", "TIENDA");
 		hub.PANEL_TIENDA = Panel("PANEL_TIENDA", f, "TIENDACOIN", "TIENDABOOST", "CERDITO");
-		// The coin shop's six rows of prices; its buttons come with the buying.
+		// The coin shop's six packs in rows PACK0..5 of prices; their buttons come with the buying.
 		hub.PANEL_TIENDACOIN = Panel("PANEL_TIENDACOIN", f);
 		Transform shop = hub.PANEL_TIENDACOIN.transform;
 		carteleria.BUYCOIN_SALE = Text("BUYCOIN_SALE", shop);
 		carteleria.FREE_COIN = Obj("FREE_COIN", shop, 0, 0, 0, false);
-		carteleria.BUYCOIN_T_FREE = Texts("BUYCOIN_T_FREE", shop, 6);
-		carteleria.BUYCOIN_T_BASE = Texts("BUYCOIN_T_BASE", shop, 6);
-		carteleria.BUYCOIN_T_COIN = Texts("BUYCOIN_T_COIN", shop, 6);
-		carteleria.BUYCOIN_T_VIPMULTI = Texts("BUYCOIN_T_VIPMULTI", shop, 6);
-		carteleria.BUYCOIN_T_VIP = Texts("BUYCOIN_T_VIP", shop, 6);
-		carteleria.TACHADOS = Objs("TACHADOS", shop, 6);
+		carteleria.BUYCOIN_T_FREE = new TextBox[6];
+		carteleria.BUYCOIN_T_BASE = new TextBox[6];
+		carteleria.BUYCOIN_T_COIN = new TextBox[6];
+		carteleria.BUYCOIN_T_VIPMULTI = new TextBox[6];
+		carteleria.BUYCOIN_T_VIP = new TextBox[6];
+		carteleria.TACHADOS = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			Transform row = Obj("PACK" + i, shop, 0, 2.5f - 0.9f * i).transform;
+			carteleria.BUYCOIN_T_FREE[i] = Text("BUYCOIN_T_FREE" + i, row);
+			carteleria.BUYCOIN_T_BASE[i] = Text("BUYCOIN_T_BASE" + i, row);
+			carteleria.TACHADOS[i] = Obj("TACHADOS" + i, row);
+			carteleria.BUYCOIN_T_COIN[i] = Text("BUYCOIN_T_COIN" + i, row);
+			carteleria.BUYCOIN_T_VIPMULTI[i] = Text("BUYCOIN_T_VIPMULTI" + i, row);
+			carteleria.BUYCOIN_T_VIP[i] = Text("BUYCOIN_T_VIP" + i, row);
+		}
 		hub.PANEL_TIENDABOOST = Panel("PANEL_TIENDABOOST", f);
 		hub.PANEL_FREE = Panel("PANEL_FREE", f);
 		hub.TX_CERDITO = Text("TX_CERDITO", hub.PANEL_FREE.transform);
@@ -48,7 +58,7 @@ public static partial class Scene
 		for (int i = 0; i < 3; i++)
 		{
 			hub.CHECK_ON[i] = Obj("CHECK_ON" + i, Button(checks[i], menu, -4, 2 - i, -1, 3, 0.8f).transform, 0, 0, 0, false);
-			Text("MARCA", hub.CHECK_ON[i].transform).SetText("ON");
+			hub.CHECK_ON[i].AddComponent<TextBox>().SetText("ON");
 		}
 		Button("CHECK_LOW", menu, -5, -1.5f, -1, 1.8f, 0.8f);
 		Button("CHECK_HIGH", menu, -3, -1.5f, -1, 1.8f, 0.8f);
@@ -86,7 +96,7 @@ public static partial class Scene
 		signs.GO_LOGROS = Obj("GO_LOGROS", Obj("LOGROS_TOAST", hud, 0, 6.4f, -2).transform, -7.05f, 0, 1);
 		signs.TX_LOGROS_TITULO = Text("TX_LOGROS_TITULO", signs.GO_LOGROS.transform);
 		signs.TX_LOGROS_SUB = Text("TX_LOGROS_SUB", signs.GO_LOGROS.transform);
-		signs.CLAIM_LOGRO = Button("CLAIMLOGRO", signs.GO_LOGROS.transform, 1.5f, 0, -1, 2, 0.8f, false).gameObject;
+		signs.CLAIM_LOGRO = Button("CLAIMLOGRO", signs.GO_LOGROS.transform, 3, 0, -1, 2, 0.8f, false).gameObject;
 
 		// The coupon panel's parts: the icon grid and the 3 and 5 slot rows, the referral count, the message and the wait sign.
 		hub.PANEL_COUPON = Panel("PANEL_COUPON", f);

@@ -62,6 +62,25 @@ public class CashierTests
 	}
 
 	[Fact]
+	public void TheMenuMailsSupportSavesADebugCaptureAndClosesTheAppLoggedOut()
+	{
+		Application.quitRequested = false;
+		Player player = Lobby();
+		player.Run("tap HUB_MENU");
+		player.Run("wait 1");
+		player.Run("tap CAJERO_IRA_MENU");
+		player.Run("tap CAJERO_EMAIL");
+		Assert.StartsWith("mailto:", Application.openedURL);
+		player.Run("tap DEBUG");
+		Assert.Single(System.IO.Directory.GetFiles(Application.persistentDataPath, "DEBUG_*.txt"));
+		player.Run("tap CLOSE_APP");
+		Assert.True(Application.quitRequested);
+		Assert.False(Hub.CONECT_BD.SERVIDOR.Users[ObscuredPrefs.GetString("USER_ID")].Online);
+		Application.quitRequested = false;
+		Play.NoException();
+	}
+
+	[Fact]
 	public void TheStatsPanelShowsTheSavedCounters()
 	{
 		Player player = Lobby(() =>
