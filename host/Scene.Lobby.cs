@@ -49,7 +49,7 @@ public static partial class Scene
 		torneo.TX_PUNTOS = Texts("TX_PUNTOS", tabla, 5);
 		torneo.SR_AVATAR = Many("SR_AVATAR", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
 		torneo.SR_MARCO = Many("SR_MARCO", tabla, 5, (n, p) => Obj(n, p).AddComponent<SpriteRenderer>());
-		Single<CARTELES_HUB>("CARTELES_HUB");
+		BuildSigns(Single<CARTELES_HUB>("CARTELES_HUB"), hud);
 		Single<ANI_MONEDAS>("ANIMAR_MONEDAS");
 
 		HUB hub = Single<HUB>("SCRIPT");

@@ -203,6 +203,7 @@ public class CARTELES_HUB : MonoBehaviour
         ObscuredPrefs.SetLong("EVENT_PARAM2", param2);
         ObscuredPrefs.SetInt("EVENT_WINCR", win1);
         ObscuredPrefs.SetInt("EVENT_WINVIP", win2);
+        EVENTO_CARGAR(true);
     }
 
     public void EVENTO_NEW(int NIVEL)
@@ -297,7 +298,7 @@ public class CARTELES_HUB : MonoBehaviour
         TX_EVENT_MSG.MI_SetText("GENERAL3", ObscuredPrefs.GetString("EVENT_MSG") + "\n");
         TX_EVENT_WIN_CR.MI_SetText("GENERAL3", ObscuredPrefs.GetInt("EVENT_WINCR").ToString("N0") + " <ICON>A</ICON>/" + ObscuredPrefs.GetInt("EVENT_WINVIP") + " <ICON>D</ICON>");
 
-        if (ObscuredPrefs.GetInt("EVENT_OBJETIVO") != 0)
+        if (ObscuredPrefs.GetLong("EVENT_OBJETIVO") != 0)
         {
             long TEMP_CALC;
             TEMP_CALC = ObscuredPrefs.GetLong("EVENT_ACTUAL") * 100 / ObscuredPrefs.GetLong("EVENT_OBJETIVO");
@@ -332,7 +333,7 @@ public class CARTELES_HUB : MonoBehaviour
                     TX_TIME_COIN.MI_SetText("TITULO", NEXTTOURNAMENT.TIEMPO(NEXTTOURNAMENT.NEXT_T_TIME1));
                     TX_NEXT_NAME.MI_SetText("GENERAL", NEXTTOURNAMENT.NEXT_T_NAME1);
 
-                    if (INICIO) { }
+                    if (INICIO) { INICIO = false; EVENTO_CARGAR(false); }
                     else
                     {
                         if (ObscuredPrefs.GetInt("EVENT_TIME") <= 0)

@@ -88,7 +88,8 @@ public class CONECT_BD : MonoBehaviour {
 	/// <summary>
 	/// Logs in with CONECTAR_MODO. A Facebook sign-in that fails or is cancelled changes nothing
 	/// and leaves CONECTADO as it was. The first Facebook login of a guest opens the REGALO_FACE
-	/// pop-up, which pays when it closes.
+	/// pop-up, which pays when it closes. A gift waiting on the server opens the REGALO pop-up,
+	/// which pays the coins or starts the double XP when it closes.
 	/// </summary>
 	IEnumerator CONECTAR () {
 		string FACEBOOK = "0", NOMBRE = string.Empty;
@@ -113,19 +114,30 @@ public class CONECT_BD : MonoBehaviour {
 		JACKPOT ();
 		TORNEOS ();
 		CONECTADO = true;
+		string[] REGALO_SERVIDOR = SERVIDOR.TakeGift (USUARIO.Id);
+		if (REGALO_SERVIDOR != null) {
+			ObscuredPrefs.SetString ("REGALO_TEXTO", REGALO_SERVIDOR [0]);
+			ObscuredPrefs.SetString ("REGALO_TIPO", REGALO_SERVIDOR [1]);
+			ObscuredPrefs.SetLong ("REGALO_VARIABLE", long.Parse (REGALO_SERVIDOR [2]));
+			HUB.StartCoroutine (HUB.CARGAR_POP ("REGALO", "A GIFT FOR YOU!", REGALO_SERVIDOR [0], "COLLECT", true, false));
+		}
 		if (REGALO) {
 			HUB.StartCoroutine (HUB.CARGAR_POP ("REGALO_FACE", "WELCOME!", "THANKS FOR CONNECTING WITH FACEBOOK. 10,000 <ICON>A</ICON> ARE YOURS!", "COLLECT", true, false));
 		}
 	}
 	/// <summary>
 	/// Connects the player with Facebook (the guest's connect buttons, the Facebook avatar and the
-	/// INFO pop-up lead here), then hides the spinner and redraws the header.
+	/// INFO pop-up lead here), then hides the spinner and redraws the header. When Facebook does
+	/// not answer with a player, the INFO pop-up offers to try again.
 	/// </summary>
 	public IEnumerator RECONECTAR () {
 		HUB.loading (true);
 		CONECTAR_MODO = 1;
 		yield return StartCoroutine (CONECTAR ());
 		HUB.loading (false);
+		if (HUB.FACEBOOK_MIO.ID_FACEBOOK == "0") {
+			HUB.StartCoroutine (HUB.CARGAR_POP ("INFO", "FACEBOOK", "COULD NOT CONNECT WITH FACEBOOK. DO YOU WANT TO TRY AGAIN?", "TRY AGAIN", true, false));
+		}
 		if (B_NOACTIVO) {
 			HUB.NOACTIVO (true);
 		}

@@ -9,7 +9,7 @@ public class GameServer
 	{
 		public string Id, Device, Facebook, Name, Code, Redeemed;
 		public int Referrals, ReferralsPaid;
-		public bool Online;
+		public bool Online, Gifted;
 		public List<string> Coupons = new List<string>();
 	}
 
@@ -26,6 +26,8 @@ public class GameServer
 	public long JackpotBase = 500000, JackpotIncrement = 5, JackpotCoins;
 	public string JackpotName = "", JackpotFacebook = "0";
 	public int JackpotAvatar;
+	// A gift for every player at their next login: its text, COIN or XP, and the coins or minutes of double XP.
+	public string[] Gift;
 	public string[] TournamentNames = { "HOURLY TOURNAMENT", "HOURLY TOURNAMENT", "DAILY TOURNAMENT" };
 	Random random = new Random();
 
@@ -115,6 +117,14 @@ public class GameServer
 	{
 		Orders.Add(userId + " TIER_" + tier);
 		return false;
+	}
+
+	// The gift, once for each player; null when there is none or it was taken.
+	public string[] TakeGift(string userId)
+	{
+		if (Gift == null || Users[userId].Gifted) return null;
+		Users[userId].Gifted = true;
+		return Gift;
 	}
 
 	// Starts of the tournaments named in TournamentNames: one every full hour, and a daily one at 20:00.
