@@ -110,6 +110,28 @@ public class CardsTests
 		Play.NoException();
 	}
 
+	// Out of coins with no sale running and an ad ready, SPIN brings the OUT card instead of the sale; its ad's
+	// WIN_COINS pop-up pays RECOMPENSA_NIVEL(2)/2 = 250 once.
+	[Fact]
+	public void OutOfCoinsWithoutASaleTheAdPaysItsCoins()
+	{
+		Player player = Returning(1, 0);
+		ObscuredPrefs.SetFloat("BUY_MULTI", 1);
+		ObscuredPrefs.SetString("BUY_TIME", Now.AddMinutes(-20).ToString());
+		EnterMachine(player);
+		player.Run("tap SLOT_BET_SPIN");
+		player.Run("wait 3");
+		Assert.Null(GameObject.Find("SALE_FULL"));
+		Assert.NotNull(GameObject.Find("OUT_FULL"));
+		player.Run("tap OUTCOIN_ADS");
+		player.Run("wait 3");
+		Assert.Equal("WIN_COINS", Hub.MODO_POP);
+		player.Run("tap CARTEL_POP_BUTTON");
+		player.Run("wait 2");
+		Assert.Equal(250, Balance);
+		Play.NoException();
+	}
+
 	// A new sale starts only 30 minutes after the last one ended: 20 minutes after, the third session shows none.
 	[Fact]
 	public void ANewSaleWaitsHalfAnHourAfterTheLast()
