@@ -65,8 +65,9 @@ public class CardsTests
 		Play.NoException();
 	}
 
-	// Session 5 below GOLD follows the sale with the GOLDUP card and its pack; session 7 with a piggy bank of
-	// 100,000 over its base of 15,000 follows it with the CERDITO card and its growth.
+	// Session 5 below GOLD follows the sale with the GOLDUP card, whose pack goes to the store (unpaid here); session 7
+	// with a piggy bank of 100,000 over its base of 15,000 follows it with the CERDITO card and its growth, whose
+	// purchase goes to the store and closes the card.
 	[Fact]
 	public void TheFifthAndSeventhSessionsShowGoldupAndCerdito()
 	{
@@ -76,6 +77,8 @@ public class CardsTests
 		player.Run("wait 2");
 		Assert.NotNull(GameObject.Find("GOLDUP_FULL"));
 		Assert.Matches(@"^\+[\d,]+ COINS$", Text("TX_GOLDUP_FULL"));
+		player.Run("tap CAJERO_PACK_VIP");
+		Assert.Contains("COMPRA NO PAGADA tier_20", Play.Log.ToString());
 		player.Run("tap EXIT_FULL");
 		player.Run("wait 2");
 		Assert.Null(GameObject.Find("GOLDUP_FULL"));
@@ -87,7 +90,8 @@ public class CardsTests
 		player.Run("wait 2");
 		Assert.NotNull(GameObject.Find("CERDITO_FULL"));
 		Assert.Equal("+667%", Text("TX_CERDITO_FULL2"));
-		player.Run("tap EXIT_FULL");
+		player.Run("tap CAJERO_BUY_CERDITO");
+		Assert.Contains("COMPRA NO PAGADA tier_4", Play.Log.ToString());
 		player.Run("wait 2");
 		Assert.Null(GameObject.Find("CERDITO_FULL"));
 		Play.NoException();
