@@ -1,4 +1,4 @@
-// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, the jackpot, the tournament schedule, the machine settings and the clock, all kept in memory.
+// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, gifts, the jackpot, the tournament schedule, the machine settings and the clock, all kept in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
