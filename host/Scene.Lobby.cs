@@ -38,7 +38,7 @@ public static partial class Scene
 		sonido.OIDO = Obj("OIDO", sonido.transform);
 		Single<CARTEL_INGAME>("CARTEL_INGAME");
 		Single<ADS_MEDIA>("ADS_MEDIA");
-		Single<CARTELES_HUB>("CARTELES_HUB");
+		BuildSigns(Single<CARTELES_HUB>("CARTELES_HUB"), hud);
 		BuildTournament(hud);
 		Single<ANI_MONEDAS>("ANIMAR_MONEDAS");
 

@@ -1,4 +1,4 @@
-// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, the jackpot, the tournaments
+// Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, gifts, the jackpot, the tournaments
 // (their schedule, entrants and ranking), the machine settings and the clock, all kept in memory. Not the real server.
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ public class GameServer
 	{
 		public string Id, Device, Facebook, Name, Code, Redeemed;
 		public int Referrals, ReferralsPaid;
-		public bool Online;
+		public bool Online, Gifted;
 		public List<string> Coupons = new List<string>();
 	}
 
@@ -27,6 +27,8 @@ public class GameServer
 	public long JackpotBase = 500000, JackpotIncrement = 5, JackpotCoins;
 	public string JackpotName = "", JackpotFacebook = "0";
 	public int JackpotAvatar;
+	// A gift for every player at their next login: its text, COIN or XP, and the coins or minutes of double XP.
+	public string[] Gift;
 	public string[] TournamentNames = { "HOURLY TOURNAMENT", "HOURLY TOURNAMENT", "DAILY TOURNAMENT" };
 	Random random = new Random();
 
@@ -118,6 +120,14 @@ public class GameServer
 	{
 		Orders.Add(userId + " TIER_" + tier);
 		return false;
+	}
+
+	// The gift, once for each player; null when there is none or it was taken.
+	public string[] TakeGift(string userId)
+	{
+		if (Gift == null || Users[userId].Gifted) return null;
+		Users[userId].Gifted = true;
+		return Gift;
 	}
 
 	// Starts of the tournaments named in TournamentNames: one every full hour, and a daily one at 20:00.
