@@ -83,12 +83,13 @@ public class Player
 		return Physics.Raycast(Scene.Camera3D.ScreenPointToRay(at.Value), out RaycastHit h3) && h3.collider.gameObject == go;
 	}
 
-	static Vector3 Project(Camera cam, Vector3 world)
+	static Vector3? Project(Camera cam, Vector3 world)
 	{
 		Vector3 l = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
 		float aspect = (float)Screen.width / Screen.height;
 		float h = cam.orthographic ? cam.orthographicSize : l.z * (float)Math.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2);
-		return new Vector3((l.x / (h * aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, 0);
+		Vector3 p = new Vector3((l.x / (h * aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, 0);
+		return p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height ? (Vector3?)null : p;
 	}
 
 	public void Show()

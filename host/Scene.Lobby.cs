@@ -24,7 +24,7 @@ public static partial class Scene
 		Camera2D.orthographic = true;
 		Camera2D.depth = 1;
 		// GO_3D is the lobby camera's rig: the zooms tilt it, the camera inside looks along -z.
-		GameObject rig = Obj("GO_3D");
+		GameObject rig = Obj("GO_3D", null, 0, 20, -10);
 		GameObject c3 = Obj("3D_CAMERA", rig.transform);
 		c3.transform.localEulerAngles = new Vector3(0, 180, 0);
 		Camera3D = c3.AddComponent<Camera>();
@@ -60,7 +60,7 @@ public static partial class Scene
 		GameObject blocker = Button("BLOQUEADOR", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
 		hub.BLOQUEADOR = blocker;
 		hub.BLOQUEADOR_FULL = Button("BLOQUEADOR_FULL", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
-		hub.LOBBY_G = Obj("LOBBY_G");
+		hub.LOBBY_G = Obj("LOBBY_G", null, 0, 20, -10);
 		hub.LOBBY_HUB = Obj("LOBBY_HUB", hud, 0, 0, 0, false);
 		hub.BOTTON = Obj("BOTTON", hud);
 		hub.CURVA_FULL = AnimationCurve.Linear(0, 20, 1, 0);

@@ -635,7 +635,7 @@ public class KENO_CS : MonoBehaviour
 				yield return new WaitForSeconds(0.25f);
 			}
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("EVENT_PARAM1"))
+		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_PARAM1_L"))
 		{
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}

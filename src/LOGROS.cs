@@ -320,7 +320,7 @@ public class LOGROS : MonoBehaviour
         {
 
 
-            TX_NAME[4].SetText("KENO WIN" + LOGROKENO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + " CR");
+            TX_NAME[4].SetText("KENO WIN " + LOGROKENO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + " CR");
             TX_NAME[4].RenderText();
             TX_PREMIO[4].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")] + " P.VIP");
             TX_PREMIO[4].RenderText();
