@@ -28,6 +28,7 @@ public static partial class Scene
 		GameObject c3 = Obj("3D_CAMERA", rig.transform);
 		c3.transform.localEulerAngles = new Vector3(0, 180, 0);
 		Camera3D = c3.AddComponent<Camera>();
+		Camera3D.fieldOfView = 30;
 		Transform hud = Obj("HUD").transform;
 
 		Single<TIMEAPP>("TIMESCALE");
@@ -158,7 +159,7 @@ public static partial class Scene
 	{
 		GameObject room = Prefab("ROOM_MAQUINAS");
 		CARGAR_SALA_MAQ sala = room.AddComponent<CARGAR_SALA_MAQ>();
-		sala.PARENT = Obj("PARENT", room.transform, 0, 0, 10);
+		sala.PARENT = Obj("PARENT", room.transform, 0, 1.5f, 10);
 		sala.MAQUINAS_PREFABS = Enumerable.Range(1, 5).Select(i =>
 		{
 			GameObject maq = Prefab(i.ToString("00") + "_MAQUINA");
