@@ -34,12 +34,12 @@ public static partial class Scene
 			c.tag = "split";
 			return c.gameObject;
 		}).ToArray();
-		k.BT_RESET = bt[0]; k.BT_RAND = bt[1]; k.BT_BETMENOS = bt[2]; k.BT_BETMAS = bt[3]; k.BT_START = bt[4];
+		k.BT_RESET = bt[0]; k.BT_RAND = bt[1]; k.BT_BETMENOS = bt[2]; k.BT_BETMAS = bt[3];
 		// The drawn balls, hidden until the draw grows them.
 		Transform balls = Obj("BALLS", k.GO_MODOJUEGO_GENERAL.transform, 0, 2, 1.5f).transform;
 		k.BALL = Enumerable.Range(0, 20).Select(i => Obj("BALL" + i, balls, -2.375f + 0.25f * i, 0, 0)).ToArray();
 		foreach (GameObject b in k.BALL) b.transform.localScale = Vector3.zero;
-		k.BALL_NUMBER = k.BALL.Select(b => Text("BALL_NUMBER" + b.name.Substring(4), b.transform)).ToArray();
+		k.BALL_NUMBER = k.BALL.Select((b, i) => Text("BALL_NUMBER" + i, b.transform)).ToArray();
 		k.BALL_CIRCLE = k.BALL.Select(b => SpriteObj("BALL_CIRCLE", b.transform)).ToArray();
 		foreach (SpriteRenderer c in k.BALL_CIRCLE) c.sharedMaterial = k.BALL_BLANCO;
 		k.CURVA_bola = Linear();

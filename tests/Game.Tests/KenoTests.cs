@@ -100,9 +100,11 @@ public class KenoTests
 	public void TenPicksPlayTakesTheBetDrawsTwentyAndPaysTheHitsThenAQuickPickPlaysAgain()
 	{
 		Player player = Room();
-		// The mission "match 6 or more numbers, 5 times" counts only draws with 6 hits or more.
+		// Random is seeded: the first draw hits six of these picks. The mission "match 6 or more numbers, 5 times" counts
+		// only draws with 6 hits or more.
 		GameObject.Find("CARTELES_HUB").GetComponent<CARTELES_HUB>().CREAREVENTO(23, 7200, "MATCH 6", "KENO_WIN", 5, 6, 0, 500000, 5);
-		Pick(player, 1, 12, 23, 34, 45, 56, 67, 78, 9, 20);
+		Pick(player, 50, 11, 28, 76, 51, 26, 1, 2, 3, 5);
+		int counted = 0;
 		for (int round = 1; round <= 2; round++)
 		{
 			long before = Balance;
@@ -116,7 +118,8 @@ public class KenoTests
 			Assert.Equal(win.ToString("N0"), Text("TX_WIN"));
 			Assert.Contains("<SCOREBET_AMARILLO>" + k.HITS[System.Math.Max(hits, 3)] + "</SCOREBET_AMARILLO>", Text("TX_HITS"));
 			Assert.Equal(round, ObscuredPrefs.GetInt("KENO_SPIN"));
-			Assert.Equal(0, ObscuredPrefs.GetLong("EVENT_ACTUAL") - (hits >= 6 ? 1 : 0));
+			if (hits >= 6) counted++;
+			Assert.Equal(counted, ObscuredPrefs.GetLong("EVENT_ACTUAL"));
 			// The balls show the drawn numbers as the board labels them.
 			Assert.Equal(81 - (int)k.GAME_RANDOM[19], int.Parse(Text("BALL_NUMBER19")));
 
@@ -159,14 +162,15 @@ public class KenoTests
 		player.Run("tap KENO_BUTTON_RANDOM");
 		player.Run("tap KENO_BUTTON_PLAY");
 		Assert.Equal(100000, Balance);
-		Assert.True(GameObject.Find("DENOM").GetComponent<DENOM>().DENOM_int() <= 100000);
-		Assert.Equal(ObscuredPrefs.GetInt("DENOM"), GameObject.Find("DENOM").GetComponent<DENOM>().DENOM_GETMAX());
+		int bet = GameObject.Find("DENOM").GetComponent<DENOM>().DENOM_int();
+		Assert.InRange(bet, 250, 100000);
+		Assert.Equal(bet.ToString("N0"), Text("TX_DENOM"));
 
 		ObscuredPrefs.SetLong("BALANCE", 50);
 		player.Run("tap KENO_BUTTON_PLAY");
 		player.Run("wait 3");
 		Assert.Equal(50, Balance);
-		Assert.True(GameObject.Find("SALE_FULL") != null || GameObject.Find("OUT_FULL") != null);
+		Assert.NotNull(GameObject.Find("SALE_FULL"));
 		Play.NoException();
 	}
 
