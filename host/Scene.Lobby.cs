@@ -89,7 +89,8 @@ public static partial class Scene
 		hub.TX_JACKPOT_FECHA_FULL = Text("TX_JACKPOT_FECHA_FULL", hub.JACKPOT_FULL.transform);
 		hub.TX_JACKPOT_NAME_FULL = Text("TX_JACKPOT_NAME_FULL", hub.JACKPOT_FULL.transform);
 		hub.TX_JACKPOT_COIN_FULL = Text("TX_JACKPOT_COIN_FULL", hub.JACKPOT_FULL.transform);
-		hub.POP_GO = Obj("POP_GO", hud, 0, 0, -3, false);
+		// HUB slides the pop-up to local (-2.8, -23): its holder brings that over the screen.
+		hub.POP_GO = Obj("POP_GO", Obj("POP_HOLDER", hud, 2.8f, 23, -3).transform, 0, 0, 0, false);
 		Button("CARTEL_POP_BUTTON", hub.POP_GO.transform, 0, -2, -1);
 		Button("CARTEL_POP_EXIT", hub.POP_GO.transform, 3, 2, -1);
 		hub.POP_TX_TITULO = Text("POP_TX_TITULO", hub.POP_GO.transform);
