@@ -24,7 +24,7 @@ public static partial class Scene
 		Camera2D.orthographic = true;
 		Camera2D.depth = 1;
 		// GO_3D is the lobby camera's rig: the zooms tilt it, the camera inside looks along -z.
-		GameObject rig = Obj("GO_3D");
+		GameObject rig = Obj("GO_3D", null, 0, 20, -10);
 		GameObject c3 = Obj("3D_CAMERA", rig.transform);
 		c3.transform.localEulerAngles = new Vector3(0, 180, 0);
 		Camera3D = c3.AddComponent<Camera>();
@@ -60,7 +60,7 @@ public static partial class Scene
 		GameObject blocker = Button("BLOQUEADOR", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
 		hub.BLOQUEADOR = blocker;
 		hub.BLOQUEADOR_FULL = Button("BLOQUEADOR_FULL", hud, 0, 0, -0.5f, 40, 20, false).gameObject;
-		hub.LOBBY_G = Obj("LOBBY_G");
+		hub.LOBBY_G = Obj("LOBBY_G", null, 0, 20, -10);
 		hub.LOBBY_HUB = Obj("LOBBY_HUB", hud, 0, 0, 0, false);
 		hub.BOTTON = Obj("BOTTON", hud);
 		hub.CURVA_FULL = AnimationCurve.Linear(0, 20, 1, 0);
@@ -159,23 +159,25 @@ public static partial class Scene
 		GameObject room = Prefab("ROOM_MAQUINAS");
 		CARGAR_SALA_MAQ sala = room.AddComponent<CARGAR_SALA_MAQ>();
 		sala.PARENT = Obj("PARENT", room.transform, 0, 0, 10);
-		sala.MAQUINAS_PREFABS = Enumerable.Range(1, 5).Select(i =>
-		{
-			GameObject maq = Prefab(i.ToString("00") + "_MAQUINA");
-			maq.AddComponent<BoxCollider>().size = new Vector3(1.6f, 3, 1);
-			return maq;
-		}).ToArray();
-		sala.BLOQUEADOR_PREFABS = Prefab("BLOQUEO");
-		sala.BLOQUEADOR_PREFABS.AddComponent<BoxCollider>().size = new Vector3(1.8f, 3.2f, 1.2f);
-		BOQUEADOR lockText = sala.BLOQUEADOR_PREFABS.AddComponent<BOQUEADOR>();
-		lockText.text = Text("TX_BLOQUEO", sala.BLOQUEADOR_PREFABS.transform);
+		sala.MAQUINAS_PREFABS = Enumerable.Range(1, 5).Select(i => Cabinet(i.ToString("00") + "_MAQUINA", prefabs)).ToArray();
+		sala.BLOQUEADOR_PREFABS = Lock();
 		return room;
 	}
 
-	// A room of five slot cabinets from machine FIRST on.
+	// A room of five slot cabinets from machine FIRST on, at the spots CARGAR_SALA_MAQ uses; BLOQUEO_NIVEL locks each until LEVEL reaches (ID-1)*5.
 	static GameObject RoomSala(int first)
 	{
 		GameObject room = Prefab("ROOM_SALA_" + first.ToString("00"));
+		GameObject lockPrefab = Lock();
+		float[] xs = { 0, 4, 2, -2, -4 };
+		for (int i = 0; i < 5; i++)
+		{
+			// Named as a script's clone: HUB enters machine NN by that name.
+			GameObject maq = Cabinet((first + i).ToString("00") + "_MAQUINA(Clone)", room.transform, xs[i], -3.1f, i == 0 ? 11.93f : 10.05f);
+			BLOQUEO_NIVEL nivel = maq.AddComponent<BLOQUEO_NIVEL>();
+			nivel.NIVEL = (first + i - 1) * 5;
+			nivel.PF_BLOQUEO = lockPrefab;
+		}
 		return room;
 	}
 

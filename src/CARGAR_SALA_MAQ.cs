@@ -32,13 +32,13 @@ public class CARGAR_SALA_MAQ : MonoBehaviour {
 		POS[4]=new Vector3(-4,-3.1f,0.05f);
 		ANGLE[4]=new Vector3(0,0,0);
 
-		MAQUINAS_PREFABS[1].GetComponent<BoxCollider>().enabled=false;
+		MAQUINAS_PREFABS[1].GetComponent<BoxCollider>().enabled=!BLOQUEADOS(2);
 
-		MAQUINAS_PREFABS[2].GetComponent<BoxCollider>().enabled=false;
+		MAQUINAS_PREFABS[2].GetComponent<BoxCollider>().enabled=!BLOQUEADOS(3);
 
-		MAQUINAS_PREFABS[3].GetComponent<BoxCollider>().enabled=false;
+		MAQUINAS_PREFABS[3].GetComponent<BoxCollider>().enabled=!BLOQUEADOS(4);
 
-		MAQUINAS_PREFABS[4].GetComponent<BoxCollider>().enabled=false;
+		MAQUINAS_PREFABS[4].GetComponent<BoxCollider>().enabled=!BLOQUEADOS(5);
 
 		for (int i = 0; i < MAQUINAS_PREFABS.Length; i++) {
 			TEMP_MAQ=Instantiate(MAQUINAS_PREFABS[i],new Vector3(0,0,0), Quaternion.Euler(0,0,0)) as GameObject;		
@@ -52,7 +52,7 @@ public class CARGAR_SALA_MAQ : MonoBehaviour {
 			string[] MID=MAQUINAS_PREFABS[i].name.Split(new string[]{"_"},StringSplitOptions.None);
 
 
-			if (i!=0) {
+			if (BLOQUEADOS(int.Parse(MID[0]))) {
 				TEMP_MAQ2=Instantiate(BLOQUEADOR_PREFABS,new Vector3(0,0,0), Quaternion.Euler(0,0,0)) as GameObject;		
 				TEMP_MAQ2.transform.parent=TEMP_MAQ.transform;
 
