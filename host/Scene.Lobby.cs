@@ -137,7 +137,8 @@ public static partial class Scene
 		drag.PARENT_MODULOS = Obj("PARENT_MODULOS", drag.ESCENARIO.transform);
 		drag.BLOQUEADOR = blocker;
 		drag.POSE_OLD = 2;
-		drag.VELOCIDAD = 10;
+		// A 1000-pixel drag turns the drum by one room (180 degrees).
+		drag.VELOCIDAD = 12.96f;
 		drag.min = 1;
 		drag.max = -1;
 		drag.FRENO_STATIC = 0.05f;

@@ -158,7 +158,7 @@ public class DENOM : MonoBehaviour
         else
         {
             int tramo_activo = 0;
-			while(continuar)
+			while(continuar && maxbet < 22)
 			{
 				if(TRAMO_ACTIVO_DENOM[maxbet] == false){
 					if(TRAMO_DENOM[maxbet] <= credito){
@@ -177,6 +177,7 @@ public class DENOM : MonoBehaviour
 				}
 				
 			}
+			if(maxbet == 22) maxbet = tramo_activo;
         }
         
         Debug.Log("DENOM_GETMAX " + maxbet);
