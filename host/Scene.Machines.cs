@@ -16,26 +16,25 @@ public static partial class Scene
 		tinteTexto = new Material { name = "TINTE_TEXTO_BOTONERA" };
 		GameObject drum = Reel(), digital = DigitalReel();
 		int[] half = { 1, 4, 7, 10, 13, 16, 19 };
-		// Pays are set for roughly 90-95% back (machine 1 with the server's 30% blank chance; the others by estimate against it).
 		// A symbol is NAME:FREQUENCY:PAYS[:MODE]; PAYS are the credits for 3 (or 3-4-5) of a kind; MODE W<n> is a wild of
 		// multiplier n, M<n> a reel-4 multiplier, S a scatter (PAYS for 1-2-3 anywhere on the line).
 		return new[]
 		{
 			Slot(1, "CLASSIC", 3, 1, "5-5-5", "1", drum, null, 0.1f, "CEREZA:20:5 LIMON:18:10 NARANJA:15:15 CAMPANA:12:25 BAR:8:50 SIETE:4:100 WILD:3:200:W2"),
 			// Reels 1-3 hold symbols 0-5, the fourth reel only the multipliers from 6 on (MECANIC_SLOT draws it as index + 6).
-			Slot(2, "MULTIPLIER", 4, 1, "0-1-2-6", "2", drum, half, 0.6f, "CEREZA:20:2 LIMON:18:4 CAMPANA:14:8 BAR:10:15 SIETE:5:40 WILD:3:100:W2 X1:20:0:M1 X2:8:0:M2 X5:3:0:M5 X10:1:0:M10"),
-			Slot(3, "DIAMONDS", 3, 1, "4-4-4", "3", drum, null, 0.55f, "VERDE:20:4 AZUL:16:8 ROJA:12:15 DIAMANTE:8:30 CORONA:4:80 WILD:3:150:W3"),
-			Slot(4, "TRIPLE", 3, 3, "3-1-3", "4", drum, null, 0.3f, "FRESA:20:1.5 UVA:16:3 SANDIA:12:6 CAMPANA:8:12 SIETE:4:30 ESTRELLA:4:0-2-10:S WILD:2:60:W2"),
-			Slot(5, "RUBY", 5, 20, "", "5", digital, half, 0.95f, "NUEVE:20:0.5-1.5-5 DIEZ:18:0.5-2-6 J:16:0.75-2.5-7.5 Q:14:1-3-10 K:12:1.25-4-15 A:10:1.5-5-20 RUBI:6:2.5-10-50 ZAFIRO:4:5-20-100 WILD:3:10-40-200:W1"),
-			Slot(6, "SEVENS", 3, 1, "5-5-5", "6", drum, null, 0.0f, "CEREZA:20:4 BAR:16:8 BAR2:12:15 BAR3:8:30 SIETE:4:80 SIETE_ROJO:3:150"),
-			Slot(7, "TURBO HOT", 3, 1, "2-2-2", "7", drum, null, 0.05f, "LIMON:20:4 CIRUELA:16:8 NARANJA:12:15 UVA:8:30 SIETE:4:80 WILD:3:150:W2"),
-			Slot(8, "ENCHANTED", 3, 1, "3-3-3", "8", drum, null, 0.8f, "SETA:20:4 POCION:16:8 LIBRO:12:15 VARITA:8:30 HADA:4:80 WILD:3:150:W2"),
-			Slot(9, "GIRADOR 42", 5, 243, "", "9", digital, null, 0.45f, "NUEVE:20:0.75-1.5-4.5 DIEZ:20:0.75-1.5-4.5 J:18:0.75-2.25-6 Q:18:0.75-2.25-6 K:16:1.5-3-7.5 A:16:1.5-3-7.5 TREBOL:12:1.5-3.75-12 HERRADURA:12:1.5-3.75-12 CAMPANA:10:2.25-6-15 DADO:8:3-7.5-22.5 SIETE:6:3.75-15-45 DIAMANTE:4:7.5-30-75 WILD:4:7.5-30-75:W1"),
-			Slot(10, "OFFER", 3, 1, "4-4-4", "10", drum, null, 0.35f, "CEREZA:20:4 DOLAR:16:8 BILLETE:12:15 LINGOTE:8:30 CAJA:4:80 WILD:3:150:W2"),
-			Slot(11, "DOORS", 3, 5, "1-1-1", "11", drum, new[] { 20, 21 }, 0.15f, "LLAVE:20:1 CANDADO:16:3 PUERTA:12:5 COFRE:8:10 CORONA:4:30 WILD:3:60:W2"),
-			Slot(12, "GOLD", 3, 1, "4-4-4", "12", drum, null, 0.12f, "PEPITA:20:4 PICO:16:8 LINTERNA:12:15 LINGOTE:8:30 MINA:4:80 WILD:3:150:W2"),
-			Slot(13, "HYDRA", 3, 1, "3-3-3", "13", drum, null, 0.7f, "ESCUDO:20:4 CASCO:16:8 HACHA:12:15 ESPADA:8:30 DRAGON:4:80 WILD:3:150:W2"),
-			Slot(14, "ASSOCIATION", 3, 1, "2-2-2", "14", drum, null, 0.25f, "CEREZA:20:4 CIRUELA:16:8 PERA:12:15 MANZANA:8:30 SIETE:4:80 WILD:3:150:W2"),
+			Slot(2, "MULTIPLIER", 4, 1, "0-1-2-6", "2", drum, half, 0.6f, "CEREZA:20:5 LIMON:18:10 CAMPANA:14:20 BAR:10:40 SIETE:5:100 WILD:3:250:W2 X1:20:0:M1 X2:8:0:M2 X5:3:0:M5 X10:1:0:M10"),
+			Slot(3, "DIAMONDS", 3, 1, "4-4-4", "3", drum, null, 0.55f, "VERDE:20:5 AZUL:16:10 ROJA:12:20 DIAMANTE:8:40 CORONA:4:100 WILD:3:200:W3"),
+			Slot(4, "TRIPLE", 3, 3, "3-1-3", "4", drum, null, 0.3f, "FRESA:20:2 UVA:16:4 SANDIA:12:8 CAMPANA:8:15 SIETE:4:40 ESTRELLA:4:1-3-10:S WILD:2:80:W2"),
+			Slot(5, "RUBY", 5, 20, "", "5", digital, half, 0.95f, "NUEVE:20:0.1-0.3-1 DIEZ:18:0.1-0.4-1.2 J:16:0.15-0.5-1.5 Q:14:0.2-0.6-2 K:12:0.25-0.8-3 A:10:0.3-1-4 RUBI:6:0.5-2-10 ZAFIRO:4:1-4-20 WILD:3:2-8-40:W1"),
+			Slot(6, "SEVENS", 3, 1, "5-5-5", "6", drum, null, 0.0f, "CEREZA:20:5 BAR:16:10 BAR2:12:20 BAR3:8:40 SIETE:4:100 SIETE_ROJO:3:200"),
+			Slot(7, "TURBO HOT", 3, 1, "2-2-2", "7", drum, null, 0.05f, "LIMON:20:5 CIRUELA:16:10 NARANJA:12:20 UVA:8:40 SIETE:4:100 WILD:3:200:W2"),
+			Slot(8, "ENCHANTED", 3, 1, "3-3-3", "8", drum, null, 0.8f, "SETA:20:5 POCION:16:10 LIBRO:12:20 VARITA:8:40 HADA:4:100 WILD:3:200:W2"),
+			Slot(9, "GIRADOR 42", 5, 243, "", "9", digital, null, 0.45f, "NUEVE:20:0.05-0.1-0.3 DIEZ:20:0.05-0.1-0.3 J:18:0.05-0.15-0.4 Q:18:0.05-0.15-0.4 K:16:0.1-0.2-0.5 A:16:0.1-0.2-0.5 TREBOL:12:0.1-0.25-0.8 HERRADURA:12:0.1-0.25-0.8 CAMPANA:10:0.15-0.4-1 DADO:8:0.2-0.5-1.5 SIETE:6:0.25-1-3 DIAMANTE:4:0.5-2-5 WILD:4:0-0-0:W1"),
+			Slot(10, "OFFER", 3, 1, "4-4-4", "10", drum, null, 0.35f, "CEREZA:20:5 DOLAR:16:10 BILLETE:12:20 LINGOTE:8:40 CAJA:4:100 WILD:3:200:W2"),
+			Slot(11, "DOORS", 3, 5, "1-1-1", "11", drum, new[] { 20, 21 }, 0.15f, "LLAVE:20:3 CANDADO:16:6 PUERTA:12:12 COFRE:8:25 CORONA:4:60 WILD:3:120:W2"),
+			Slot(12, "GOLD", 3, 1, "4-4-4", "12", drum, null, 0.12f, "PEPITA:20:5 PICO:16:10 LINTERNA:12:20 LINGOTE:8:40 MINA:4:100 WILD:3:200:W2"),
+			Slot(13, "HYDRA", 3, 1, "3-3-3", "13", drum, null, 0.7f, "ESCUDO:20:5 CASCO:16:10 HACHA:12:20 ESPADA:8:40 DRAGON:4:100 WILD:3:200:W2"),
+			Slot(14, "ASSOCIATION", 3, 1, "2-2-2", "14", drum, null, 0.25f, "CEREZA:20:5 CIRUELA:16:10 PERA:12:20 MANZANA:8:40 SIETE:4:100 WILD:3:200:W2"),
 			Slot(15, "STREAK", 3, 1, "0-0-0", "15", drum, half, 0.9f, "CEREZA:20:4 LIMON:16:8 NARANJA:12:15 BAR:8:30 SIETE:4:80 WILD:3:150:W2"),
 		};
 	}

@@ -225,7 +225,7 @@ public class MachinesTests
 		DATA data = GameObject.Find("DATA_MACHINE").GetComponent<DATA>();
 		string[] pays = Engine.AllGameObjects().Where(g => g.name == "TX_PAY" && g.activeInHierarchy).Select(g => g.GetComponent<TextBox>().text).ToArray();
 		string[] simple = data.SYMBOLOS.Where(s => s.MODO == "NORMAL" || s.MODO == "WILD").Select(s => s.PREMIOS[2].ToString()).ToArray();
-		Assert.Equal(simple.Concat(new[] { "SCATTER!\n1# PAY 0\n2# PAY 2\n3# PAY 10", "WILD\n 1# X2\n 2# X4" }).OrderBy(s => s), pays.OrderBy(s => s));
+		Assert.Equal(simple.Concat(new[] { "SCATTER!\n1# PAY 1\n2# PAY 3\n3# PAY 10", "WILD\n 1# X2\n 2# X4" }).OrderBy(s => s), pays.OrderBy(s => s));
 		player.Run("tap SLOT_INFO");
 		player.Run("wait 2");
 		Assert.Equal(-9.18f, Maq.transform.localPosition.y, 2);
