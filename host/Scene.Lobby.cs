@@ -109,7 +109,8 @@ public static partial class Scene
 		drag.PARENT_MODULOS = Obj("PARENT_MODULOS", drag.ESCENARIO.transform);
 		drag.BLOQUEADOR = blocker;
 		drag.POSE_OLD = 2;
-		drag.VELOCIDAD = 10;
+		// A 1000-pixel drag turns the drum by one room (180 degrees).
+		drag.VELOCIDAD = 12.96f;
 		drag.min = 1;
 		drag.max = -1;
 		drag.FRENO_STATIC = 0.05f;
@@ -135,23 +136,25 @@ public static partial class Scene
 		GameObject room = Prefab("ROOM_MAQUINAS");
 		CARGAR_SALA_MAQ sala = room.AddComponent<CARGAR_SALA_MAQ>();
 		sala.PARENT = Obj("PARENT", room.transform, 0, 1.5f, 10);
-		sala.MAQUINAS_PREFABS = Enumerable.Range(1, 5).Select(i =>
-		{
-			GameObject maq = Prefab(i.ToString("00") + "_MAQUINA");
-			maq.AddComponent<BoxCollider>().size = new Vector3(1.6f, 3, 1);
-			return maq;
-		}).ToArray();
-		sala.BLOQUEADOR_PREFABS = Prefab("BLOQUEO");
-		sala.BLOQUEADOR_PREFABS.AddComponent<BoxCollider>().size = new Vector3(1.8f, 3.2f, 1.2f);
-		BOQUEADOR lockText = sala.BLOQUEADOR_PREFABS.AddComponent<BOQUEADOR>();
-		lockText.text = Text("TX_BLOQUEO", sala.BLOQUEADOR_PREFABS.transform);
+		sala.MAQUINAS_PREFABS = Enumerable.Range(1, 5).Select(i => Cabinet(i.ToString("00") + "_MAQUINA", prefabs)).ToArray();
+		sala.BLOQUEADOR_PREFABS = Lock();
 		return room;
 	}
 
-	// A room of five slot cabinets from machine FIRST on.
+	// A room of five slot cabinets from machine FIRST on, at the spots CARGAR_SALA_MAQ uses (raised as its PARENT is); BLOQUEO_NIVEL locks each until LEVEL reaches (ID-1)*5.
 	static GameObject RoomSala(int first)
 	{
 		GameObject room = Prefab("ROOM_SALA_" + first.ToString("00"));
+		GameObject lockPrefab = Lock();
+		float[] xs = { 0, 4, 2, -2, -4 };
+		for (int i = 0; i < 5; i++)
+		{
+			// Named as a script's clone: HUB enters machine NN by that name.
+			GameObject maq = Cabinet((first + i).ToString("00") + "_MAQUINA(Clone)", room.transform, xs[i], -1.6f, i == 0 ? 11.93f : 10.05f);
+			BLOQUEO_NIVEL nivel = maq.AddComponent<BLOQUEO_NIVEL>();
+			nivel.NIVEL = (first + i - 1) * 5;
+			nivel.PF_BLOQUEO = lockPrefab;
+		}
 		return room;
 	}
 
