@@ -30,9 +30,11 @@ public class Player
 			case "drag": Drag(float.Parse(arg)); break;
 			case "back": Step(false, true); Wait(0.5f); break;
 			case "wait": Wait(float.Parse(arg)); break;
+			case "pause": Engine.Pause(true); break;
+			case "resume": Engine.Pause(false); break;
 			case "show": Show(); break;
 			case "help":
-				output.WriteLine("tap NAME | hold NAME | drag DX | back | wait SECONDS | show | quit");
+				output.WriteLine("tap NAME | hold NAME | drag DX | back | wait SECONDS | pause | resume | show | quit");
 				break;
 			default: output.WriteLine("unknown command: " + w[0] + " (help lists the commands)"); break;
 		}

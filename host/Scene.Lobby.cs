@@ -31,11 +31,7 @@ public static partial class Scene
 		Transform hud = Obj("HUD").transform;
 
 		Single<TIMEAPP>("TIMESCALE");
-		SONIDO sonido = Single<SONIDO>("SONIDO");
-		sonido.SONIDOS = Clips("SONIDO", 78);
-		sonido.SPINS = Clips("SPIN", 22);
-		sonido.MUSICA = Clips("MUSICA", 5);
-		sonido.OIDO = Obj("OIDO", sonido.transform);
+		Sonido();
 		Single<CARTEL_INGAME>("CARTEL_INGAME");
 		Single<ADS_MEDIA>("ADS_MEDIA");
 		TOURNAMENT torneo = Single<TOURNAMENT>("TOURNAMENT");
@@ -151,6 +147,7 @@ public static partial class Scene
 
 		BuildSlot(hud);
 		hub.MAQ_G = MaqRoot;
+		Decor(hub, hud);
 	}
 
 	// The slot room: CARGAR_SALA_MAQ places the five cabinets and the lock over the ones not yet open.

@@ -553,7 +553,7 @@ public class SONIDO : MonoBehaviour
     {
         if (ObscuredPrefs.GetBool("MENU_EFECTOS"))
         {
-            AndroidNativeAudio.stop(SoundID_SPIN[TEMP_ID]);
+            AndroidNativeAudio.stop(TEMP_ID == 60 ? SoundID_SONIDOS[60] : SoundID_SPIN[TEMP_ID]);
             SoundID_SONIDOS[60] = AndroidNativeAudio.play(FileID_SONIDOS[60], 1f, -1f, 1, -1, 1f);
             TEMP_ID = 60;
         }

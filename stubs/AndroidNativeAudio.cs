@@ -1,5 +1,7 @@
-// Stand-in for the Android Native Audio plugin (a device): load gives file ids, play gives stream ids, and each stream keeps its state; no sound.
+// Stand-in for the Android Native Audio plugin (a device): load gives file ids, play gives stream ids, and each stream keeps its state;
+// no sound: each play, stop, pause and resume is written to the game's log instead.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class AndroidNativeAudio
 {
@@ -39,6 +41,7 @@ public static class AndroidNativeAudio
 		Stream s = new Stream { id = ++lastStream, file = fileID >= 1 && fileID <= files.Count ? files[fileID - 1] : null, loop = loop, rate = rate };
 		streams.Add(s);
 		setVolume(s.id, leftVolume, rightVolume);
+		Debug.Log("sound: play " + s.file + (loop < 0 ? " looping" : "") + " (stream " + s.id + ")");
 		return s.id;
 	}
 
@@ -70,14 +73,16 @@ public static class AndroidNativeAudio
 	public static void stop(int streamID)
 	{
 		Stream s = Find(streamID);
-		if (s != null)
+		if (s != null && !s.stopped)
 		{
 			s.stopped = true;
+			Debug.Log("sound: stop " + s.file + " (stream " + s.id + ")");
 		}
 	}
 
 	public static void pauseAll()
 	{
+		Debug.Log("sound: pause all");
 		foreach (Stream s in streams)
 		{
 			s.paused = true;
@@ -86,6 +91,7 @@ public static class AndroidNativeAudio
 
 	public static void resumeAll()
 	{
+		Debug.Log("sound: resume all");
 		foreach (Stream s in streams)
 		{
 			s.paused = false;
@@ -98,5 +104,6 @@ public static class ANAMusic
 {
 	public static void OnApplicationPause(bool isPaused)
 	{
+		Debug.Log("sound: music player " + (isPaused ? "paused" : "resumed"));
 	}
 }
