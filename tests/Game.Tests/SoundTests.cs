@@ -97,6 +97,23 @@ public class SoundTests
 		Assert.Contains("sound: music player resumed", Play.Log.ToString());
 	}
 
+	// 5-reel machines loop their spin sound on MUSIC_SPIN (the next clip in free spins); the reels' stop fades it out and pauses it.
+	[Fact]
+	public void AFiveReelSpinLoopFadesOutAfterTheStop()
+	{
+		Player player = Lobby(true, false);
+		Sonido.SPINER_5(true, "3", 2);
+		Assert.True(Sonido.MUSIC_SPIN.isPlaying);
+		Assert.Equal("SPIN4", Sonido.MUSIC_SPIN.clip.name);
+		Sonido.SPINER_5(false, "3", 2);
+		player.Wait(1);
+		Assert.True(Sonido.MUSIC_SPIN.isPlaying);
+		Assert.True(Sonido.MUSIC_SPIN.volume < 0.5f);
+		player.Wait(1);
+		Assert.False(Sonido.MUSIC_SPIN.isPlaying);
+		Assert.Equal(1f, Sonido.MUSIC_SPIN.volume);
+	}
+
 	// Two TENSION symbols on one spin call EMOCIONAR twice: the first suspense loop stops, the reels' stop ends the second.
 	[Fact]
 	public void ASecondSuspenseReplacesTheFirstAndTheStopEndsIt()
