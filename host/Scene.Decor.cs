@@ -48,7 +48,8 @@ public static partial class Scene
 		res.CAMERA_3D_G = hub.GO_3D;
 		res.HUB_TOP = Obj("HUB_TOP", hud);
 		res.HUB_BOTTON = Obj("HUB_BOTTON", hud);
-		res.LOBBY = hub.LOBBY_G;
+		// The drum inside LOBBY_G takes the depth: LOBBY_G itself stands where HUB's zoom-out puts the camera rig.
+		res.LOBBY = hub.LOBBY_G.transform.Find("ESCENARIO").gameObject;
 		Transform lobby = hub.LOBBY_G.transform;
 		res.CARTELES3D = Obj("CARTELES3D", lobby);
 		Transform signs = res.CARTELES3D.transform;

@@ -143,7 +143,7 @@ public class SceneComponentTests
 			Assert.Equal(6.66f, Scene.Camera2D.orthographicSize);
 			Assert.Equal(6.67f, GameObject.Find("HUB_TOP").transform.position.y);
 			Assert.Equal(-6.67f, GameObject.Find("HUB_BOTTON").transform.position.y);
-			Assert.Equal(1.845f, GameObject.Find("LOBBY_G").transform.localPosition.z, 3);
+			Assert.Equal(1.845f, GameObject.Find("ESCENARIO").transform.localPosition.z, 3);
 			Assert.Equal(15.222f + 1.845f, Scene.Camera3D.farClipPlane, 3);
 			Assert.Equal(Scene.Camera3D.farClipPlane, GameObject.Find("3D_CAMERA_LEJOS").GetComponent<Camera>().nearClipPlane);
 		}
