@@ -31,11 +31,11 @@ public static partial class Scene
 			Slot(8, "ENCHANTED", 3, 1, "3-3-3", "8", drum, null, 0.8f, "SETA:20:5 POCION:16:10 LIBRO:12:20 VARITA:8:40 HADA:4:100 WILD:3:200:W2"),
 			Slot(9, "GIRADOR 42", 5, 243, "", "9", digital, null, 0.45f, "NUEVE:20:0.05-0.1-0.3 DIEZ:20:0.05-0.1-0.3 J:18:0.05-0.15-0.4 Q:18:0.05-0.15-0.4 K:16:0.1-0.2-0.5 A:16:0.1-0.2-0.5 TREBOL:12:0.1-0.25-0.8 HERRADURA:12:0.1-0.25-0.8 CAMPANA:10:0.15-0.4-1 DADO:8:0.2-0.5-1.5 SIETE:6:0.25-1-3 DIAMANTE:4:0.5-2-5 WILD:4:0-0-0:W1"),
 			Bonus(Slot(10, "OFFER", 3, 1, "4-4-4", "10", drum, null, 0.35f, "CEREZA:20:5 DOLAR:16:10 BILLETE:12:20 LINGOTE:8:40 CAJA:4:100 WILD:3:200:W2 BONUS:6:1"), 10, false, 3),
-			Bonus(Slot(11, "DOORS", 3, 5, "1-1-1", "11", drum, new[] { 20, 21 }, 0.15f, "LLAVE:20:3 CANDADO:16:6 PUERTA:12:12 COFRE:8:25 CORONA:4:60 WILD:3:120:W2 BONUS:7:1"), 11, true, 0),
+			Bonus(Slot(11, "DOORS", 3, 5, "1-1-1", "11", drum, new[] { 20, 21 }, 0.15f, "LLAVE:20:3 CANDADO:16:6 PUERTA:12:12 COFRE:8:25 CORONA:4:60 WILD:3:120:W2 BONUS:21:1"), 11, true, 0),
 			Slot(12, "GOLD", 3, 1, "4-4-4", "12", drum, null, 0.12f, "PEPITA:20:5 PICO:16:10 LINTERNA:12:20 LINGOTE:8:40 MINA:4:100 WILD:3:200:W2"),
 			Bonus(Slot(13, "HYDRA", 3, 1, "3-3-3", "13", drum, null, 0.7f, "ESCUDO:20:5 CASCO:16:10 HACHA:12:20 ESPADA:8:40 DRAGON:4:100 WILD:3:200:W2 BONUS:6:1"), 12, false, 3),
 			Slot(14, "ASSOCIATION", 3, 1, "2-2-2", "14", drum, null, 0.25f, "CEREZA:20:5 CIRUELA:16:10 PERA:12:20 MANZANA:8:40 SIETE:4:100 WILD:3:200:W2"),
-			Slot(15, "STREAK", 3, 1, "0-0-0", "15", drum, half, 0.9f, "CEREZA:20:4 LIMON:16:8 NARANJA:12:15 BAR:8:30 SIETE:4:80 WILD:3:150:W2"),
+			Slot(15, "STREAK", 3, 1, "0-0-0", "15", drum, half, 0.9f, "CEREZA:50:2 LIMON:8:5 BAR:5:15 SIETE:3:50 WILD:6:100:W2"),
 		};
 	}
 

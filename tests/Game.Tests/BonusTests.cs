@@ -88,7 +88,7 @@ public class BonusTests
 	public void TheDoorLadderClimbsUntilAZeroDoorAndPaysTheDoorsOpened()
 	{
 		Player player = Enter(4, 11, 3, 1000000);
-		long before = SpinIntoBonus(player, 9);
+		long before = SpinIntoBonus(player, 40);
 		player.Run("wait 4");
 		long won = 0;
 		int picks = 0;
