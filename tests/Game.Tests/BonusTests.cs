@@ -21,6 +21,8 @@ public class BonusTests
 		ObscuredPrefs.SetLong("BALANCE", balance);
 		ObscuredPrefs.SetInt("DENOM", denom);
 		ObscuredPrefs.SetBool("RATE", true);
+		// The running mission is one that slot wins don't advance, so no mission reward lands among the round's credits.
+		ObscuredPrefs.SetString("EVENT_TIPO", "TOUR");
 		Player player = Play.Start(Application.persistentDataPath);
 		player.Run("wait 8");
 		player.Run("tap FOCUS_ROOM_" + room);
