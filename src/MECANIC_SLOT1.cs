@@ -543,12 +543,10 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 		DEBUG_SLOT.ganancias += CREDITOS;
 		ObscuredPrefs.SetFloat("L_WIN", ObscuredPrefs.GetFloat("L_WIN") + CREDITOS);
 		ObscuredPrefs.SetFloat("L_WIN_"+DATOS_MAQ.ID, ObscuredPrefs.GetFloat("L_WIN_"+DATOS_MAQ.ID) + CREDITOS);
-		LOGROS.ADDCREDITOS(CREDITOS);
 	}
 	public void SPINLOG() {
 		ObscuredPrefs.SetInt("L_SPIN", (ObscuredPrefs.GetInt("L_SPIN") + 1));
 		ObscuredPrefs.SetInt("L_SPIN_"+DATOS_MAQ.ID, ObscuredPrefs.GetInt("L_SPIN_"+DATOS_MAQ.ID) + 1);
-		LOGROS.ADDSPIN();
 	}
 
 	IEnumerator PLAY_METODO() {
@@ -2891,7 +2889,6 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 				yield return StartCoroutine(CARTEL_INGAME.M_BIGWIN(ganas, true));
 				ANIMAR_LUZ_BOTONES_WIN();
 				Debug.Log ("REPARTIR_PREMIOS M_BIGWIN");
-				LOGROS.ADDBIGWIN();
 				MOSTRANDO_CARTEL = false;
         }else {
 			SONIDO.SONAR(13);
