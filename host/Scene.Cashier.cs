@@ -142,6 +142,7 @@ public static partial class Scene
 		Button("HUB_CERDO", bar, 8.1f, -4.5f, 0, 1.4f, 0.8f);
 		Button("FREECOINS", bar, 8.1f, -3.6f, 0, 1.4f, 0.8f);
 		Button("VIP_BENEFITS", hub.VIP_FULL.transform, 3, -3, -1, 2, 1);
+		BuildShop(hub, carteleria);
 	}
 
 	// A panel of the cashier frame, closed, with its CAJERO_IRA_<to> buttons in rows of three.

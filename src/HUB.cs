@@ -795,7 +795,7 @@ public class HUB : MonoBehaviour {
 		}
 		// The native share sheet only opens outside the editor.
 		if (Application.isEditor == false) {
-			NativeShare.Share (ShareMessage, screenShotPath, null, "subjetc", "image/jpg", true, "SEND YOUR CODE TO A FRIEND");
+			NativeShare.Share (ShareMessage, screenShotPath, null, subject, "image/jpg", true, "SEND YOUR CODE TO A FRIEND");
 		}
 		isProcessing = false;
 	}
@@ -1314,6 +1314,8 @@ public class HUB : MonoBehaviour {
 					RESTARCOUPONES ();
 					break;
 				case "COUPON_BACK":
+					MODO_COUPON = true;
+					COUPON_R5.SetActive(false);
 					MATRIZ.SetActive(true);
 					COUPON_CODES.SetActive(true);
 					COUPON_R3.SetActive(true);
@@ -1362,10 +1364,8 @@ public class HUB : MonoBehaviour {
 					IAPP_CREATE.COMPRA_RULETA (4, 500, "RULETA");
 					break;
 				case "CAJERO_BUY_CERDITO":
-					// Computes the piggy-bank total with a fixed base of 2000, where CERDITO()
-					// uses CARTELERIA.CERDO_BASE. The price paid matches the total shown only
-					// while that base is 2000.
-					int basetemp = Mathf.RoundToInt (2000 * CARTELERIA.MULTIPLICADOR (ObscuredPrefs.GetInt ("LEVEL")) * (CARTELERIA.MULTIBASE [4] / 100f) * CARTELERIA.MUVP [ObscuredPrefs.GetInt ("VIP")]);
+					// Computes the piggy-bank total as CERDITO() shows it.
+					int basetemp = Mathf.RoundToInt (CARTELERIA.CERDO_BASE * CARTELERIA.MULTIPLICADOR (ObscuredPrefs.GetInt ("LEVEL")) * (CARTELERIA.MULTIBASE [4] / 100f) * CARTELERIA.MUVP [ObscuredPrefs.GetInt ("VIP")]);
 					int total = Mathf.RoundToInt(basetemp + ObscuredPrefs.GetLong ("CERDITO"));
 					IAPP_CREATE.COMPRA_MONEDAS (4, total, 500, "CERDITO");
 					if (CARTEL_TEMP == CERDITO_FULL) {

@@ -1,4 +1,5 @@
-// Stands in for the Facebook SDK for Unity (sign-in, share dialog, Graph API): nobody is signed in, dialogs come back cancelled and the Graph API answers "not logged in".
+// Stands in for the Facebook SDK for Unity (sign-in, share dialog, Graph API), a sign-in service: one local account signs in, shares
+// are posted, the Graph API answers the first name and a blank picture. Not Facebook: nothing leaves this machine.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,28 +30,42 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
+		// Host: the local account's id and first name (settings FACEBOOK_ID, FACEBOOK_NAME), and the setting FACEBOOK_CANCEL=1 that
+		// makes the sign-in and share dialogs come back cancelled, as a player who cancels.
+		public static string UserId = Environment.GetEnvironmentVariable("FACEBOOK_ID") ?? "1000001";
+		public static string FirstName = Environment.GetEnvironmentVariable("FACEBOOK_NAME") ?? "Alex";
+		public static bool Cancel = Environment.GetEnvironmentVariable("FACEBOOK_CANCEL") == "1";
+		static bool loggedIn;
+
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			callback(new Result { Cancelled = true });
+			loggedIn |= !Cancel;
+			callback(new Result { Cancelled = Cancel, Token = Cancel ? null : new AccessToken { UserId = UserId } });
 		}
 
 		public static void FeedShare(string toId = "", Uri link = null, string linkName = "", string linkCaption = "", string linkDescription = "", Uri picture = null, string mediaSource = "", FacebookDelegate<IShareResult> callback = null)
 		{
-			if (callback != null) callback(new Result { Cancelled = true });
+			if (!Cancel) Debug.Log("Facebook: posted " + linkName + " " + link);
+			if (callback != null) callback(new Result { Cancelled = Cancel });
 		}
 
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
-			callback(new Result { Error = "not logged in" });
+			if (!loggedIn) callback(new Result { Error = "not logged in" });
+			else if (query.Contains("/picture")) callback(new Result { Picture = new Texture2D(128, 128) });
+			else callback(new Result { Values = new Dictionary<string, object> { { "first_name", FirstName } } });
 		}
 
 		class Result : ILoginResult, IShareResult, IGraphResult
 		{
 			public string Error { get; set; }
 			public bool Cancelled { get; set; }
-			public IDictionary<string, object> ResultDictionary { get { return new Dictionary<string, object>(); } }
-			public AccessToken AccessToken { get { return null; } }
-			public Texture2D Texture { get { return null; } }
+			public AccessToken Token;
+			public Dictionary<string, object> Values = new Dictionary<string, object>();
+			public Texture2D Picture;
+			public IDictionary<string, object> ResultDictionary { get { return Values; } }
+			public AccessToken AccessToken { get { return Token; } }
+			public Texture2D Texture { get { return Picture; } }
 		}
 	}
 }

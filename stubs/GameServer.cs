@@ -1,8 +1,12 @@
 // Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, the jackpot, the tournaments
-// (their schedule, entrants and ranking), the machine settings and the clock, all kept in memory. Not the real server.
+// (their schedule, entrants and ranking), the machine settings and the clock. Players, devices, coupons, referrals and the jackpot
+// are kept in server.json beside the data folder (persistentDataPath), so they last between starts and every data folder there
+// meets on them; the tournaments' entrants stay in memory. Not the real server.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 public class GameServer
 {
@@ -33,8 +37,41 @@ public class GameServer
 	public GameServer()
 	{
 		JackpotStart = Now;
-		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
 		for (int id = 1; id <= 15; id++) Machines[id] = "30";
+		if (File.Exists(FilePath))
+		{
+			Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(FilePath), Json);
+			Users = saved.Users;
+			Coupons = saved.Coupons;
+			JackpotStart = saved.JackpotStart;
+			JackpotCoins = saved.JackpotCoins;
+			JackpotName = saved.JackpotName;
+			JackpotFacebook = saved.JackpotFacebook;
+			JackpotAvatar = saved.JackpotAvatar;
+			return;
+		}
+		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
+		Save();
+	}
+
+	// The file beside the data folder that keeps what lasts between starts.
+	public static string FilePath { get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(UnityEngine.Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar)), "server.json"); } }
+	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+
+	class Saved
+	{
+		public Dictionary<string, User> Users;
+		public Dictionary<string, long> Coupons;
+		public DateTime JackpotStart;
+		public long JackpotCoins;
+		public string JackpotName, JackpotFacebook;
+		public int JackpotAvatar;
+	}
+
+	void Save()
+	{
+		File.WriteAllText(FilePath, JsonSerializer.Serialize(new Saved { Users = Users, Coupons = Coupons, JackpotStart = JackpotStart, JackpotCoins = JackpotCoins,
+			JackpotName = JackpotName, JackpotFacebook = JackpotFacebook, JackpotAvatar = JackpotAvatar }, Json));
 	}
 
 	// The clock: this machine's time when the server started, moved on by the game's time (the host's frames).
@@ -58,13 +95,14 @@ public class GameServer
 			user.Name = name;
 		}
 		user.Online = true;
+		Save();
 		return user;
 	}
 
-	public void Logout(string userId) { Users[userId].Online = false; }
+	public void Logout(string userId) { Users[userId].Online = false; Save(); }
 
 	// The account plays on this device from now on.
-	public void Activate(string userId, string device) { Users[userId].Device = device; }
+	public void Activate(string userId, string device) { Users[userId].Device = device; Save(); }
 
 	// "OK" with the coins, "USED" when this player already redeemed it, "INVALID" when no such coupon exists.
 	public string RedeemCoupon(string userId, string code, out long coins)
@@ -73,6 +111,7 @@ public class GameServer
 		if (!Coupons.ContainsKey(code)) return "INVALID";
 		if (Users[userId].Coupons.Contains(code)) return "USED";
 		Users[userId].Coupons.Add(code);
+		Save();
 		coins = Coupons[code];
 		return "OK";
 	}
@@ -88,6 +127,7 @@ public class GameServer
 		if (Users[userId].Redeemed != null) return "USED";
 		Users[userId].Redeemed = code;
 		owner.Referrals++;
+		Save();
 		coins = ReferralCoins;
 		return "OK";
 	}
@@ -98,6 +138,7 @@ public class GameServer
 		User user = Users[userId];
 		coins = (user.Referrals - user.ReferralsPaid) * ReferralCoins;
 		user.ReferralsPaid = user.Referrals;
+		Save();
 		return user.Referrals;
 	}
 
@@ -111,10 +152,11 @@ public class GameServer
 		JackpotFacebook = Users[userId].Facebook;
 		JackpotAvatar = avatar;
 		JackpotStart = Now;
+		Save();
 	}
 
 	// Coin tiers are sold against a store payment, and none ever reaches this stand-in: the order stays unpaid.
-	public bool Purchase(string userId, int tier)
+	public virtual bool Purchase(string userId, int tier)
 	{
 		Orders.Add(userId + " TIER_" + tier);
 		return false;

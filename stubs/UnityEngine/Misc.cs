@@ -16,7 +16,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string dataPath = Path.Combine(Directory.GetCurrentDirectory(), "data");
+		// Host: the setting PERSISTENT_DATA_PATH (an environment variable) names another folder, as for a second player or device.
+		static string dataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "data");
 		// Host: quitRequested turns true when the game calls Quit.
 		public static bool quitRequested;
 		public static bool isEditor { get { return false; } }

@@ -15,7 +15,7 @@ public static class Play
 	public static Player Start(string folder = null)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Application.persistentDataPath = folder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = folder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
 		Debug.Out = Log = new StringWriter();
 		UnityEngine.Random.InitState(7);
 		return new Player(TextWriter.Null);
