@@ -155,6 +155,27 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void APlayerOutOfCoinsInAMachineWatchesAnAdForCoins()
+	{
+		Player player = Lobby(() => ObscuredPrefs.SetLong("BALANCE", 50));
+		player.Run("tap FOCUS_ROOM_2");
+		player.Run("wait 3");
+		player.Run("tap 01_MAQUINA(Clone)");
+		player.Run("wait 5");
+		player.Run("tap SLOT_BET_SPIN");
+		player.Run("wait 3");
+		player.Run("tap EXIT_SALE");
+		player.Run("wait 3");
+		player.Run("tap OUTCOIN_ADS");
+		player.Run("wait 3");
+		Assert.Equal("WIN_COINS", Hub.MODO_POP);
+		Collect(player);
+		Assert.Equal(50 + 250, Balance);
+		Assert.Equal(1, ObscuredPrefs.GetInt("ANUNCIOS"));
+		Play.NoException();
+	}
+
+	[Fact]
 	public void TheXlCardsAdSpinsTheWheelForDouble()
 	{
 		Player player = Play.Start();
