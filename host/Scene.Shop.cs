@@ -43,11 +43,14 @@ public static partial class Scene
 		code.MR_CODE_REF = Many("MR_CODE_REF", capture.transform, 5, (s, p) => Obj(s, p).AddComponent<MeshRenderer>());
 
 		// Sign-in: the connect panel's two ways in, the guest's connect buttons (header and first panel), the activation button.
-		Button("LOGIN_FACEBOOK", hub.PANEL_CONECTAR.transform, -3, 0, -1, 4, 1.2f);
-		Button("LOGIN_INVITADO", hub.PANEL_CONECTAR.transform, 3, 0, -1, 4, 1.2f);
+		// Only these lead out of the connect and activation panels: their backs cover the frame's corner.
+		Button("CONECTAR_FONDO", hub.PANEL_CONECTAR.transform, 0, 0, -1.5f, 40, 20);
+		Button("ACTIVO_FONDO", hub.PANEL_ACTIVO.transform, 0, 0, -1.5f, 40, 20);
+		Button("LOGIN_FACEBOOK", hub.PANEL_CONECTAR.transform, -3, 0, -2, 4, 1.2f);
+		Button("LOGIN_INVITADO", hub.PANEL_CONECTAR.transform, 3, 0, -2, 4, 1.2f);
 		carteleria.LOGIN = Button("CAJERO_IRA_CONECTAR2", hub.BOTTON.transform, -4.9f, 4.4f, 0, 1.4f, 0.8f).gameObject;
 		carteleria.LOGIN2 = Button("CAJERO_IRA_CONECTAR2", hub.PANEL_INICIAL.transform, 0, 2.5f, -1, 4, 1).gameObject;
 		Text("TX_ACTIVO", hub.PANEL_ACTIVO.transform).SetText("THIS ACCOUNT IS PLAYING ON ANOTHER DEVICE");
-		Button("DEVICE_ACTIVAR", hub.PANEL_ACTIVO.transform, 0, -2, -1, 4, 1.2f);
+		Button("DEVICE_ACTIVAR", hub.PANEL_ACTIVO.transform, 0, -2, -2, 4, 1.2f);
 	}
 }

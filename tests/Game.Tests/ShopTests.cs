@@ -306,7 +306,7 @@ public class ShopTests
 		Player player = Play.Start(Application.persistentDataPath);
 		player.Wait(5);
 		Assert.NotNull(GameObject.Find("PANEL_CONECTAR"));
-		player.Run("tap LOGIN_FACEBOOK");
+		Taps(player, "LOGIN_FACEBOOK", "CAJERO_EXIT");
 		Assert.NotNull(GameObject.Find("PANEL_CONECTAR"));
 		Facebook("F2", "Maria");
 		player.Run("tap LOGIN_FACEBOOK");
@@ -351,6 +351,7 @@ public class ShopTests
 		player.Wait(2);
 		Assert.NotNull(GameObject.Find("PANEL_ACTIVO"));
 		player.Run("back");
+		player.Run("tap CAJERO_EXIT");
 		Assert.NotNull(GameObject.Find("PANEL_ACTIVO"));
 		player.Run("tap DEVICE_ACTIVAR");
 		player.Wait(1);
