@@ -48,8 +48,9 @@ public static partial class Scene
 		Button("ACTIVO_FONDO", hub.PANEL_ACTIVO.transform, 0, 0, -1.5f, 40, 20);
 		Button("LOGIN_FACEBOOK", hub.PANEL_CONECTAR.transform, -3, 0, -2, 4, 1.2f);
 		Button("LOGIN_INVITADO", hub.PANEL_CONECTAR.transform, 3, 0, -2, 4, 1.2f);
-		carteleria.LOGIN = Button("CAJERO_IRA_CONECTAR2", hub.BOTTON.transform, -4.9f, 4.4f, 0, 1.4f, 0.8f).gameObject;
+		// The panel's one comes first, so that a tap by name reaches it while the frame covers the header.
 		carteleria.LOGIN2 = Button("CAJERO_IRA_CONECTAR2", hub.PANEL_INICIAL.transform, 0, 2.5f, -1, 4, 1).gameObject;
+		carteleria.LOGIN = Button("CAJERO_IRA_CONECTAR2", hub.BOTTON.transform, -4.9f, 4.4f, 0, 1.4f, 0.8f).gameObject;
 		Text("TX_ACTIVO", hub.PANEL_ACTIVO.transform).SetText("THIS ACCOUNT IS PLAYING ON ANOTHER DEVICE");
 		Button("DEVICE_ACTIVAR", hub.PANEL_ACTIVO.transform, 0, -2, -2, 4, 1.2f);
 	}

@@ -1,5 +1,5 @@
 /*
- * On Awake, shows the saved referral code as icons. Each dash-separated number picks an ICON_REF
+ * Each time it is turned on, shows the saved referral code as icons. Each dash-separated number picks an ICON_REF
  * material for the matching MR_CODE_REF renderer.
  */
 using UnityEngine;
@@ -10,7 +10,7 @@ public class CAPTURADORA : MonoBehaviour
     public Material[] ICON_REF;
     public MeshRenderer[] MR_CODE_REF;
 
-    void Awake()
+    void OnEnable()
     {
         // Only a 14-character code is drawn, and int.Parse throws if a part is not numeric.
         if (ObscuredPrefs.GetString("MICODEREF").Length == 14)

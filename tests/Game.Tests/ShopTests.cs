@@ -195,13 +195,14 @@ public class ShopTests
 	public void ACouponFromTheServersFilePaysOnceThenIsUsedAfterARestartToo()
 	{
 		Player player = Lobby();
-		var coupon = JsonDocument.Parse(File.ReadAllText(GameServer.FilePath)).RootElement.GetProperty("Coupons").EnumerateObject().First();
+		var coupons = JsonDocument.Parse(File.ReadAllText(GameServer.FilePath)).RootElement.GetProperty("Coupons").EnumerateObject().ToList();
+		var coupon = coupons[0];
 		Coupons(player);
 		Enter(player, coupon.Name);
 		Assert.Equal(10000 + coupon.Value.GetInt64(), Balance);
 		Assert.StartsWith("CONGRATULATIONS!", Text("TX_COUPON_ERROR"));
 		player.Run("tap COUPON_BACK");
-		Enter(player, "00-00-00".Equals(coupon.Name) ? "00-00-01" : "00-00-00");
+		Enter(player, Enumerable.Range(0, 5).Select(i => "00-00-0" + i).First(c => coupons.All(k => k.Name != c)));
 		Assert.StartsWith("INVALID CODE", Text("TX_COUPON_ERROR"));
 
 		player = Play.Start(Application.persistentDataPath);
@@ -267,6 +268,34 @@ public class ShopTests
 		Assert.Equal(picture, shared.filePath);
 		Assert.Equal("It is FREE!", shared.subject);
 		Assert.Contains("my personal code", shared.body);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void AfterMovingToAnotherAccountTheSharedPictureShowsThatAccountsCode()
+	{
+		Facebook("F5");
+		Lobby();
+		string first = Application.persistentDataPath;
+		Player player = Lobby(null, Path.Combine(Path.GetDirectoryName(first), "data2"));
+		player.Run("tap CAJERO_IRA_CONECTAR2");
+		Collect(player);
+
+		player = Play.Start(first);
+		player.Wait(5);
+		Coupons(player);
+		player.Run("tap COUPON_SHARE");
+		player.Run("wait 2");
+		string before = ObscuredPrefs.GetString("MICODEREF");
+		Taps(player, "CAJERO_IRA_INICIAL", "CAJERO_IRA_CONECTAR2");
+		Collect(player);
+		Taps(player, "DEVICE_ACTIVAR", "HUB_MENU", "CAJERO_IRA_COUPON", "COUPON_SHARE");
+		player.Run("wait 2");
+		string code = ObscuredPrefs.GetString("MICODEREF");
+		Assert.NotEqual(before, code);
+		Assert.Equal(Server.ReferralCode(ObscuredPrefs.GetString("USER_ID")), code);
+		Assert.Equal(code.Split('-').Select(n => "ICON_" + int.Parse(n)), Hub.CAPTURADORA.GetComponent<CAPTURADORA>().MR_CODE_REF.Select(r => r.sharedMaterial.name));
+		Assert.Equal(Path.Combine(first, code + ".jpg"), NativeShare.shared.Last().filePath);
 		Play.NoException();
 	}
 
