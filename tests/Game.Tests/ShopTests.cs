@@ -347,6 +347,26 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void AFacebookPlayerWhoCannotSignInMayPlayAsANewGuest()
+	{
+		Facebook("F6", "Maria");
+		Player player = Lobby();
+		player.Run("tap CAJERO_IRA_CONECTAR2");
+		Collect(player);
+		string account = ObscuredPrefs.GetString("USER_ID");
+		Facebook("F6", "Maria", true);
+		player = Play.Start(Application.persistentDataPath);
+		player.Wait(5);
+		player.Run("tap LOGIN_INVITADO");
+		player.Wait(1);
+		Assert.Null(GameObject.Find("PANEL_CONECTAR"));
+		Assert.Equal(2, ObscuredPrefs.GetInt("USER_CONECTADO"));
+		Assert.NotEqual(account, ObscuredPrefs.GetString("USER_ID"));
+		Assert.StartsWith("GUEST - Level", Text("TX_HEADER0"));
+		Play.NoException();
+	}
+
+	[Fact]
 	public void AnInviteIsPaidAndACancelledOneOffersToTryAgain()
 	{
 		Player player = Lobby(() => ObscuredPrefs.SetInt("SESION", 2));
