@@ -38,20 +38,24 @@ public class GameServer
 	{
 		JackpotStart = Now;
 		for (int id = 1; id <= 15; id++) Machines[id] = "30";
-		if (File.Exists(FilePath))
-		{
-			Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(FilePath), Json);
-			Users = saved.Users;
-			Coupons = saved.Coupons;
-			JackpotStart = saved.JackpotStart;
-			JackpotCoins = saved.JackpotCoins;
-			JackpotName = saved.JackpotName;
-			JackpotFacebook = saved.JackpotFacebook;
-			JackpotAvatar = saved.JackpotAvatar;
-			return;
-		}
+		if (Load()) return;
 		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
 		Save();
+	}
+
+	// Reads the file again before each request, so that games running at once see each other's changes.
+	bool Load()
+	{
+		if (!File.Exists(FilePath)) return false;
+		Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(FilePath), Json);
+		Users = saved.Users;
+		Coupons = saved.Coupons;
+		JackpotStart = saved.JackpotStart;
+		JackpotCoins = saved.JackpotCoins;
+		JackpotName = saved.JackpotName;
+		JackpotFacebook = saved.JackpotFacebook;
+		JackpotAvatar = saved.JackpotAvatar;
+		return true;
 	}
 
 	// The file beside the data folder that keeps what lasts between starts.
@@ -81,6 +85,7 @@ public class GameServer
 	// A Facebook id finds its account; otherwise the account userId is used (a guest who signs in with Facebook keeps it). Unknown players get a new guest account on this device.
 	public User Login(string userId, string device, string facebook, string name)
 	{
+		Load();
 		User user = null;
 		foreach (User u in Users.Values) if (facebook != "0" && u.Facebook == facebook) user = u;
 		if (user == null && Users.ContainsKey(userId) && Users[userId].Facebook == "0") user = Users[userId];
@@ -99,14 +104,15 @@ public class GameServer
 		return user;
 	}
 
-	public void Logout(string userId) { Users[userId].Online = false; Save(); }
+	public void Logout(string userId) { Load(); Users[userId].Online = false; Save(); }
 
 	// The account plays on this device from now on.
-	public void Activate(string userId, string device) { Users[userId].Device = device; Save(); }
+	public void Activate(string userId, string device) { Load(); Users[userId].Device = device; Save(); }
 
 	// "OK" with the coins, "USED" when this player already redeemed it, "INVALID" when no such coupon exists.
 	public string RedeemCoupon(string userId, string code, out long coins)
 	{
+		Load();
 		coins = 0;
 		if (!Coupons.ContainsKey(code)) return "INVALID";
 		if (Users[userId].Coupons.Contains(code)) return "USED";
@@ -119,6 +125,7 @@ public class GameServer
 	// A player redeems one friend's code, ever: "OK" with the coins, "OWN", "USED" or "INVALID". The friend gets a referral.
 	public string RedeemReferral(string userId, string code, out long coins)
 	{
+		Load();
 		coins = 0;
 		User owner = null;
 		foreach (User u in Users.Values) if (u.Code == code) owner = u;
@@ -135,6 +142,7 @@ public class GameServer
 	// The player's referral count, and the coins for the referrals not paid before (paid now).
 	public int CollectReferrals(string userId, out long coins)
 	{
+		Load();
 		User user = Users[userId];
 		coins = (user.Referrals - user.ReferralsPaid) * ReferralCoins;
 		user.ReferralsPaid = user.Referrals;
@@ -147,6 +155,7 @@ public class GameServer
 	// The pool grows by JackpotIncrement a second from JackpotStart; a win records the winner and starts it again.
 	public void JackpotWon(string userId, int avatar)
 	{
+		Load();
 		JackpotCoins = JackpotBase + (long)(Now - JackpotStart).TotalSeconds * JackpotIncrement;
 		JackpotName = Users[userId].Name;
 		JackpotFacebook = Users[userId].Facebook;
