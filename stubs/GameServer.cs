@@ -1,8 +1,12 @@
 // Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, gifts, the jackpot, the tournaments
-// (their schedule, entrants and ranking), the machine settings and the clock, all kept in memory. Not the real server.
+// (their schedule, entrants and ranking), the machine settings and the clock. Players, devices, coupons, referrals and the jackpot
+// are kept in server.json beside the data folder (persistentDataPath), so they last between starts and every data folder there
+// meets on them; the tournaments' entrants stay in memory. Not the real server.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 public class GameServer
 {
@@ -35,8 +39,45 @@ public class GameServer
 	public GameServer()
 	{
 		JackpotStart = Now;
-		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
 		for (int id = 1; id <= 15; id++) Machines[id] = "30";
+		if (Load()) return;
+		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
+		Save();
+	}
+
+	// Reads the file again before each request, so that games running at once see each other's changes.
+	bool Load()
+	{
+		if (!File.Exists(FilePath)) return false;
+		Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(FilePath), Json);
+		Users = saved.Users;
+		Coupons = saved.Coupons;
+		JackpotStart = saved.JackpotStart;
+		JackpotCoins = saved.JackpotCoins;
+		JackpotName = saved.JackpotName;
+		JackpotFacebook = saved.JackpotFacebook;
+		JackpotAvatar = saved.JackpotAvatar;
+		return true;
+	}
+
+	// The file beside the data folder that keeps what lasts between starts.
+	public static string FilePath { get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(UnityEngine.Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar)), "server.json"); } }
+	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+
+	class Saved
+	{
+		public Dictionary<string, User> Users;
+		public Dictionary<string, long> Coupons;
+		public DateTime JackpotStart;
+		public long JackpotCoins;
+		public string JackpotName, JackpotFacebook;
+		public int JackpotAvatar;
+	}
+
+	void Save()
+	{
+		File.WriteAllText(FilePath, JsonSerializer.Serialize(new Saved { Users = Users, Coupons = Coupons, JackpotStart = JackpotStart, JackpotCoins = JackpotCoins,
+			JackpotName = JackpotName, JackpotFacebook = JackpotFacebook, JackpotAvatar = JackpotAvatar }, Json));
 	}
 
 	// The clock: this machine's time when the server started, moved on by the game's time (the host's frames).
@@ -46,6 +87,7 @@ public class GameServer
 	// A Facebook id finds its account; otherwise the account userId is used (a guest who signs in with Facebook keeps it). Unknown players get a new guest account on this device.
 	public User Login(string userId, string device, string facebook, string name)
 	{
+		Load();
 		User user = null;
 		foreach (User u in Users.Values) if (facebook != "0" && u.Facebook == facebook) user = u;
 		if (user == null && Users.ContainsKey(userId) && Users[userId].Facebook == "0") user = Users[userId];
@@ -60,21 +102,24 @@ public class GameServer
 			user.Name = name;
 		}
 		user.Online = true;
+		Save();
 		return user;
 	}
 
-	public void Logout(string userId) { Users[userId].Online = false; }
+	public void Logout(string userId) { Load(); Users[userId].Online = false; Save(); }
 
 	// The account plays on this device from now on.
-	public void Activate(string userId, string device) { Users[userId].Device = device; }
+	public void Activate(string userId, string device) { Load(); Users[userId].Device = device; Save(); }
 
 	// "OK" with the coins, "USED" when this player already redeemed it, "INVALID" when no such coupon exists.
 	public string RedeemCoupon(string userId, string code, out long coins)
 	{
+		Load();
 		coins = 0;
 		if (!Coupons.ContainsKey(code)) return "INVALID";
 		if (Users[userId].Coupons.Contains(code)) return "USED";
 		Users[userId].Coupons.Add(code);
+		Save();
 		coins = Coupons[code];
 		return "OK";
 	}
@@ -82,6 +127,7 @@ public class GameServer
 	// A player redeems one friend's code, ever: "OK" with the coins, "OWN", "USED" or "INVALID". The friend gets a referral.
 	public string RedeemReferral(string userId, string code, out long coins)
 	{
+		Load();
 		coins = 0;
 		User owner = null;
 		foreach (User u in Users.Values) if (u.Code == code) owner = u;
@@ -90,6 +136,7 @@ public class GameServer
 		if (Users[userId].Redeemed != null) return "USED";
 		Users[userId].Redeemed = code;
 		owner.Referrals++;
+		Save();
 		coins = ReferralCoins;
 		return "OK";
 	}
@@ -97,9 +144,11 @@ public class GameServer
 	// The player's referral count, and the coins for the referrals not paid before (paid now).
 	public int CollectReferrals(string userId, out long coins)
 	{
+		Load();
 		User user = Users[userId];
 		coins = (user.Referrals - user.ReferralsPaid) * ReferralCoins;
 		user.ReferralsPaid = user.Referrals;
+		Save();
 		return user.Referrals;
 	}
 
@@ -108,15 +157,17 @@ public class GameServer
 	// The pool grows by JackpotIncrement a second from JackpotStart; a win records the winner and starts it again.
 	public void JackpotWon(string userId, int avatar)
 	{
+		Load();
 		JackpotCoins = JackpotBase + (long)(Now - JackpotStart).TotalSeconds * JackpotIncrement;
 		JackpotName = Users[userId].Name;
 		JackpotFacebook = Users[userId].Facebook;
 		JackpotAvatar = avatar;
 		JackpotStart = Now;
+		Save();
 	}
 
 	// Coin tiers are sold against a store payment, and none ever reaches this stand-in: the order stays unpaid.
-	public bool Purchase(string userId, int tier)
+	public virtual bool Purchase(string userId, int tier)
 	{
 		Orders.Add(userId + " TIER_" + tier);
 		return false;
@@ -125,8 +176,10 @@ public class GameServer
 	// The gift, once for each player; null when there is none or it was taken.
 	public string[] TakeGift(string userId)
 	{
+		Load();
 		if (Gift == null || Users[userId].Gifted) return null;
 		Users[userId].Gifted = true;
+		Save();
 		return Gift;
 	}
 

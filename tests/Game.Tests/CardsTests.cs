@@ -34,7 +34,7 @@ public class CardsTests
 	}
 
 	// The third session: the sale card counts down with the badge, EXIT_SALE closes it, then the invite card of
-	// session 3 follows; its invite is cancelled by Facebook, and the FAIL_INVI pop-up's button asks again.
+	// session 3 follows; the player cancels its invite, and the FAIL_INVI pop-up's button asks again.
 	[Fact]
 	public void TheThirdSessionShowsTheSaleThenTheInviteCard()
 	{
@@ -51,13 +51,19 @@ public class CardsTests
 		player.Run("wait 2");
 		Assert.Null(GameObject.Find("SALE_FULL"));
 		Assert.NotNull(GameObject.Find("INVITAR_FULL"));
-		player.Run("tap FACE_INVITAR");
-		player.Run("wait 3");
-		Assert.Null(GameObject.Find("INVITAR_FULL"));
-		Assert.Equal("FAIL_INVI", Hub.MODO_POP);
-		player.Run("tap CARTEL_POP_BUTTON");
-		player.Run("wait 3");
-		Assert.Equal("FAIL_INVI", Hub.MODO_POP);
+		// The player cancels the share dialog.
+		Facebook.Unity.FB.Cancel = true;
+		try
+		{
+			player.Run("tap FACE_INVITAR");
+			player.Run("wait 3");
+			Assert.Null(GameObject.Find("INVITAR_FULL"));
+			Assert.Equal("FAIL_INVI", Hub.MODO_POP);
+			player.Run("tap CARTEL_POP_BUTTON");
+			player.Run("wait 3");
+			Assert.Equal("FAIL_INVI", Hub.MODO_POP);
+		}
+		finally { Facebook.Unity.FB.Cancel = false; }
 		player.Run("tap CARTEL_POP_EXIT");
 		player.Run("wait 2");
 		Assert.Equal("null", Hub.MODO_POP);
