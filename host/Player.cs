@@ -96,6 +96,9 @@ public class Player
 		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.activeInHierarchy))
 			foreach (TextBox t in go.GetComponents<TextBox>())
 				if (!string.IsNullOrEmpty(t.text)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
+		// Cards drawn as a sprite only (their art is the message) are named by their sprite.
+		foreach (SpriteRenderer s in Engine.AllGameObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SpriteRenderer>()))
+			if (s != null && s.sprite != null && s.sprite.name.StartsWith("CARTEL_")) output.WriteLine("  card: " + s.sprite.name.Substring(7));
 		output.WriteLine("  touch: " + string.Join(" ", Engine.AllGameObjects().Where(Hits).Select(g => g.name).Distinct()));
 		output.WriteLine("BALANCE " + ObscuredPrefs.GetLong("BALANCE").ToString("N0") + "  LEVEL " + ObscuredPrefs.GetInt("LEVEL"));
 	}

@@ -36,7 +36,7 @@ public static partial class Scene
 		sonido.SPINS = Clips("SPIN", 22);
 		sonido.MUSICA = Clips("MUSICA", 5);
 		sonido.OIDO = Obj("OIDO", sonido.transform);
-		Single<CARTEL_INGAME>("CARTEL_INGAME");
+		BuildIngame();
 		Single<ADS_MEDIA>("ADS_MEDIA");
 		TOURNAMENT torneo = Single<TOURNAMENT>("TOURNAMENT");
 		torneo.TX_INFO = Texts("TX_INFO", torneo.transform, 5);
@@ -150,6 +150,7 @@ public static partial class Scene
 		for (int i = 0; i < drag.MODULOS.Length; i++) Button("FOCUS_ROOM_" + i, hub.BOTTON.transform, -6 + 2 * i, -4.5f, 0, 1.5f, 0.8f).tag = "split";
 
 		BuildSlot(hud);
+		BuildWinParts();
 		hub.MAQ_G = MaqRoot;
 	}
 

@@ -16,20 +16,22 @@ public static partial class Scene
 		tinteTexto = new Material { name = "TINTE_TEXTO_BOTONERA" };
 		GameObject drum = Reel(), digital = DigitalReel();
 		int[] half = { 1, 4, 7, 10, 13, 16, 19 };
-		// A symbol is NAME:FREQUENCY:PAYS[:MODE]; PAYS are the credits for 3 (or 3-4-5) of a kind; MODE W<n> is a wild of
-		// multiplier n, M<n> a reel-4 multiplier, S a scatter (PAYS for 1-2-3 anywhere on the line).
+		// A symbol is NAME:FREQUENCY[-per reel]:PAYS[:MODE]; PAYS are the credits for 3 (or 3-4-5) of a kind; MODE W<n> is a wild of
+		// multiplier n (F<n>: fixed), M<n> a reel-4 multiplier, N<n> a normal symbol of multiplier n, G one of group 1, S a scatter
+		// (PAYS for 1-2-3 on the line), SG<n> a scatter anywhere (PAYS by count, n free spins), FS<n> / FW<n> a free-spin symbol
+		// (and wild) giving n free spins.
 		return new[]
 		{
 			Slot(1, "CLASSIC", 3, 1, "5-5-5", "1", drum, null, 0.1f, "CEREZA:20:5 LIMON:18:10 NARANJA:15:15 CAMPANA:12:25 BAR:8:50 SIETE:4:100 WILD:3:200:W2"),
 			// Reels 1-3 hold symbols 0-5, the fourth reel only the multipliers from 6 on (MECANIC_SLOT draws it as index + 6).
 			Slot(2, "MULTIPLIER", 4, 1, "0-1-2-6", "2", drum, half, 0.6f, "CEREZA:20:5 LIMON:18:10 CAMPANA:14:20 BAR:10:40 SIETE:5:100 WILD:3:250:W2 X1:20:0:M1 X2:8:0:M2 X5:3:0:M5 X10:1:0:M10"),
-			Slot(3, "DIAMONDS", 3, 1, "4-4-4", "3", drum, null, 0.55f, "VERDE:20:5 AZUL:16:10 ROJA:12:20 DIAMANTE:8:40 CORONA:4:100 WILD:3:200:W3"),
-			Slot(4, "TRIPLE", 3, 3, "3-1-3", "4", drum, null, 0.3f, "FRESA:20:2 UVA:16:4 SANDIA:12:8 CAMPANA:8:15 SIETE:4:40 ESTRELLA:4:1-3-10:S WILD:2:80:W2"),
-			Slot(5, "RUBY", 5, 20, "", "5", digital, half, 0.95f, "NUEVE:20:0.1-0.3-1 DIEZ:18:0.1-0.4-1.2 J:16:0.15-0.5-1.5 Q:14:0.2-0.6-2 K:12:0.25-0.8-3 A:10:0.3-1-4 RUBI:6:0.5-2-10 ZAFIRO:4:1-4-20 WILD:3:2-8-40:W1"),
-			Slot(6, "SEVENS", 3, 1, "5-5-5", "6", drum, null, 0.0f, "CEREZA:20:5 BAR:16:10 BAR2:12:20 BAR3:8:40 SIETE:4:100 SIETE_ROJO:3:200"),
-			Slot(7, "TURBO HOT", 3, 1, "2-2-2", "7", drum, null, 0.05f, "LIMON:20:5 CIRUELA:16:10 NARANJA:12:20 UVA:8:40 SIETE:4:100 WILD:3:200:W2"),
-			Slot(8, "ENCHANTED", 3, 1, "3-3-3", "8", drum, null, 0.8f, "SETA:20:5 POCION:16:10 LIBRO:12:20 VARITA:8:40 HADA:4:100 WILD:3:200:W2"),
-			Slot(9, "GIRADOR 42", 5, 243, "", "9", digital, null, 0.45f, "NUEVE:20:0.05-0.1-0.3 DIEZ:20:0.05-0.1-0.3 J:18:0.05-0.15-0.4 Q:18:0.05-0.15-0.4 K:16:0.1-0.2-0.5 A:16:0.1-0.2-0.5 TREBOL:12:0.1-0.25-0.8 HERRADURA:12:0.1-0.25-0.8 CAMPANA:10:0.15-0.4-1 DADO:8:0.2-0.5-1.5 SIETE:6:0.25-1-3 DIAMANTE:4:0.5-2-5 WILD:4:0-0-0:W1"),
+			Slot(3, "DIAMONDS", 3, 1, "4-4-4", "3", drum, null, 0.55f, "VERDE:20:5 AZUL:16:10 ROJA:12:20 DIAMANTE:8:40 CORONA:4:100 WILD:3:200:F3"),
+			Slot(4, "TRIPLE", 3, 3, "3-1-3", "4", drum, null, 0.3f, "CEREZA:20:2 BAR_ROJO:14:4:G BAR_BLANCO:14:4:G BAR_AZUL:14:4:G SIETE_ROJO:6:20 SIETE_BLANCO:6:20 SIETE_AZUL:6:20 ESTRELLA:4:1-3-10:S WILD:2:80:W2"),
+			Slot(5, "RUBY", 5, 20, "", "5", digital, half, 0.95f, "NUEVE:20:0.1-0.3-1 DIEZ:18:0.1-0.4-1.2 J:16:0.15-0.5-1.5 Q:14:0.2-0.6-2 K:12:0.25-0.8-3 A:10:0.3-1-4 RUBI:6:0-0-1-2-5-10-20-30-40-50-60-70-80-90-100-100:SG8 ZAFIRO:4:1-4-20 WILD:3:2-8-40:W1"),
+			Slot(6, "SEVENS", 3, 1, "5-5-5", "6", drum, null, 0.0f, "CEREZA:20:5 BAR:16:10 BAR2:12:10 BAR3:8:40 DOBLE:4:20:N2 WILD:3:200:W2 PAGO_BAR3:0:40 PAGO_7:0:0 PAGO_DOBLE:0:100 PAGO_DOBLE_X8:0:1000"),
+			Slot(7, "TURBO HOT", 3, 1, "2-2-2", "7", drum, null, 0.05f, "LIMON:20:5 CIRUELA:16:10 NARANJA:12:20 UVA:8:40 SIETE:4:100 WILD:3:200:W2 FREE:0-0-3:0:FS5 FIN:0:0"),
+			Slot(8, "ENCHANTED", 3, 1, "3-3-3", "8", drum, null, 0.8f, "SETA:20:5 POCION:16:10 LIBRO:12:20 VARITA:8:40 HADA:4:100 WILD:3:200:W2 ESTRELLA:0-4-0:0:FW5"),
+			Slot(9, "GIRADOR 42", 5, 243, "", "9", digital, null, 0.45f, "NUEVE:20:0.05-0.1-0.3 DIEZ:20:0.05-0.1-0.3 J:18:0.05-0.15-0.4 Q:18:0.05-0.15-0.4 K:16:0.1-0.2-0.5 A:16:0.1-0.2-0.5 TREBOL:12:0.1-0.25-0.8 HERRADURA:12:0.1-0.25-0.8 CAMPANA:10:0.15-0.4-1 DADO:8:0.2-0.5-1.5 SIETE:6:0.25-1-3 DIAMANTE:4:0.5-2-5 WILD:4:0-0-0:W1 BONO:10:0-0-0-2-5-10-20-40-60-80-100-100-100-100-100-100:SG10"),
 			Slot(10, "OFFER", 3, 1, "4-4-4", "10", drum, null, 0.35f, "CEREZA:20:5 DOLAR:16:10 BILLETE:12:20 LINGOTE:8:40 CAJA:4:100 WILD:3:200:W2"),
 			Slot(11, "DOORS", 3, 5, "1-1-1", "11", drum, new[] { 20, 21 }, 0.15f, "LLAVE:20:3 CANDADO:16:6 PUERTA:12:12 COFRE:8:25 CORONA:4:60 WILD:3:120:W2"),
 			Slot(12, "GOLD", 3, 1, "4-4-4", "12", drum, null, 0.12f, "PEPITA:20:5 PICO:16:10 LINTERNA:12:20 LINGOTE:8:40 MINA:4:100 WILD:3:200:W2"),
@@ -68,23 +70,26 @@ public static partial class Scene
 			string[] f = spec.Split(':');
 			float[] pays = f[2].Split('-').Select(float.Parse).ToArray();
 			string mode = f.Length > 3 ? f[3] : "";
-			int freq = int.Parse(f[1]);
+			int[] freq = f[1].Split('-').Select(int.Parse).ToArray();
+			string kind = new string(mode.TakeWhile(char.IsLetter).ToArray());
+			int n = kind.Length < mode.Length ? int.Parse(mode.Substring(kind.Length)) : 0;
+			bool byCount = kind.StartsWith("S") || kind.StartsWith("F") && kind != "F";
 			// Reel 4 of machine 2 shows only the multipliers, reels 1-3 never do.
-			bool multi = mode.StartsWith("M");
+			bool multi = kind == "M";
 			bool[] aparece = Enumerable.Range(0, reels).Select(r => reels != 4 || (r == 3) == multi).ToArray();
-			float[] premios = new float[Math.Max(reels, 3)];
-			if (mode == "S") pays.CopyTo(premios, 0);
-			else pays.CopyTo(premios, 2);
+			float[] premios = new float[Math.Max(Math.Max(reels, 3), pays.Length + (byCount ? 0 : 2))];
+			pays.CopyTo(premios, byCount ? 0 : 2);
 			return new SYMBOL
 			{
 				NOMBRE = f[0], ID = i, MT_SYMBOL = new Material { name = f[0] }, SP_SYMBOL = new Sprite { name = f[0] }, SILUETA = Math.Min(i, 10),
-				FRECUENCIA = aparece.Select(a => freq).ToArray(), APARECE = aparece,
-				MODO = mode.StartsWith("W") ? "WILD" : mode == "S" ? "SCATTER" : multi ? "MULTI" : "NORMAL",
-				MULTIPLICADOR = mode.Length > 1 ? int.Parse(mode.Substring(1)) : 0,
+				FRECUENCIA = aparece.Select((a, r) => freq[Math.Min(r, freq.Length - 1)]).ToArray(), APARECE = aparece,
+				MODO = Modes[kind], MULTIPLICADOR = kind == "FW" ? 1 : kind == "FS" ? 0 : n, MULTIPLICADOR_FIJO = kind == "F",
+				SINPREMIO = kind == "FS" || kind == "FW" ? n : 0,
 				PREMIOS = premios, LINEAPREMIOS = new float[0], ASOCIACION = new bool[2], ORDENPAY = Math.Min(i, 10)
 			};
 		}).ToArray();
 		d.N_SYMBOL = d.SYMBOLOS.Length;
+		WinRules(d);
 
 		// The paytable rows, drawn by MAQ_RULES from this machine's DATA once it is named DATA_MACHINE.
 		MAQ_RULES rules = Obj("RULES", go.transform, 0, 9.18f).AddComponent<MAQ_RULES>();
@@ -97,6 +102,36 @@ public static partial class Scene
 		special.symbols = SpriteObj("SYMBOL", special.transform);
 		special.texto = Text("TX_PAY", special.transform);
 		return go;
+	}
+
+	static readonly System.Collections.Generic.Dictionary<string, string> Modes = new System.Collections.Generic.Dictionary<string, string>
+	{
+		{ "", "NORMAL" }, { "N", "NORMAL" }, { "W", "WILD" }, { "F", "WILD" }, { "M", "MULTI" }, { "G", "GROUP_1" },
+		{ "S", "SCATTER" }, { "SG", "SCATTER_GLOBAL" }, { "FS", "FREESPIN" }, { "FW", "FREESPIN_WILD" },
+	};
+
+	// The rules each machine plays by, beside its symbols: 3 a respin of the odd reel, 4 colours with any-bar and any-seven
+	// sets and the any-bar group, 5 free spins paying more each spin, 6 the doubled pay rows, 7 mystery free spins with a
+	// rising multiplier, 8 free spins with reel 2 held, 12 the jackpot, 14 any three and the fruit and seven sets.
+	static void WinRules(DATA d)
+	{
+		string[] tipos = { "NORMAL", "NORMAL", "RESPIN", "COLOR", "INCREMENTO", "DOBLE", "INCOGNITA", "MANTENER", "NORMAL", "", "", "JACKPOT", "", "NORMAL" };
+		if (d.ID <= tipos.Length && tipos[d.ID - 1] != "") d.TIPO_FREESPIN = tipos[d.ID - 1];
+		foreach (SYMBOL s in d.SYMBOLOS)
+		{
+			if (d.ID == 4)
+			{
+				s.COLOR = s.NOMBRE.EndsWith("_ROJO") ? 1 : s.NOMBRE.EndsWith("_BLANCO") ? 2 : s.NOMBRE.EndsWith("_AZUL") ? 3 : 0;
+				s.ASOCIACION = new[] { s.NOMBRE.StartsWith("BAR"), s.NOMBRE.StartsWith("SIETE") };
+			}
+			if (d.ID == 14) s.ASOCIACION = new[] { s.ID < 4 || s.MODO == "WILD", s.ID >= 4 };
+		}
+		if (d.ID == 4) d.GRUPOS = new[] { new SYMBOL_GROUP { NOMBRE = "ANY BAR", ID = 0, PREMIOS = new float[] { 0, 0, 3 }, SP_SYMBOL = new Sprite { name = "ANY_BAR" } } };
+		if (d.ID == 14)
+		{
+			d.ANY_COM_WIN = 0.5f;
+			d.WIN_ASOCIACION = new float[] { 2, 20 };
+		}
 	}
 
 	static Color Hue(float h, float v) { return new Color(v * Math.Abs(h * 6 - 3) / 3, v * (1 - Math.Abs(h * 6 - 2) / 3), v * (1 - Math.Abs(h * 6 - 4) / 3)); }

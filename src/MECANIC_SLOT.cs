@@ -2156,7 +2156,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 
             }
 
-			yield return REPARTIR_PREMIOS();
+			if (DEBUG_SLOT.endebug) { DEBUG_SLOT.jugadas++; REPARTIR_PREMIOSDEGUB(); } else yield return REPARTIR_PREMIOS();
         Debug.Log("REPARTIR_PREMIOS 2");
 
          if(AUTOPLAY&&GIROSFREE==-1)
@@ -3006,7 +3006,7 @@ public class MECANIC_SLOT : MonoBehaviour {
                     }
                     else
                     {
-                        DEBUG_SLOT.symbolos_nombre.Add(DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].NOMBRE+"("+(NORMAL)+")");
+                        DEBUG_SLOT.symbolos_nombre.Add(DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].NOMBRE+"("+(WILD)+")");
                         DEBUG_SLOT.symbolos_veces.Add(1);
                     }
 			    }
@@ -3197,7 +3197,7 @@ public class MECANIC_SLOT : MonoBehaviour {
                 if(DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1]>PENDIENTE_GANAR)
                 {
                     PENDIENTE_GANAR=DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1];
-                    MODO = (WILD_CORRELATIVO_ID-1);
+                    MODO = (WILD_CORRELATIVO_N-1);
                 }
                 
             }
@@ -3826,7 +3826,6 @@ public class MECANIC_SLOT : MonoBehaviour {
 
 	public IEnumerator ANIMARMARCADOR_REAL (float CREDITOS)
     {
-        DEBUG_SLOT.ganancias += (CREDITOS);
 
         Debug.Log("ANIMARMARCADOR:"+CREDITOS);
 		long ganas= DENOM.DENOM_LONG_CREDIT (CREDITOS);

@@ -1,0 +1,227 @@
+// The win rules each machine plays by, through the host's scene: the machine's symbols are drawn as the server's FREQ_<ID>
+// settings give them (one symbol a reel, no blanks), then a tap on SPIN pays what the machine's pays say.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CatlikeCoding.TextBox;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using Xunit;
+
+public class WinRulesTests
+{
+	static string toured;
+	static long Balance { get { return ObscuredPrefs.GetLong("BALANCE"); } }
+	static long Win { get { return long.Parse(GameObject.Find("TX_WIN").GetComponent<TextBox>().text, NumberStyles.AllowThousands); } }
+	static MECANIC_SLOT Maq { get { return GameObject.Find("MAQ").GetComponent<MECANIC_SLOT>(); } }
+
+	// A player past the tour at LEVEL 70 with coins to spare, in machine ID whose reels draw only the given symbols (by name,
+	// one a reel; "A|B" draws either); DENOM is the bet step.
+	static Player Enter(int id, string[] reels, int denom = 0, bool rated = true)
+	{
+		if (toured == null)
+		{
+			FirstRunTests.Tour();
+			toured = Application.persistentDataPath;
+		}
+		string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		File.Copy(Path.Combine(toured, "ObscuredPrefs.txt"), Path.Combine(folder, "ObscuredPrefs.txt"));
+		Player player = Play.Start(folder);
+		ObscuredPrefs.SetInt("TUTO", 3);
+		ObscuredPrefs.SetInt("FREEPLAY_SPIN", 0);
+		ObscuredPrefs.SetInt("LEVEL", 70);
+		ObscuredPrefs.SetLong("BALANCE", 100000000);
+		ObscuredPrefs.SetInt("DENOM", denom);
+		ObscuredPrefs.SetBool("RATE", rated);
+		DATA data = Scene.MaqRoot.transform.Find("CREATE_MAQ").GetComponent<CREATE_MAQ>().PREFABS_MAQ[id - 1].GetComponent<DATA>();
+		ObscuredPrefs.SetString("FREQ_" + id, "-1" + string.Concat(data.SYMBOLOS.Select(s => "&" + s.ID + string.Concat(reels.Select(r => "-" + (r.Split('|').Contains(s.NOMBRE) ? 1 : 0))))));
+		player.Run("wait 5");
+		player.Run("tap FOCUS_ROOM_" + (id <= 5 ? 2 : id <= 10 ? 3 : 4));
+		player.Run("wait 3");
+		player.Run("tap " + id.ToString("00") + "_MAQUINA(Clone)");
+		player.Run("wait 5");
+		Assert.Equal(id, Maq.DATOS_MAQ.ID);
+		return player;
+	}
+
+	// One tap on SPIN; returns the coins the balance moved by, less the bet.
+	static long Spin(Player player, float seconds = 15)
+	{
+		long before = Balance;
+		long bet = GameObject.Find("DENOM").GetComponent<DENOM>().DENOM_int();
+		player.Run("tap SLOT_BET_SPIN");
+		player.Run("wait " + seconds);
+		return Balance - before + bet;
+	}
+
+	// Lets the game run until the condition holds (at most the given seconds); false if it never did.
+	static bool Until(Player player, Func<bool> done, float seconds = 20)
+	{
+		for (float t = 0; t < seconds; t += 0.25f)
+		{
+			if (done()) return true;
+			player.Run("wait 0.25");
+		}
+		return done();
+	}
+
+	static bool Card(string name) { return Engine.AllGameObjects().Any(g => g.activeInHierarchy && g.GetComponent<SpriteRenderer>() is SpriteRenderer s && s.sprite != null && s.sprite.name == "CARTEL_" + name); }
+	static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	[Fact]
+	public void AWildMultipliesTheLineItCompletes()
+	{
+		Player player = Enter(1, new[] { "CEREZA", "WILD", "CEREZA" });
+		long before = Balance;
+		player.Run("tap SLOT_BET_SPIN");
+		// Three cherries (5 credits) with the wild's x2 make 10 credits, 1,000 coins at 100 a credit: a BIG WIN, then the count-up.
+		Assert.True(Until(player, () => Shown("BIGWIN")));
+		player.Run("wait 8");
+		Assert.Equal(before - 100 + 1000, Balance);
+		Assert.Equal(1000, Win);
+		// The winning line's cells light on all three reels.
+		Assert.All(Maq.REELS.Take(3), r => Assert.True(r.SYMBOL_LUZ[1].activeSelf));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void AFixedWildSetsTheMultiplierAndTheFirstMegaWinAsksForARating()
+	{
+		Player player = Enter(3, new[] { "VERDE", "WILD", "WILD" }, rated: false);
+		long before = Balance;
+		player.Run("tap SLOT_BET_SPIN");
+		// VERDE (5 credits) with two fixed x3 wilds pays x3, not x9: 15 credits, a MEGA WIN; the first one brings the RATE card.
+		Assert.True(Until(player, () => Shown("MEGAWIN")));
+		Assert.True(Until(player, () => Shown("RATE_FULL")));
+		player.Run("tap EXIT_FULL");
+		player.Run("wait 5");
+		Assert.Equal(before - 100 + 1500, Balance);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void TheFourthReelMultipliesTheLineOnMachine2()
+	{
+		Player player = Enter(2, new[] { "CEREZA", "CEREZA", "CEREZA", "X5" });
+		// Three cherries (5 credits) times the x5 of the fourth reel.
+		Assert.Equal(2500, Spin(player));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void LeadingWildsPayEveryLineOfFiveReelsAndFiveOfAKindShowsItsCard()
+	{
+		Player player = Enter(5, new[] { "WILD", "WILD", "WILD", "DIEZ", "DIEZ" });
+		long before = Balance;
+		player.Run("tap SLOT_BET_SPIN");
+		// Each of the 20 lines holds three leading wilds (2 credits), more than five DIEZ with them (1.2): 40 credits.
+		Assert.True(Until(player, () => Card("5_OF_A_KIND")));
+		player.Run("wait 15");
+		Assert.Equal(before - 100 + 4000, Balance);
+		// A line is lit over the three wilds only.
+		Assert.Contains(Maq.REELS[2].SYMBOL_LUZ, l => l.activeSelf);
+		Assert.DoesNotContain(Maq.REELS[3].SYMBOL_LUZ, l => l.activeSelf);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void WaysPayEachCombinationOfAdjacentReels()
+	{
+		Player player = Enter(9, new[] { "NUEVE", "NUEVE", "NUEVE", "DIEZ", "DIEZ" });
+		// NUEVE fills reels 1-3, three a reel: 27 ways of 0.05 credits.
+		Assert.Equal(135, Spin(player));
+		Assert.True(Maq.REELS[0].SYMBOL_LUZ.All(l => l.activeSelf));
+		Assert.DoesNotContain(Maq.REELS[3].SYMBOL_LUZ, l => l.activeSelf);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void ARespinTurnsTheOddReelAgainForFree()
+	{
+		Player player = Enter(3, new[] { "VERDE", "VERDE", "AZUL" });
+		long before = Balance;
+		player.Run("tap SLOT_BET_SPIN");
+		Assert.True(Until(player, () => Card("RESPIN")));
+		Assert.True(Until(player, () => !Maq.REELS[2].B_PARADO()));
+		player.Run("wait 10");
+		Assert.Equal(before - 100, Balance);
+		Assert.Contains("RESPIN [2]True", Play.Log.ToString());
+		Play.NoException();
+	}
+
+	[Fact]
+	public void FreeSpinsHoldTheWildReelAndPayTheirTotalAtTheEnd()
+	{
+		Player player = Enter(8, new[] { "SETA", "ESTRELLA", "SETA" });
+		long before = Balance;
+		player.Run("tap SLOT_BET_SPIN");
+		// The star on reel 2 is a wild (SETA x3, 5 credits) that gives 5 free spins; reel 2 stays put while they run.
+		Assert.True(Until(player, () => Card("ENCHANTED_FREE_SPINS")));
+		Assert.True(Until(player, () => Shown("HUB_FREE")));
+		Assert.True(Until(player, () => Maq.CARTEL_HUB_CARTEL[0].text == "3/5", 30));
+		Assert.True(Until(player, () => Card("ENCHANTED_END"), 60));
+		// The base spin and five free spins, 5 credits each, paid at once at the end.
+		Assert.True(Until(player, () => Balance == before - 100 + 3000, 20));
+		Assert.True(Until(player, () => !Shown("HUB_FREE") && Shown("HUB_NORMAL")));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void ThreeWildsOnAJackpotBetWinThePool()
+	{
+		Player player = Enter(12, new[] { "WILD", "WILD", "WILD" }, denom: 12);
+		long before = Balance, bet = 1000000, pool = ObscuredPrefs.GetLong("JACKPOT_1_BASE");
+		player.Run("tap SLOT_BET_SPIN");
+		Assert.True(Until(player, () => Shown("JACKPOT_FULL")));
+		long won = Balance - before + bet;
+		// The pool grows JACKPOT_1_INC coins a second from JACKPOT_1_BASE; the card shows what was paid.
+		Assert.True(won > pool && (won - pool) % ObscuredPrefs.GetLong("JACKPOT_1_INC") == 0);
+		Assert.Equal(won.ToString("n0"), GameObject.Find("TX_JACKPOT_COIN_FULL").GetComponent<TextBox>().text);
+		player.Run("wait 3");
+		player.Run("tap EXIT_FULL");
+		player.Run("wait 3");
+		Assert.False(Shown("JACKPOT_FULL"));
+		// The server took the winner and started the pool again; the lobby's sign names the last winner.
+		Assert.Equal("GUEST", ObscuredPrefs.GetString("JACKPOT_1_GANADOR_NAME"));
+		Assert.True(Shown("GO_JACKPOT"));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void AnySetOfFruitsPaysTheAssociationPrize()
+	{
+		Player player = Enter(14, new[] { "CEREZA", "PERA", "WILD" });
+		// Cherry, pear and a x2 wild are all fruits: 2 credits times the wild, over the 0.5 of any three symbols.
+		Assert.Equal(400, Spin(player));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void ThreeDoubleSymbolsPayTheirDoubledRow()
+	{
+		Player player = Enter(6, new[] { "DOBLE", "DOBLE", "DOBLE" });
+		Assert.Equal(100000, Spin(player, 25));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void TheStatisticsPanelCountsSimulatedSpinsWithoutPaying()
+	{
+		Player player = Enter(1, new[] { "CEREZA", "WILD", "CEREZA" });
+		long before = Balance;
+		player.Run("tap DEBUG_PLAY");
+		player.Run("wait 2");
+		player.Run("tap DEBUG_PLAY");
+		player.Run("wait 2");
+		string panel = GameObject.Find("TX_DEBUGSLOT").GetComponent<TextBox>().text;
+		Assert.Contains("JUGADOS:2", panel);
+		Assert.Contains("GANANCIAS:20", panel);
+		Assert.Equal(before, Balance);
+		player.Run("tap DEBUG_STOP");
+		Assert.Equal(0, GameObject.Find("DEBUG_SLOT").GetComponent<DEBUG_SLOT>().jugadas);
+		Assert.Equal(1000, Spin(player));
+		Play.NoException();
+	}
+}
