@@ -206,6 +206,50 @@ public class WinRulesTests
 		Play.NoException();
 	}
 
+	// Machine 4's three lines run over rows 1, 0 and 2; a row of a reel is blank or not as the draw laid the reel out.
+	static int Lines(Func<int, bool> pays) { return new[] { 1, 0, 2 }.Count(pays); }
+	static bool Full(int row) { return Maq.RELS_1[row] != -1 && Maq.RELS_2[row] != -1 && Maq.RELS_3[row] != -1; }
+
+	// Spins until a spin pays (each spin paying as expected from its rows), so that the rows line up at least once.
+	static void SpinUntilPaid(Player player, Func<long> expected)
+	{
+		long won = 0;
+		for (int i = 0; i < 8 && won == 0; i++)
+		{
+			won = Spin(player);
+			Assert.Equal(expected(), won);
+		}
+		Assert.True(won > 0);
+	}
+
+	[Fact]
+	public void RedWhiteAndBlueBarsPayTheColourSetOnEachLine()
+	{
+		Player player = Enter(4, new[] { "BAR_ROJO", "BAR_BLANCO", "BAR_AZUL" });
+		// Red, white and blue in order (4) that are all bars: the any-bar set in colour order pays 12 credits a line.
+		SpinUntilPaid(player, () => 1200 * Lines(Full));
+		Assert.Equal(1200 * Lines(Full), Win);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void MixedBarsPayTheGroup()
+	{
+		Player player = Enter(4, new[] { "BAR_AZUL", "BAR_AZUL", "BAR_ROJO" });
+		// Two blue bars and a red one: ANY BAR of group 1 (3 credits) over the plain any-bar set (1).
+		SpinUntilPaid(player, () => 300 * Lines(Full));
+		Play.NoException();
+	}
+
+	[Fact]
+	public void AStarPaysOnEveryLineItLandsOn()
+	{
+		Player player = Enter(4, new[] { "ESTRELLA", "CEREZA", "CEREZA" });
+		// One star on a line pays 1 credit wherever the line's other cells are.
+		SpinUntilPaid(player, () => 100 * Lines(row => Maq.RELS_1[row] != -1));
+		Play.NoException();
+	}
+
 	[Fact]
 	public void TheStatisticsPanelCountsSimulatedSpinsWithoutPaying()
 	{
