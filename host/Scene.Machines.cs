@@ -111,12 +111,18 @@ public static partial class Scene
 	};
 
 	// The rules each machine plays by, beside its symbols: 3 a respin of the odd reel, 4 colours with any-bar and any-seven
-	// sets and the any-bar group, 5 free spins paying more each spin, 6 the doubled pay rows, 7 mystery free spins with a
-	// rising multiplier, 8 free spins with reel 2 held, 12 the jackpot, 14 any three and the fruit and seven sets.
+	// sets and the any-bar group, 5 free spins paying more each spin, 6 the doubled pay rows (three of symbol k pay row 2k,
+	// the PAGO rows are never drawn), 7 mystery free spins with a rising multiplier (FREE on reel 3 only, where the free spins
+	// put symbol 6, and FIN, 7, on the last), 8 free spins with the star's reel 2 held, 12 the jackpot, 14 any three and the
+	// fruit and seven sets (wilds in both).
+	static readonly System.Collections.Generic.Dictionary<int, string> Tipos = new System.Collections.Generic.Dictionary<int, string>
+	{
+		{ 3, "RESPIN" }, { 4, "COLOR" }, { 5, "INCREMENTO" }, { 6, "DOBLE" }, { 7, "INCOGNITA" }, { 8, "MANTENER" }, { 12, "JACKPOT" },
+	};
+
 	static void WinRules(DATA d)
 	{
-		string[] tipos = { "NORMAL", "NORMAL", "RESPIN", "COLOR", "INCREMENTO", "DOBLE", "INCOGNITA", "MANTENER", "NORMAL", "", "", "JACKPOT", "", "NORMAL" };
-		if (d.ID <= tipos.Length && tipos[d.ID - 1] != "") d.TIPO_FREESPIN = tipos[d.ID - 1];
+		if (Tipos.ContainsKey(d.ID)) d.TIPO_FREESPIN = Tipos[d.ID];
 		foreach (SYMBOL s in d.SYMBOLOS)
 		{
 			if (d.ID == 4)
