@@ -3197,7 +3197,7 @@ public class MECANIC_SLOT : MonoBehaviour {
                 if(DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1]>PENDIENTE_GANAR)
                 {
                     PENDIENTE_GANAR=DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1];
-                    MODO = (WILD_CORRELATIVO_N-1);
+                    MODO = (WILD_CORRELATIVO_ID-1);
                 }
                 
             }
