@@ -168,6 +168,54 @@ public class WinRulesTests
 		Play.NoException();
 	}
 
+	// Taps SPIN until a spin starts free spins (at most 40 spins); returns the balance before that spin.
+	static long SpinUntilFree(Player player)
+	{
+		for (int i = 0; i < 40; i++)
+		{
+			long before = Balance;
+			player.Run("tap SLOT_BET_SPIN");
+			if (Until(player, () => Shown("HUB_FREE"), 12)) return before;
+		}
+		throw new Exception("no free spins");
+	}
+
+	// After the free spins: the total on CARTEL_TX is paid at once, the normal bar is back.
+	static void PaysTheTotal(Player player, long before)
+	{
+		Assert.True(Until(player, () => Shown("HUB_NORMAL"), 20));
+		long total = long.Parse(Maq.CARTEL_TX.text, NumberStyles.AllowThousands);
+		Assert.True(Until(player, () => Balance == before - 100 + total, 10));
+	}
+
+	[Fact]
+	public void ScattersAnywhereGiveFreeSpinsThatPayMoreEachSpin()
+	{
+		Player player = Enter(5, new[] { "RUBI|NUEVE", "DIEZ", "DIEZ", "DIEZ", "DIEZ" });
+		// Three rubies (reel 1 full of them) anywhere on the screen: 8 free spins; the n-th free spin pays n times.
+		long before = SpinUntilFree(player);
+		Assert.Equal("0/8", Maq.CARTEL_HUB_CARTEL[0].text);
+		Assert.True(Until(player, () => Maq.CARTEL_HUB_CARTEL[2].text == "x3", 30));
+		Assert.True(Until(player, () => !Shown("HUB_FREE"), 300));
+		PaysTheTotal(player, before);
+		Play.NoException();
+	}
+
+	[Fact]
+	public void MysteryFreeSpinsRaiseTheirMultiplierAndEndOnTheLastSymbol()
+	{
+		Player player = Enter(7, new[] { "LIMON", "LIMON", "LIMON|FREE" });
+		// FREE on the line starts 4 or 5 free spins; each FREE on reel 3 in them adds spins and the next pay-all step.
+		long before = SpinUntilFree(player);
+		Assert.True(Until(player, () => Card("TURBO_FREE_SPINS"), 10));
+		Assert.True(Until(player, () => Card("PAY_ALL_X2"), 60));
+		Assert.True(Until(player, () => Card("TURBO_END"), 400));
+		// The last free spin puts FIN (7) on reel 3's middle row.
+		Assert.Equal(7, Maq.RELS_3[1]);
+		PaysTheTotal(player, before);
+		Play.NoException();
+	}
+
 	[Fact]
 	public void ThreeWildsOnAJackpotBetWinThePool()
 	{
