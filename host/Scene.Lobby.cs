@@ -33,7 +33,7 @@ public static partial class Scene
 
 		Single<TIMEAPP>("TIMESCALE");
 		Sonido();
-		Single<CARTEL_INGAME>("CARTEL_INGAME");
+		BuildIngame();
 		Single<ADS_MEDIA>("ADS_MEDIA");
 		BuildSigns(Single<CARTELES_HUB>("CARTELES_HUB"), hud);
 		BuildTournament(hud);
@@ -123,6 +123,7 @@ public static partial class Scene
 		Button("ASCENSOR", hub.BOTTON.transform, -8.2f, 0, 0, 1.2f, 1.5f);
 
 		BuildSlot(hud);
+		BuildWinParts();
 		hub.MAQ_G = MaqRoot;
 		Decor(hub, hud);
 	}
