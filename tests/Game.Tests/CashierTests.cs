@@ -10,17 +10,6 @@ public class CashierTests
 	static string Text(string name) { return GameObject.Find(name).GetComponent<TextBox>().text; }
 	static HUB Hub { get { return GameObject.Find("SCRIPT").GetComponent<HUB>(); } }
 
-	// A player past the tutorial with the given saved values, back in the lobby.
-	static Player Lobby(Action seed = null)
-	{
-		Play.Start();
-		ObscuredPrefs.SetInt("TUTO", 3);
-		ObscuredPrefs.SetLong("BALANCE", 10000);
-		seed?.Invoke();
-		Player player = Play.Start(Application.persistentDataPath);
-		player.Wait(5);
-		return player;
-	}
 
 	// Turns to the slot room, sits at machine 1 and plays one paid spin.
 	static void Spin(Player player)
@@ -36,7 +25,7 @@ public class CashierTests
 	[Fact]
 	public void TheSettingsAreSavedAndTheMenuReadsThemBackOnTheNextStart()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap HUB_MENU");
 		player.Run("wait 1");
 		player.Run("tap CAJERO_IRA_MENU");
@@ -65,7 +54,7 @@ public class CashierTests
 	public void TheMenuMailsSupportSavesADebugCaptureAndClosesTheAppLoggedOut()
 	{
 		Application.quitRequested = false;
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap HUB_MENU");
 		player.Run("wait 1");
 		player.Run("tap CAJERO_IRA_MENU");
@@ -83,7 +72,7 @@ public class CashierTests
 	[Fact]
 	public void TheStatsPanelShowsTheSavedCounters()
 	{
-		Player player = Lobby(() =>
+		Player player = Play.Lobby(() =>
 		{
 			ObscuredPrefs.SetInt("L_SPIN", 1234);
 			ObscuredPrefs.SetInt("TIMEPLAY", 90000);
@@ -108,7 +97,7 @@ public class CashierTests
 	[Fact]
 	public void TheVipPanelShowsTheTierItsProgressAndTheNext()
 	{
-		Player player = Lobby(() =>
+		Player player = Play.Lobby(() =>
 		{
 			ObscuredPrefs.SetInt("VIP", 2);
 			ObscuredPrefs.SetInt("EXP_VIP", 3000);
@@ -131,7 +120,7 @@ public class CashierTests
 	[Fact]
 	public void ThePiggyBankGrowsWithTheBets()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap HUB_CERDO");
 		player.Run("wait 1");
 		Assert.Equal("15,000 <ICON>A</ICON>", Text("TX_CERDITO"));
@@ -153,7 +142,7 @@ public class CashierTests
 	[Fact]
 	public void TheHundredthSpinCompletesTheSpinAchievementWithAToastThatOpensIt()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetInt("L_SPIN", 99));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetInt("L_SPIN", 99));
 		Spin(player);
 		Assert.Equal(100, ObscuredPrefs.GetInt("L_SPIN"));
 		Assert.Equal("JUEGA 100 SPIN", Text("TX_LOGROS_TITULO"));
@@ -168,7 +157,7 @@ public class CashierTests
 	[Fact]
 	public void APickedAvatarShowsInTheHeaderAndTheTournamentAndAGuestsFacebookPictureAsksForSignIn()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap IR_AVATAR");
 		player.Run("wait 1");
 		player.Run("tap AVATAR_5");
@@ -185,7 +174,7 @@ public class CashierTests
 	public void TheBackKeyClosesTheCardThenThePanelThenLeavesTheMachineThenAsksToExit()
 	{
 		Application.quitRequested = false;
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap HUB_MENU");
 		player.Run("wait 1");
 		GameObject.Find("VALUES").GetComponent<VALUES>().CHANGE_VIP(1000);
@@ -227,7 +216,7 @@ public class CashierTests
 	[Fact]
 	public void TheBackKeyDoesNothingBeforeTheTourEndsOrWhileTheAccountPlaysElsewhere()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetInt("TUTO", 1));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetInt("TUTO", 1));
 		player.Run("back");
 		Assert.Equal("null", Hub.MODO_POP);
 		ObscuredPrefs.SetInt("TUTO", 2);

@@ -9,8 +9,8 @@ public class FirstRunTests
 	static long Balance { get { return ObscuredPrefs.GetLong("BALANCE"); } }
 	static long Win { get { return long.Parse(GameObject.Find("TX_WIN").GetComponent<TextBox>().text, NumberStyles.AllowThousands); } }
 
-	// The tour as a new player takes it: the daily wheel, the XL wheel, then the machine the hint points at.
-	public static Player Tour()
+	// The tour's two wheels as a new player takes them: the daily wheel, then the XL wheel.
+	public static Player Wheels()
 	{
 		Player player = Play.Start();
 		player.Run("wait 10");
@@ -20,6 +20,13 @@ public class FirstRunTests
 		player.Run("wait 3");
 		player.Run("tap FULL_XL");
 		player.Run("wait 25");
+		return player;
+	}
+
+	// The tour as a new player takes it: the two wheels, then the machine the hint points at.
+	public static Player Tour()
+	{
+		Player player = Wheels();
 		player.Run("tap 01_MAQUINA(Clone)");
 		player.Run("wait 5");
 		return player;

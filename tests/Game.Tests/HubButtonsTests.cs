@@ -10,14 +10,7 @@ public class HubButtonsTests
 	[Fact]
 	public void TheConeTheElevatorAndTheNewAppCard()
 	{
-		Player player = Play.Start();
-		player.Run("wait 10");
-		player.Run("tap RULETA_SPIN");
-		player.Run("wait 25");
-		player.Run("tap XL_SPIN");
-		player.Run("wait 3");
-		player.Run("tap FULL_XL");
-		player.Run("wait 25");
+		Player player = FirstRunTests.Wheels();
 		Drag lobby = GameObject.Find("LOBBY").GetComponent<Drag>();
 		ObscuredPrefs.SetInt("LEVEL", 1);
 		player.Run("tap CONO");

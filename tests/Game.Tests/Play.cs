@@ -21,5 +21,17 @@ public static class Play
 		return new Player(TextWriter.Null);
 	}
 
+	// A player past the tutorial in the data folder given (a new one by default) with 10,000 coins and the seeded values, in the lobby.
+	public static Player Lobby(Action seed = null, string folder = null)
+	{
+		Start(folder);
+		ObscuredPrefs.SetInt("TUTO", 3);
+		ObscuredPrefs.SetLong("BALANCE", 10000);
+		seed?.Invoke();
+		Player player = Start(Application.persistentDataPath);
+		player.Wait(5);
+		return player;
+	}
+
 	public static void NoException() { Assert.DoesNotContain("Exception", Log.ToString()); }
 }

@@ -33,17 +33,6 @@ public class ShopTests
 		public override bool Purchase(string userId, int tier) { return true; }
 	}
 
-	// A player past the tutorial in the data folder given (a new one by default) with 10,000 coins and the seeded values, in the lobby.
-	static Player Lobby(Action seed = null, string folder = null)
-	{
-		Play.Start(folder);
-		ObscuredPrefs.SetInt("TUTO", 3);
-		ObscuredPrefs.SetLong("BALANCE", 10000);
-		seed?.Invoke();
-		Player player = Play.Start(Application.persistentDataPath);
-		player.Wait(5);
-		return player;
-	}
 
 	static void Taps(Player player, params string[] names)
 	{
@@ -74,7 +63,7 @@ public class ShopTests
 	[Fact]
 	public void ATierTheStoreLeavesUnpaidChangesNothing()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		Taps(player, "HUB_BUY", "TIER_1");
 		Assert.Contains("COMPRA NO PAGADA tier_100", Play.Log.ToString());
 		Taps(player, "CAJERO_IRA_INICIAL", "CAJERO_IRA_TIENDA", "TIER_3_BD");
@@ -87,7 +76,7 @@ public class ShopTests
 	[Fact]
 	public void APaidStoreCreditsTheTierTheBoostAndThePiggyBankAsShown()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetLong("CERDITO", 1500));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetLong("CERDITO", 1500));
 		IAPP_CREATE iapp = GameObject.Find("IAPP").GetComponent<IAPP_CREATE>();
 		iapp.OnInitialized(new PaidStore { Game = iapp }, null);
 
@@ -123,7 +112,7 @@ public class ShopTests
 	[Fact]
 	public void APaidWheelCardSpinsTheWheelTwentyFiveTimes()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetString("TIME_DIARY", "null"));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetString("TIME_DIARY", "null"));
 		IAPP_CREATE iapp = GameObject.Find("IAPP").GetComponent<IAPP_CREATE>();
 		iapp.OnInitialized(new PaidStore { Game = iapp }, null);
 		player.Run("tap FOCUS_ROOM_0");
@@ -142,7 +131,7 @@ public class ShopTests
 	[Fact]
 	public void FreeCoinsArePaidWhenTheAdsRewardIsCollected()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetInt("LEVEL", 10));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetInt("LEVEL", 10));
 		player.Run("tap FREECOINS");
 		Assert.Contains("WIN 500 <ICON>A</ICON>", Text("POP_TX_MSG"));
 		Collect(player);
@@ -157,7 +146,7 @@ public class ShopTests
 	[Fact]
 	public void APlayerOutOfCoinsInAMachineWatchesAnAdForCoins()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetLong("BALANCE", 50));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetLong("BALANCE", 50));
 		player.Run("tap FOCUS_ROOM_2");
 		player.Run("wait 3");
 		player.Run("tap 01_MAQUINA(Clone)");
@@ -194,7 +183,7 @@ public class ShopTests
 	[Fact]
 	public void ACouponFromTheServersFilePaysOnceThenIsUsedAfterARestartToo()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		var coupons = JsonDocument.Parse(File.ReadAllText(GameServer.FilePath)).RootElement.GetProperty("Coupons").EnumerateObject().ToList();
 		var coupon = coupons[0];
 		Coupons(player);
@@ -217,11 +206,11 @@ public class ShopTests
 	[Fact]
 	public void AFriendRedeemsMyReferralCodeAndBothArePaid()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		string me = Application.persistentDataPath, friend = Path.Combine(Path.GetDirectoryName(me), "data2");
 		string code = Server.ReferralCode(ObscuredPrefs.GetString("USER_ID"));
 
-		player = Lobby(null, friend);
+		player = Play.Lobby(null, friend);
 		Coupons(player);
 		player.Run("tap P_REFERIDOS");
 		Enter(player, Server.ReferralCode(ObscuredPrefs.GetString("USER_ID")));
@@ -245,7 +234,7 @@ public class ShopTests
 	[Fact]
 	public void BackFromTheReferralCountTypesACouponAgain()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		Coupons(player);
 		Taps(player, "P_REFERIDOS", "COUPON_REF", "COUPON_BACK", "ICON_1", "ICON_2", "ICON_3");
 		Assert.Null(GameObject.Find("COUPON_R5"));
@@ -255,7 +244,7 @@ public class ShopTests
 	[Fact]
 	public void SharingMyCodeWritesItsPictureAndHandsItToTheShareSheet()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		Coupons(player);
 		player.Run("tap COUPON_SHARE");
 		player.Run("wait 2");
@@ -275,9 +264,9 @@ public class ShopTests
 	public void AfterMovingToAnotherAccountTheSharedPictureShowsThatAccountsCode()
 	{
 		Facebook("F5");
-		Lobby();
+		Play.Lobby();
 		string first = Application.persistentDataPath;
-		Player player = Lobby(null, Path.Combine(Path.GetDirectoryName(first), "data2"));
+		Player player = Play.Lobby(null, Path.Combine(Path.GetDirectoryName(first), "data2"));
 		player.Run("tap CAJERO_IRA_CONECTAR2");
 		Collect(player);
 
@@ -310,7 +299,7 @@ public class ShopTests
 	[Fact]
 	public void AGuestSigningInWithFacebookIsPaidOnceAndNamedInTheHeader()
 	{
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		Facebook("F1", "Alex", true);
 		player.Run("tap CAJERO_IRA_CONECTAR2");
 		player.Run("wait 2");
@@ -330,7 +319,7 @@ public class ShopTests
 	[Fact]
 	public void AFacebookPlayerWhoseSignInFailsChoosesInTheConnectPanel()
 	{
-		Lobby();
+		Play.Lobby();
 		Facebook("F2", "Maria", true);
 		ObscuredPrefs.SetInt("USER_CONECTADO", 1);
 		Player player = Play.Start(Application.persistentDataPath);
@@ -351,7 +340,7 @@ public class ShopTests
 	public void AFacebookPlayerWhoCannotSignInMayPlayAsANewGuest()
 	{
 		Facebook("F6", "Maria");
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		player.Run("tap CAJERO_IRA_CONECTAR2");
 		Collect(player);
 		string account = ObscuredPrefs.GetString("USER_ID");
@@ -370,7 +359,7 @@ public class ShopTests
 	[Fact]
 	public void AnInviteIsPaidAndACancelledOneOffersToTryAgain()
 	{
-		Player player = Lobby(() => ObscuredPrefs.SetInt("SESION", 2));
+		Player player = Play.Lobby(() => ObscuredPrefs.SetInt("SESION", 2));
 		Facebook("F3", "Alex", true);
 		player.Run("tap EXIT_SALE");
 		player.Run("wait 3");
@@ -391,12 +380,12 @@ public class ShopTests
 	public void TheAccountSignedInOnAnotherDeviceWaitsThereForActivation()
 	{
 		Facebook("F4");
-		Player player = Lobby();
+		Player player = Play.Lobby();
 		string first = Application.persistentDataPath, second = Path.Combine(Path.GetDirectoryName(first), "data2");
 		player.Run("tap CAJERO_IRA_CONECTAR2");
 		Collect(player);
 
-		player = Lobby(null, second);
+		player = Play.Lobby(null, second);
 		player.Run("tap CAJERO_IRA_CONECTAR2");
 		Collect(player);
 		Assert.NotNull(GameObject.Find("PANEL_ACTIVO"));
