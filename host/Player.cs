@@ -85,6 +85,14 @@ public class Player
 		return Physics.Raycast(Scene.Camera3D.ScreenPointToRay(at.Value), out RaycastHit h3) && h3.collider.gameObject == go;
 	}
 
+	// The HUD's texts that slid off screen (a closed pop-up, a parked panel) are not shown.
+	static bool OnScreen(GameObject go)
+	{
+		Transform top = go.transform;
+		while (top.parent != null) top = top.parent;
+		return top.name != "HUD" || Project(Scene.Camera2D, go.transform.position) != null;
+	}
+
 	static Vector3? Project(Camera cam, Vector3 world)
 	{
 		Vector3 l = Quaternion.Inverse(cam.transform.rotation) * (world - cam.transform.position);
@@ -98,7 +106,7 @@ public class Player
 	{
 		foreach (GameObject go in Engine.AllGameObjects().Where(g => g.activeInHierarchy))
 			foreach (TextBox t in go.GetComponents<TextBox>())
-				if (!string.IsNullOrEmpty(t.text)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
+				if (!string.IsNullOrEmpty(t.text) && OnScreen(go)) output.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " | "));
 		// Cards drawn as a sprite only (their art is the message) are named by their sprite.
 		foreach (SpriteRenderer s in Engine.AllGameObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SpriteRenderer>()))
 			if (s != null && s.sprite != null && s.sprite.name.StartsWith("CARTEL_")) output.WriteLine("  card: " + s.sprite.name.Substring(7));
