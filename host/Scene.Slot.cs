@@ -44,6 +44,8 @@ public static partial class Scene
 		Transform bar = Obj("HUD_SLOT", MaqRoot.transform).transform;
 		maq.TX_DENOM = Text("TX_BET", bar);
 		maq.TX_WIN = Text("TX_WIN", bar);
+		// The welcome spins' "N Free" counter that CARTELES_HUB writes stands on the machine bar.
+		((CARTELES_HUB)singles[typeof(CARTELES_HUB)]).TX_FREEPLAY = Text("TX_FREEPLAY", bar);
 		maq.HUB_NORMAL = Obj("HUB_NORMAL", bar);
 		maq.HUB_FREE = Obj("HUB_FREE", bar, 0, 0, 0, false);
 		maq.CARTEL_HUB_CARTEL = Texts("CARTEL_HUB_CARTEL", maq.HUB_FREE.transform, 5);
