@@ -34,7 +34,7 @@ public static partial class Scene
 		lines.MATERIAL_CUADRADO = new Material { name = "CUADRADO" };
 		lines.colors = Enumerable.Range(0, 20).Select(i => new Color(i % 3 / 2f, i % 5 / 4f, i % 7 / 6f)).ToArray();
 
-		CREATE_MAQ create = Single<CREATE_MAQ>("CREATE_MAQ", MaqRoot.transform);
+		CREATE_MAQ create = Single<CREATE_MAQ>("CREATE_MAQ", m);
 		create.REEL_PADRE = reels;
 		create.PREFABS_MAQ = Machines();
 		create.PREFABS_POKER = PokerTables();

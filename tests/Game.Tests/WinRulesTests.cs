@@ -37,7 +37,7 @@ public class WinRulesTests
 		ObscuredPrefs.SetBool("RATE", rated);
 		// The running mission is one that slot wins don't advance, so no mission reward lands among the coins paid.
 		ObscuredPrefs.SetString("EVENT_TIPO", "TOUR");
-		DATA data = Scene.MaqRoot.transform.Find("CREATE_MAQ").GetComponent<CREATE_MAQ>().PREFABS_MAQ[id - 1].GetComponent<DATA>();
+		DATA data = Scene.MaqRoot.transform.Find("MAQ/CREATE_MAQ").GetComponent<CREATE_MAQ>().PREFABS_MAQ[id - 1].GetComponent<DATA>();
 		ObscuredPrefs.SetString("FREQ_" + id, "-1" + string.Concat(data.SYMBOLOS.Select(s => "&" + s.ID + string.Concat(reels.Select(r => "-" + (r.Split('|').Contains(s.NOMBRE) ? 1 : 0))))));
 		player.Run("wait 5");
 		player.Run("tap FOCUS_ROOM_" + (id <= 5 ? 2 : id <= 10 ? 3 : 4));
