@@ -15,11 +15,7 @@ public class KenoTests
 	// A player past the tour with 100,000 coins (saved values, then a start with them) turns the lobby to the keno room.
 	static Player Room()
 	{
-		Play.Start();
-		ObscuredPrefs.SetInt("TUTO", 3);
-		ObscuredPrefs.SetLong("BALANCE", 100000);
-		Player player = Play.Start(Application.persistentDataPath);
-		player.Run("wait 5");
+		Player player = Play.Lobby(() => ObscuredPrefs.SetLong("BALANCE", 100000));
 		player.Run("tap FOCUS_ROOM_6");
 		player.Run("wait 5");
 		return player;

@@ -17,12 +17,11 @@ public class PokerTests
 	// A player past the tour, of the given level and balance, in front of the lobby's poker room.
 	static Player Room(int level, long balance)
 	{
-		Play.Start().Wait(1);
-		ObscuredPrefs.SetInt("TUTO", 3);
-		ObscuredPrefs.SetInt("LEVEL", level);
-		ObscuredPrefs.SetLong("BALANCE", balance);
-		Player player = Play.Start(Application.persistentDataPath);
-		player.Run("wait 5");
+		Player player = Play.Lobby(() =>
+		{
+			ObscuredPrefs.SetInt("LEVEL", level);
+			ObscuredPrefs.SetLong("BALANCE", balance);
+		});
 		player.Run("tap FOCUS_ROOM_5");
 		player.Run("wait 8");
 		return player;

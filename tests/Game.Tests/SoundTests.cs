@@ -12,14 +12,12 @@ public class SoundTests
 	// A player past the tour with the settings given, in the lobby, and with coins to bet.
 	static Player Lobby(bool effects, bool music)
 	{
-		Play.Start().Wait(1);
-		ObscuredPrefs.SetInt("TUTO", 3);
-		ObscuredPrefs.SetLong("BALANCE", 100000);
-		ObscuredPrefs.SetBool("MENU_EFECTOS", effects);
-		ObscuredPrefs.SetBool("MENU_MUSIC", music);
-		Player player = Play.Start(Application.persistentDataPath);
-		player.Run("wait 5");
-		return player;
+		return Play.Lobby(() =>
+		{
+			ObscuredPrefs.SetLong("BALANCE", 100000);
+			ObscuredPrefs.SetBool("MENU_EFECTOS", effects);
+			ObscuredPrefs.SetBool("MENU_MUSIC", music);
+		});
 	}
 
 	static void EnterMachine(Player player)
