@@ -265,6 +265,14 @@ public class CS_MANO_PRINCIPAL : MonoBehaviour
                     GANAS(2,"STRAIGHT",1);
                 }
             }
+            if (W_WILD == 3)
+            {
+                if (W_ESCALERA_FIN-W_ESCALERA_INICIO > 0 && W_ESCALERA_FIN-W_ESCALERA_INICIO < 5 || TEMP_AS && (W_ESCALERA_INICIO < 5 || W_ESCALERA_INICIO > 8))
+                {
+                    W_ESCALERA = true;
+                    GANAS(2,"STRAIGHT",1);
+                }
+            }
             if (W_ESCALERA && WINNER_NUMEROS[0] + WINNER_NUMEROS[9] + WINNER_NUMEROS[10] + WINNER_NUMEROS[11] + WINNER_NUMEROS[12] + W_WILD == 5)
             {
                 ROYAL = true;

@@ -237,9 +237,10 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 		this.TEMP_WIN = 0f;
 		if (this.POKER_GENERICO.MODO == "WILD")
 		{
-			// Each wild fills one gap, so one wild accepts a span of 3 or 4, and two wilds accept
-			// a span of 2, 3 or 4. Example: 5,6,7,8 plus one wild sets INICIO 5 and FIN 8, a span
-			// of 3.
+			// Each wild fills one gap, so one wild accepts a span of 3 or 4, two wilds accept
+			// a span of 2, 3 or 4, and three wilds a span of 1 to 4 or index 0 with a single below 5
+			// or above 8 (no FIN is set then). Example: 5,6,7,8 plus one wild sets INICIO 5 and FIN 8,
+			// a span of 3.
 			if (this.W_WILD == 0 && this.W_ESCALERA_FIN - this.W_ESCALERA_INICIO == 4)
 			{
 				this.W_ESCALERA = true;
@@ -271,6 +272,14 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 					this.GANAS(2, "STRAIGHT", 1);
 				}
 				if (this.W_ESCALERA_FIN - this.W_ESCALERA_INICIO == 2)
+				{
+					this.W_ESCALERA = true;
+					this.GANAS(2, "STRAIGHT", 1);
+				}
+			}
+			if (this.W_WILD == 3)
+			{
+				if (this.W_ESCALERA_FIN - this.W_ESCALERA_INICIO > 0 && this.W_ESCALERA_FIN - this.W_ESCALERA_INICIO < 5 || this.TEMP_AS && (this.W_ESCALERA_INICIO < 5 || this.W_ESCALERA_INICIO > 8))
 				{
 					this.W_ESCALERA = true;
 					this.GANAS(2, "STRAIGHT", 1);

@@ -219,7 +219,7 @@ public class PokerTests
 	}
 
 	// Each hand pays its best line once: a straight flush or royal is no longer paid the straight on top; an ace-high
-	// straight whose top single is the jack is a straight.
+	// straight whose top single is the jack is a straight; three deuces fill a straight flush or royal.
 	[Fact]
 	public void DeucesWildPaysItsTable()
 	{
@@ -228,8 +228,10 @@ public class PokerTests
 		Assert.Equal("4 DEUCES 200", Pay(p, "2C 2D 2H 2S 9C"));
 		Assert.Equal("ROYAL FLUSH WITH DEUCES 20", Pay(p, "AS KS 2D JS TS"));
 		Assert.Equal("ROYAL FLUSH WITH DEUCES 20", Pay(p, "AS 2H 2D JS TS"));
+		Assert.Equal("ROYAL FLUSH WITH DEUCES 20", Pay(p, "AS 2H 2D 2C TS"));
 		Assert.Equal("5 OF A KIND 10", Pay(p, "KC KD KH 2S 2C"));
 		Assert.Equal("STRAIGHT FLUSH 8", Pay(p, "9H 8H 2D 6H 5H"));
+		Assert.Equal("STRAIGHT FLUSH 8", Pay(p, "2C 7H 2D 2H 5H"));
 		Assert.Equal("4 OF A KIND 4", Pay(p, "7C 7D 7H 2S 4C"));
 		Assert.Equal("FULL HOUSE 4", Pay(p, "KC KD QH QS 2C"));
 		Assert.Equal("FLUSH 3", Pay(p, "3D 7D 9D JD KD"));
