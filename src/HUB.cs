@@ -1147,7 +1147,13 @@ public class HUB : MonoBehaviour {
 					break;
 				case "SLOT_LOBBY":
 					// Leaving a slot from the hub button follows the same rules as Escape.
-					if (MAQ) {
+					if (MAQ && POKER) {
+						if (GameObject.Find ("DATA_MACHINE/BLOCK") == null) {
+							StartCoroutine (saliramaq ());
+						} else {
+							SONIDO.SONAR (20);
+						}
+					} else if (MAQ) {
 						MECANIC_SLOT.AUTOPLAY_M ();
 						if (MECANIC_SLOT.GIRANDO == false && MECANIC_SLOT.BLOCK_SPIN == false && MECANIC_SLOT.BLOCK_MAQ == false && MECANIC_SLOT.MOSTRANDO_CARTEL == false) {
 							StartCoroutine (saliramaq ());

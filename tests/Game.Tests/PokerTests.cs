@@ -106,7 +106,7 @@ public class PokerTests
 	}
 
 	// Deuces wild at its level: the pay table opens and closes; a bet above the balance does nothing; the player cannot leave
-	// while the cards are out, and leaves by the hub button after the draw.
+	// while the cards are out, by the back key or the hub button, and leaves by the hub button after the draw.
 	[Fact]
 	public void DeucesWildShowsItsPayTableRefusesABetAboveTheBalanceAndLeavesOnlyBetweenRounds()
 	{
@@ -127,6 +127,7 @@ public class PokerTests
 		player.Run("wait 2");
 		Assert.Equal(700, Balance);
 		player.Run("back");
+		player.Run("tap SLOT_LOBBY");
 		player.Run("wait 3");
 		Assert.NotNull(GameObject.Find("DATA_MACHINE"));
 		player.Run("tap POKER_DEAL");
