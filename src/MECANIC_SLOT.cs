@@ -520,7 +520,7 @@ public class MECANIC_SLOT : MonoBehaviour {
             temp=DENOM.DENOM_GETMAX();
 			while(DATOS_MAQ.MI_DENOM[temp])
 			{
-				temp=temp+1;
+				temp=temp-1;
 				if(temp<0){temp=21;}
 				if(temp>21){temp=0;}
 			}

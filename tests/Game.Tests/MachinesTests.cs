@@ -144,9 +144,13 @@ public class MachinesTests
 		player.Run("tap SLOT_LOBBY");
 		player.Run("wait 8");
 
-		// Machine 11 leaves out its two top steps: MAX stops at the highest step it has, not past the last step.
+		// Machine 11 leaves out its two top steps: MAX stops at the highest step it has, not past the last step, also from a
+		// billion coins on, where the top step is asked for.
 		ObscuredPrefs.SetLong("BALANCE", 700000000);
 		Enter(player, 11);
+		player.Run("tap SLOT_BET_MAX");
+		Assert.Equal("250,000,000", Text("TX_BET"));
+		ObscuredPrefs.SetLong("BALANCE", 1000000000);
 		player.Run("tap SLOT_BET_MAX");
 		Assert.Equal("250,000,000", Text("TX_BET"));
 		Play.NoException();
