@@ -195,6 +195,8 @@ public class BONUS_XL : MonoBehaviour {
 					StartCoroutine(ANIMARPALANCA());
 					SONIDO.SONAR(1);
 					GANASTOTOAL=0;
+					ObscuredPrefs.SetInt("L_BONUS",ObscuredPrefs.GetInt("L_BONUS")+1);
+					HUB_G.MECANIC_SLOT.LOGROS.REFRESCARBONUS(false);
 				}
 				yield return new WaitForSeconds (0.5f);
 				string TEXTOSUMA=GANASTOTOAL+" + ";

@@ -276,6 +276,8 @@ public class CONECT_BD : MonoBehaviour {
 		TORNEO_INICIO = YO.Start;
 		if (FIN != null && FIN.Position > 0) {
 			MOSTRAR (FIN);
+			ObscuredPrefs.SetInt ("L_TORNEO", ObscuredPrefs.GetInt ("L_TORNEO") + (FIN.Position <= 10 ? 1 : 0));
+			HUB.MECANIC_SLOT.LOGROS.REFRESCARTORNEO (false);
 			int PREMIO = int.Parse (T.PREMIO_CELDA (FIN.Position), System.Globalization.NumberStyles.AllowThousands);
 			if (PREMIO > 0) {
 				HUB.CARTEL_TORNEO_POS (FIN.Position);

@@ -100,7 +100,7 @@ public class KenoTests
 		// only draws with 6 hits or more.
 		GameObject.Find("CARTELES_HUB").GetComponent<CARTELES_HUB>().CREAREVENTO(23, 7200, "MATCH 6", "KENO_WIN", 5, 6, 0, 500000, 5);
 		Pick(player, 50, 11, 28, 76, 51, 26, 1, 2, 3, 5);
-		int counted = 0;
+		int counted = 0, paid = 0;
 		for (int round = 1; round <= 2; round++)
 		{
 			long before = Balance;
@@ -112,6 +112,8 @@ public class KenoTests
 			long win = k.PREMIO[hits] * 100;
 			Assert.Equal(before - 100 + win, Balance);
 			Assert.Equal(win.ToString("N0"), Text("TX_WIN"));
+			// The achievement row counts the coins paid against its first goal of 10.
+			Assert.Equal((paid += (int)win) * 10 + "%", GameObject.Find("LOGROS").GetComponent<LOGROS>().TX_PORCEN[4].text);
 			Assert.Contains("<SCOREBET_AMARILLO>" + k.HITS[System.Math.Max(hits, 3)] + "</SCOREBET_AMARILLO>", Text("TX_HITS"));
 			Assert.Equal(round, ObscuredPrefs.GetInt("KENO_SPIN"));
 			if (hits >= 6) counted++;

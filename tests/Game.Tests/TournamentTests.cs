@@ -64,6 +64,14 @@ public class TournamentTests
 		Assert.Equal(before + 37800, ObscuredPrefs.GetLong("BALANCE"));
 		Assert.Null(GameObject.Find("TORNEO_FULL"));
 		Assert.Equal(1, ObscuredPrefs.GetInt("TOURNAMENT_1"));
+
+		// The rate card closed, the top-ten finish and the tour's XL spin show in their achievement rows.
+		player.Run("tap EXIT_FULL");
+		player.Run("wait 2");
+		player.Run("tap HUB_MENU");
+		player.Run("tap CAJERO_IRA_LOGROS");
+		Assert.Equal("100%", Text("TX_PORCEN1"));
+		Assert.Equal("20%", Text("TX_PORCEN2"));
 		Play.NoException();
 	}
 
