@@ -1561,7 +1561,6 @@ public class MECANIC_SLOT : MonoBehaviour {
                     yield return new WaitForSeconds(1.5f);
                 }
                 MODOFREE=false;
-                StartCoroutine (PLAY_METODO());
             }
         }
         Debug.Log("INICIAR JUEGO FREE"+GIROSFREE);
@@ -1633,6 +1632,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 			GANADOBONUS_CREDITOS = 0;
 			GANADOBONUS = 0; 
 		MODOFREE = false;
+		if(AUTOPLAY) StartCoroutine (PLAY_METODO());
         }
 
 

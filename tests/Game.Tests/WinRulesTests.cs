@@ -170,6 +170,17 @@ public class WinRulesTests
 		Play.NoException();
 	}
 
+	[Fact]
+	public void AutoplayPaysEachFreeSpinRoundInFull()
+	{
+		Player player = Enter(8, new[] { "SETA", "ESTRELLA", "SETA" });
+		long before = Balance;
+		// On autoplay each spin starts five free spins again; the next round starts after the last one's MEGA WIN, which keeps its total.
+		player.Run("hold SLOT_BET_SPIN");
+		Assert.True(Until(player, () => Balance == before - 200 + 6000, 120));
+		Play.NoException();
+	}
+
 	// Taps SPIN until a spin starts free spins (at most 40 spins); returns the balance before that spin.
 	static long SpinUntilFree(Player player)
 	{
