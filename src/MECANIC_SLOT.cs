@@ -140,6 +140,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 	private bool PULSADO=false;
     private bool PULSADO2=false;
     private bool PULSADO3=false;
+    private bool GIRO_DEBUG;
     private bool APARECER_MAX=false;
     private int GROUP_1NORMAL_CORRELATIVO_ID;
     private int WILD_CORRELATIVO_ID;
@@ -653,7 +654,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 	public void SPINLOG_WIN(float CREDITOS) 
 	{ 
 
-		DEBUG_SLOT.ganancias += CREDITOS;
+		if (GIRO_DEBUG) DEBUG_SLOT.ganancias += CREDITOS;
 		ObscuredPrefs.SetFloat("L_WIN",ObscuredPrefs.GetFloat("L_WIN")+CREDITOS);
 		ObscuredPrefs.SetFloat("L_WIN_"+DATOS_MAQ.ID,ObscuredPrefs.GetFloat("L_WIN_"+DATOS_MAQ.ID)+CREDITOS);
 		LOGROS.ADDCREDITOS(CREDITOS);
@@ -670,6 +671,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 	{    
         yield return new WaitForSeconds(0.001f);
 		if (!GIRANDO ) {
+			GIRO_DEBUG=false;
 			if (GIROSFREE == -1 && !MODOFREE) {
             if(ObscuredPrefs.GetInt ("FREEPLAY_SPIN")>0 && DENOM.DENOM_int()==DENOM.DENOM_int_id(ObscuredPrefs.GetInt("FREEPLAY_DENOM")))
             {
@@ -910,6 +912,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 
         if (DEBUG_SLOT.endebug)
         {
+            GIRO_DEBUG=true;
             StartCoroutine(spin());
         }
     }
@@ -2158,7 +2161,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 
             }
 
-			if (DEBUG_SLOT.endebug) { DEBUG_SLOT.jugadas++; REPARTIR_PREMIOSDEGUB(); } else yield return REPARTIR_PREMIOS();
+			if (GIRO_DEBUG) { DEBUG_SLOT.jugadas++; REPARTIR_PREMIOSDEGUB(); } else yield return REPARTIR_PREMIOS();
         Debug.Log("REPARTIR_PREMIOS 2");
 
          if(AUTOPLAY&&GIROSFREE==-1)

@@ -317,20 +317,21 @@ public class WinRulesTests
 	public void TheStatisticsPanelCountsSimulatedSpinsWithoutPaying()
 	{
 		Player player = Enter(1, new[] { "WILD", "WILD", "WILD" });
-		// A real spin first: three wilds pay 200 credits, counted once among the winnings.
-		Assert.Equal(20000, Spin(player, 20));
 		long before = Balance;
 		player.Run("tap DEBUG_PLAY");
 		player.Run("wait 2");
 		player.Run("tap DEBUG_PLAY");
 		player.Run("wait 2");
-		string panel = GameObject.Find("TX_DEBUGSLOT").GetComponent<TextBox>().text;
-		Assert.Contains("JUGADOS:2", panel);
-		Assert.Contains("GANANCIAS:600", panel);
 		Assert.Equal(before, Balance);
 		DEBUG_SLOT debug = GameObject.Find("DEBUG_SLOT").GetComponent<DEBUG_SLOT>();
 		Assert.Equal(new[] { "WILD(3)" }, debug.symbolos_nombre);
 		Assert.Equal(new[] { 2 }, debug.symbolos_veces);
+		// A SPIN tap meanwhile is a real spin: three wilds pay 200 credits, left out of the panel's winnings.
+		Assert.Equal(20000, Spin(player, 20));
+		Assert.Equal(20000, Win);
+		string panel = GameObject.Find("TX_DEBUGSLOT").GetComponent<TextBox>().text;
+		Assert.Contains("JUGADOS:2", panel);
+		Assert.Contains("GANANCIAS:400", panel);
 		player.Run("tap DEBUG_STOP");
 		Assert.Equal(0, debug.jugadas);
 		Assert.False(debug.endebug);
