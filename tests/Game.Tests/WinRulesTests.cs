@@ -249,6 +249,9 @@ public class WinRulesTests
 		// The server took the winner and started the pool again; the lobby's sign names the last winner.
 		Assert.Equal("GUEST", ObscuredPrefs.GetString("JACKPOT_1_GANADOR_NAME"));
 		Assert.True(Shown("GO_JACKPOT"));
+		// After a restart the login loads the last winner and the sign shows it again.
+		player = Play.Start(Application.persistentDataPath);
+		Assert.True(Until(player, () => Shown("GO_JACKPOT"), 5));
 		Play.NoException();
 	}
 
