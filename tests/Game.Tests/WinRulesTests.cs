@@ -170,6 +170,17 @@ public class WinRulesTests
 		Play.NoException();
 	}
 
+	[Fact]
+	public void AutoplayPaysEachFreeSpinRoundInFull()
+	{
+		Player player = Enter(8, new[] { "SETA", "ESTRELLA", "SETA" });
+		long before = Balance;
+		// On autoplay each spin starts five free spins again; the next round starts after the last one's MEGA WIN, which keeps its total.
+		player.Run("hold SLOT_BET_SPIN");
+		Assert.True(Until(player, () => Balance == before - 200 + 6000, 120));
+		Play.NoException();
+	}
+
 	// Taps SPIN until a spin starts free spins (at most 40 spins); returns the balance before that spin.
 	static long SpinUntilFree(Player player)
 	{
@@ -238,6 +249,9 @@ public class WinRulesTests
 		// The server took the winner and started the pool again; the lobby's sign names the last winner.
 		Assert.Equal("GUEST", ObscuredPrefs.GetString("JACKPOT_1_GANADOR_NAME"));
 		Assert.True(Shown("GO_JACKPOT"));
+		// After a restart the login loads the last winner and the sign shows it again.
+		player = Play.Start(Application.persistentDataPath);
+		Assert.True(Until(player, () => Shown("GO_JACKPOT"), 5));
 		Play.NoException();
 	}
 
@@ -306,20 +320,21 @@ public class WinRulesTests
 	public void TheStatisticsPanelCountsSimulatedSpinsWithoutPaying()
 	{
 		Player player = Enter(1, new[] { "WILD", "WILD", "WILD" });
-		// A real spin first: three wilds pay 200 credits, counted once among the winnings.
-		Assert.Equal(20000, Spin(player, 20));
 		long before = Balance;
 		player.Run("tap DEBUG_PLAY");
 		player.Run("wait 2");
 		player.Run("tap DEBUG_PLAY");
 		player.Run("wait 2");
-		string panel = GameObject.Find("TX_DEBUGSLOT").GetComponent<TextBox>().text;
-		Assert.Contains("JUGADOS:2", panel);
-		Assert.Contains("GANANCIAS:600", panel);
 		Assert.Equal(before, Balance);
 		DEBUG_SLOT debug = GameObject.Find("DEBUG_SLOT").GetComponent<DEBUG_SLOT>();
 		Assert.Equal(new[] { "WILD(3)" }, debug.symbolos_nombre);
 		Assert.Equal(new[] { 2 }, debug.symbolos_veces);
+		// A SPIN tap meanwhile is a real spin: three wilds pay 200 credits, left out of the panel's winnings.
+		Assert.Equal(20000, Spin(player, 20));
+		Assert.Equal(20000, Win);
+		string panel = GameObject.Find("TX_DEBUGSLOT").GetComponent<TextBox>().text;
+		Assert.Contains("JUGADOS:2", panel);
+		Assert.Contains("GANANCIAS:400", panel);
 		player.Run("tap DEBUG_STOP");
 		Assert.Equal(0, debug.jugadas);
 		Assert.False(debug.endebug);
