@@ -120,6 +120,21 @@ public class CardsTests
 		Play.NoException();
 	}
 
+	// The invite card queued while the shop is open stands in front of it: its EXIT_FULL closes it and leaves the shop.
+	[Fact]
+	public void ACardQueuedOverTheShopClosesBeforeIt()
+	{
+		Player player = Returning(3);
+		player.Run("wait 3");
+		player.Run("tap SALE_IR");
+		player.Run("wait 3");
+		player.Run("tap EXIT_FULL");
+		player.Run("wait 2");
+		Assert.Null(GameObject.Find("INVITAR_FULL"));
+		Assert.NotNull(GameObject.Find("CARTEL1"));
+		Play.NoException();
+	}
+
 	// Out of coins with no sale running and an ad ready, SPIN brings the OUT card instead of the sale; its ad's
 	// WIN_COINS pop-up pays RECOMPENSA_NIVEL(2)/2 = 250 once.
 	[Fact]
