@@ -1,7 +1,7 @@
 // Stands in for the game's server, CONECT_BD's other end: players and their referral codes, coupons, gifts, the jackpot, the tournaments
-// (their schedule, entrants and ranking), the machine settings and the clock. Players, devices, coupons, referrals and the jackpot
-// are kept in server.json beside the data folder (persistentDataPath), so they last between starts and every data folder there
-// meets on them; the tournaments' entrants stay in memory. Not the real server.
+// (their schedule, entrants and ranking), the machine settings and the clock. Players, devices, coupons, referrals, the jackpot and
+// the clock's last time are kept in server.json beside the data folder (persistentDataPath), so they last between starts and every
+// data folder there meets on them; the tournaments' entrants stay in memory. Not the real server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,7 +40,11 @@ public class GameServer
 	{
 		JackpotStart = Now;
 		for (int id = 1; id <= 15; id++) Machines[id] = "30";
-		if (Load()) return;
+		if (Load())
+		{
+			if (Clock > Started) Started = Clock;
+			return;
+		}
 		foreach (long coins in new long[] { 5000, 10000, 25000, 50000 }) Coupons[NewCode(3)] = coins;
 		Save();
 	}
@@ -57,6 +61,7 @@ public class GameServer
 		JackpotName = saved.JackpotName;
 		JackpotFacebook = saved.JackpotFacebook;
 		JackpotAvatar = saved.JackpotAvatar;
+		Clock = saved.Clock;
 		return true;
 	}
 
@@ -72,16 +77,19 @@ public class GameServer
 		public long JackpotCoins;
 		public string JackpotName, JackpotFacebook;
 		public int JackpotAvatar;
+		public DateTime Clock;
 	}
 
 	void Save()
 	{
 		File.WriteAllText(FilePath, JsonSerializer.Serialize(new Saved { Users = Users, Coupons = Coupons, JackpotStart = JackpotStart, JackpotCoins = JackpotCoins,
-			JackpotName = JackpotName, JackpotFacebook = JackpotFacebook, JackpotAvatar = JackpotAvatar }, Json));
+			JackpotName = JackpotName, JackpotFacebook = JackpotFacebook, JackpotAvatar = JackpotAvatar, Clock = Now }, Json));
 	}
 
-	// The clock: this machine's time when the server started, moved on by the game's time (the host's frames).
+	// The clock: this machine's time when the server started, or the last time kept in the file when that is later (a server's
+	// clock never goes back), moved on by the game's time (the host's frames).
 	public DateTime Started = DateTime.Now;
+	DateTime Clock;
 	public DateTime Now { get { return Started.AddSeconds(UnityEngine.Time.realtimeSinceStartup); } }
 
 	// A Facebook id finds its account; otherwise the account userId is used (a guest who signs in with Facebook keeps it). Unknown players get a new guest account on this device.
@@ -219,6 +227,9 @@ public class GameServer
 	// Adds the points a player earned since the last call to the running tournament; answers the player's standing in it.
 	public Standing Tournament(string userId, float points)
 	{
+		// Each send keeps the clock in the file.
+		Load();
+		Save();
 		RunTournaments();
 		Entrant me = Entrants.Find(e => e.Id == userId);
 		if (me == null) Entrants.Add(me = new Entrant { Id = userId, Name = Users[userId].Name });

@@ -135,6 +135,17 @@ public class CardsTests
 		Play.NoException();
 	}
 
+	// The server's clock never goes back: a start after a session that waited past an hour goes on after it.
+	[Fact]
+	public void TheServerClockGoesOnAfterTheSessionBefore()
+	{
+		Player player = Play.Lobby();
+		DateTime first = Now;
+		player.Wait(3660);
+		Play.Start(Application.persistentDataPath);
+		Assert.True(Now > first.AddHours(1));
+	}
+
 	// Out of coins with no sale running and an ad ready, SPIN brings the OUT card instead of the sale; its ad's
 	// WIN_COINS pop-up pays RECOMPENSA_NIVEL(2)/2 = 250 once.
 	[Fact]
