@@ -110,6 +110,11 @@ public class Player
 		// Cards drawn as a sprite only (their art is the message) are named by their sprite.
 		foreach (SpriteRenderer s in Engine.AllGameObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SpriteRenderer>()))
 			if (s != null && s.sprite != null && s.sprite.name.StartsWith("CARTEL_")) output.WriteLine("  card: " + s.sprite.name.Substring(7));
+		// The main hand's playing cards by the rank and suit sprites they show (or their back) and the HOLD mark; the keno cells picked, by their look.
+		foreach (CS_CARTA c in Engine.AllGameObjects().Where(g => g.activeInHierarchy && OnScreen(g)).Select(g => g.GetComponent<CS_CARTA>()).Where(c => c != null && c.primary))
+			output.WriteLine("  " + c.name + ": " + (c.REVERSO.activeSelf ? "REVERSO" : c.SPRITES[3].sprite?.name + " " + c.SPRITES[1].sprite?.name) + (c.HOLD.activeSelf ? " HOLD" : ""));
+		foreach (SpriteRenderer s in Engine.AllGameObjects().Where(g => g.name.StartsWith("KENO_CASILLA_") && ScreenPoint(g) != null).Select(g => g.GetComponent<SpriteRenderer>()))
+			if (s.sharedMaterial.name.StartsWith("KENO_ON") || s.sharedMaterial.name.StartsWith("KENO_WIN")) output.WriteLine("  " + s.name + ": " + s.sharedMaterial.name);
 		output.WriteLine("  touch: " + string.Join(" ", Engine.AllGameObjects().Where(Hits).Select(g => g.name).Distinct()));
 		output.WriteLine("BALANCE " + ObscuredPrefs.GetLong("BALANCE").ToString("N0") + "  LEVEL " + ObscuredPrefs.GetInt("LEVEL"));
 	}
