@@ -14,7 +14,8 @@ public static partial class Scene
 		signs.TX_EVENT_MINI_POR = Text("TX_EVENT_MINI_POR", panel);
 		signs.TX_EVENT_MINI_TIME = Text("TX_EVENT_MINI_TIME", panel);
 		signs.EVENT_BARRA = Obj("EVENT_BARRA", panel);
-		signs.GO_LEVEL = Obj("GO_LEVEL", hud, 0, 0, 1);
+		// The banner slides down from above the screen, as the achievement toast does.
+		signs.GO_LEVEL = Obj("GO_LEVEL", Obj("LEVEL_HOLDER", hud, 0, 6.4f).transform, 0, 0, 1);
 		signs.TX_LEVEL_TITULO = Text("TX_LEVEL_TITULO", signs.GO_LEVEL.transform);
 		signs.TX_LEVEL_WIN = Text("TX_LEVEL_WIN", signs.GO_LEVEL.transform);
 	}
