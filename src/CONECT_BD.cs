@@ -119,7 +119,7 @@ public class CONECT_BD : MonoBehaviour {
 		ObscuredPrefs.SetInt ("USER_CONECTADO", CONECTAR_MODO);
 		B_NOACTIVO = USUARIO.Device != DISPOSITIVO ();
 		JACKPOT ();
-		HUB.JACKPOT ();
+		if (SERVIDOR.JackpotCoins > 0) HUB.JACKPOT ();
 		TORNEOS ();
 		CONECTADO = true;
 		RANKING ();
