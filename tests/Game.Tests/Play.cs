@@ -2,6 +2,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.Json.Nodes;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -18,7 +19,21 @@ public static class Play
 		Application.persistentDataPath = folder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
 		Debug.Out = Log = new StringWriter();
 		UnityEngine.Random.InitState(7);
-		return new Player(TextWriter.Null);
+		Player player = new Player(TextWriter.Null);
+		if (folder == null) NextHour();
+		return player;
+	}
+
+	// A new player's server starts one second into the next hour, so that no hourly tournament ends in the middle of a test; the
+	// server file keeps that time for the starts after it.
+	static void NextHour()
+	{
+		GameServer server = GameObject.Find("CONECT_BD").GetComponent<CONECT_BD>().SERVIDOR;
+		server.Started += server.Now.Date.AddHours(server.Now.Hour + 1).AddSeconds(1) - server.Now;
+		ObscuredPrefs.SetString("HOY_TIME", server.Now.ToString());
+		JsonNode saved = JsonNode.Parse(File.ReadAllText(GameServer.FilePath));
+		saved["Clock"] = server.Now;
+		File.WriteAllText(GameServer.FilePath, saved.ToJsonString());
 	}
 
 	// A player past the tutorial in the data folder given (a new one by default) with 10,000 coins and the seeded values, in the lobby.
