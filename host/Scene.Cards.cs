@@ -1,4 +1,5 @@
-// The hub's signs that CARTELES_HUB slides in: the missions panel with its tab, and the level-up banner with its texts.
+// The hub's signs that CARTELES_HUB slides in: the missions panel with its tab, the level-up banner and the last jackpot winner's sign
+// with their texts.
 using UnityEngine;
 
 public static partial class Scene
@@ -18,5 +19,9 @@ public static partial class Scene
 		signs.GO_LEVEL = Obj("GO_LEVEL", Obj("LEVEL_HOLDER", hud, 0, 6.4f).transform, 0, 0, 1);
 		signs.TX_LEVEL_TITULO = Text("TX_LEVEL_TITULO", signs.GO_LEVEL.transform);
 		signs.TX_LEVEL_WIN = Text("TX_LEVEL_WIN", signs.GO_LEVEL.transform);
+		// The last jackpot winner's sign slides in from past the right edge and back, as the next tournament's sign does.
+		signs.GO_JACKPOT = Obj("GO_JACKPOT", Obj("JACKPOT_SIGN", hud, -4.84f, 0).transform, 15.4f, -4.45f, 0, false);
+		signs.TX_JACKPOT_NAME = Text("TX_JACKPOT_NAME", signs.GO_JACKPOT.transform);
+		signs.TX_JACKPOT_COIN = Text("TX_JACKPOT_COIN", signs.GO_JACKPOT.transform);
 	}
 }
