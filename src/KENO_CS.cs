@@ -221,7 +221,7 @@ public class KENO_CS : MonoBehaviour
 		{
 			this.VALUES.CHANGE_BALANCE((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
 			this.VALUES.MAJOR_COIN((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_KENO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO") + (int)this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]));
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_KENO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
 			this.HUB_G.MECANIC_SLOT.LOGROS.REFRESCARKENO(false);
 		}
 		yield return new WaitForSeconds(0.01f);

@@ -112,8 +112,8 @@ public class KenoTests
 			long win = k.PREMIO[hits] * 100;
 			Assert.Equal(before - 100 + win, Balance);
 			Assert.Equal(win.ToString("N0"), Text("TX_WIN"));
-			// The achievement row counts the coins paid against its first goal of 10.
-			Assert.Equal((paid += (int)win) * 10 + "%", GameObject.Find("LOGROS").GetComponent<LOGROS>().TX_PORCEN[4].text);
+			// The achievement row counts the credits paid against its first goal of 10.
+			Assert.Equal((paid += (int)k.PREMIO[hits]) * 10 + "%", GameObject.Find("LOGROS").GetComponent<LOGROS>().TX_PORCEN[4].text);
 			Assert.Contains("<SCOREBET_AMARILLO>" + k.HITS[System.Math.Max(hits, 3)] + "</SCOREBET_AMARILLO>", Text("TX_HITS"));
 			Assert.Equal(round, ObscuredPrefs.GetInt("KENO_SPIN"));
 			if (hits >= 6) counted++;
