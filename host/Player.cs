@@ -63,7 +63,7 @@ public class Player
 	void Step(bool held, bool back) { Input.SetState(pointer, held, back); Engine.Frame(); }
 
 	// The screen point of an active object's enabled collider: 2D colliders through the hub camera, 3D ones in sight of the lobby camera.
-	static Vector3? ScreenPoint(GameObject go)
+	public static Vector3? ScreenPoint(GameObject go)
 	{
 		if (!go.activeInHierarchy) return null;
 		BoxCollider2D b2 = go.GetComponent<BoxCollider2D>();

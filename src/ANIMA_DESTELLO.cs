@@ -18,6 +18,7 @@ public class ANIMA_DESTELLO : MonoBehaviour
     private void OnDisable()
     {
         Stop = true;
+        StopAllCoroutines();
         SR_ANI.color = new Color(1, 1, 1, 0);
     }
     private void OnEnable()

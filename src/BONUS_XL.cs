@@ -213,7 +213,7 @@ public class BONUS_XL : MonoBehaviour {
 				STOP_REEL[1]=false;
 				STOP_REEL[2]=false;
 				STOP_REEL[3]=false;
-				VUELTAS_INICIARLES=Mathf.RoundToInt((UnityEngine.Random.Range(6,8)*(10-TEMPrecutor)/TIMEAPP.multiplicador));
+				VUELTAS_INICIARLES=Mathf.RoundToInt((UnityEngine.Random.Range(6,8)*(TEMPrecutor-10)/TIMEAPP.multiplicador));
 				vueltas=0;
 				STOP=false;
 				yield return new WaitForSeconds (0.5f);

@@ -37,7 +37,6 @@ public class CARTELES_FLOAT : MonoBehaviour {
 				yield return new WaitForSeconds(0.01f/TIMEAPP.multidelta);
 			}
 			cartel.SetActive(false);
-			StartCoroutine(ANIMAR(true,SPINXL));
 		}
 	}
 	

@@ -289,7 +289,7 @@ public class CARTELES_HUB : MonoBehaviour
         else
         {
             int temp = NIVEL - 24;
-            CREAREVENTO(NIVEL, 1200, "WIN " + (50000000* temp).ToString("N0") + " <ICON>A</ICON>", "SLOT_CREDIT", 50000000 * temp, 0, 0, 1000000* temp, 5);
+            CREAREVENTO(NIVEL, 1200, "WIN " + (50000000L* temp).ToString("N0") + " <ICON>A</ICON>", "SLOT_CREDIT", 50000000L * temp, 0, 0, 1000000* temp, 5);
         }
     }
 

@@ -13,6 +13,10 @@ public class CREADORMATOJOS : MonoBehaviour {
         StartCoroutine(CREADOR()); 
 	}
 
+	void OnDisable () {
+        StopAllCoroutines();
+	}
+
     IEnumerator CREADOR()
     {
         yield return new WaitForSeconds(Random.Range(1.01f, 3.99f));

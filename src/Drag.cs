@@ -302,7 +302,9 @@ public TIMEAPP TIMEAPP;
 		TEMP_MODULO_0.transform.localEulerAngles=new Vector3(0,0,0);
 		}else{
 		EN_PANTALLA_0=false;
+	if(TEMP_MODULO_0!=null){
 	Destroy(TEMP_MODULO_0.gameObject);
+	}
 		}
 	}
 	
@@ -321,7 +323,9 @@ public TIMEAPP TIMEAPP;
 		TEMP_MODULO_180.transform.localEulerAngles=new Vector3(0,180,0);
 		}else{
 		EN_PANTALLA_180=false;
+	if(TEMP_MODULO_180!=null){
 	Destroy(TEMP_MODULO_180.gameObject);
+	}
 		}
 	}
 	

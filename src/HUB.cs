@@ -780,7 +780,7 @@ public class HUB : MonoBehaviour {
 			// 1080x1080, and the read starts at x = (1920-1080)/2 = 420 so that it takes the
 			// middle of the screen.
 			Texture2D tex = new Texture2D (height, height);
-			tex.ReadPixels (new Rect ((width-height)/2, 0, height+(width-height)/2, height), 0, 0);
+			tex.ReadPixels (new Rect ((width-height)/2, 0, height, height), 0, 0);
 			tex.Apply ();
 			RenderTexture.active = currentRT;
 			var bytes = tex.EncodeToJPG ();
@@ -1929,8 +1929,8 @@ public class HUB : MonoBehaviour {
 	/// Slot machines have no level check here. The stored MAQ value is the machine number.
 	/// </summary>
 	IEnumerator entraramaq(int maq,GameObject go_maq) {
-		BLOQUEADOR.SetActive (true);
 		if (MOVIDO == false) {
+			BLOQUEADOR.SetActive (true);
 			if (MAQ == false) {
 				MIVIEW_3D = C_3D.fieldOfView;
 				LOBBY_MOVE.MOVER = false;

@@ -91,8 +91,8 @@ public class LOGROS : MonoBehaviour
         LOGROCREDITOS[0] = 10000;
         LOGROCREDITOS[1] = 250000;
         LOGROCREDITOS[2] = 5000000;
-        LOGROCREDITOS[3] = 50000000;
-        LOGROCREDITOS[4] = 25000000;
+        LOGROCREDITOS[3] = 25000000;
+        LOGROCREDITOS[4] = 50000000;
         LOGROCREDITOS[5] = 100000000;
         LOGROCREDITOS[6] = 10000000000;
 
@@ -177,7 +177,7 @@ public class LOGROS : MonoBehaviour
         CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_CREDITOS", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS") + Mathf.RoundToInt(number));
         if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS") >= LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")])
         {
-           
+            CARTELES_HUB.LOGROS_SHOW(true, "GANA " + LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")] + " CR", "COMPLETADO", true);
             REFRESCARCREDITOS(false);
             Debug.Log("LOGRO DESBLOQUEADO");
         }

@@ -400,11 +400,11 @@ public class RULETA_CS : MonoBehaviour {
         pulse_b = true;
         StartCoroutine(PULSE());
 
-        fin_premio = Random.Range(0, 23);
+        fin_premio = Random.Range(0, 24);
         fin_premio_GRADO = fin_premio * 15;
 
 
-        fin_multi = Random.Range(0, 11);
+        fin_multi = Random.Range(0, 12);
         fin_multi_GRADO = fin_multi * 30;
 
         Debug.Log(fin_premio);
@@ -452,11 +452,11 @@ public class RULETA_CS : MonoBehaviour {
                 pulse_b = true;
                 StartCoroutine(PULSE());
 
-                fin_premio =  Random.Range(0,23);
+                fin_premio =  Random.Range(0,24);
                 fin_premio_GRADO = fin_premio * 15;
 
 
-                fin_multi = Random.Range(0, 11);
+                fin_multi = Random.Range(0, 12);
                 fin_multi_GRADO = fin_multi * 30;
 
                 Debug.Log(fin_premio);

@@ -26,6 +26,7 @@ public class ReverseNormals : MonoBehaviour {
 				mesh.SetTriangles(triangles, m);
 			}
 		}
-		GetComponent<MeshCollider>().sharedMesh = filter.mesh;
+		if (GetComponent<MeshCollider>() != null)
+			GetComponent<MeshCollider>().sharedMesh = filter.mesh;
 	}
 }

@@ -50,7 +50,7 @@ public class TIMEAPP : MonoBehaviour
 
         if (FRACCION >= 1)
         {
-            FRACCION = 0;
+            FRACCION -= 1;
             SEGUNDOS += 1;
         }
     }

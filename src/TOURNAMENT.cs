@@ -74,7 +74,7 @@ public class TOURNAMENT : MonoBehaviour {
 
     public int TIER_PREMIADOS;
     public string[] RANGO_PREMIADOS;
-    public int PREMIO_POOL;
+    public long PREMIO_POOL;
     public int ID_RANGO;
     public bool OFFLINE;
     public string MI_STATE = "LOADING";
@@ -414,7 +414,7 @@ public class TOURNAMENT : MonoBehaviour {
         if (MI_STATE != "LOADING")
         {
             if (VAR_MULTI < 1) VAR_MULTI = 1;
-            PREMIO_POOL = VAR_PLAYER * MULTI_TORNEO(VAR_PLAYER) * 1000 * VAR_MULTI;
+            PREMIO_POOL = (long)VAR_PLAYER * MULTI_TORNEO(VAR_PLAYER) * 1000 * VAR_MULTI;
             TX_POOL.MI_SetText("GENERAL", "PLAYERS\nONLINE: " + VAR_PLAYER + "\n\nAWARDED: " + PREMIADOS(VAR_PLAYER) + "\n" + ALLPREMIOS());
             if (OLD_ID_RANGO != ID_RANGO) {
 

@@ -62,6 +62,10 @@ public class MachinesTests
 	public void EachRoomIsReachedByItsShortcutAndByDrag()
 	{
 		Player player = Start(70, 1000000);
+		// A fling of 750 px a frame turns the lobby past a room in one frame, to its end; a drag back still turns it by a room.
+		player.Run("drag 15000");
+		player.Run("drag -1000");
+		Assert.Equal(770, GameObject.Find("LOBBY").GetComponent<Drag>().ANGULO_MIO.y, 1);
 		player.Run("tap FOCUS_ROOM_2");
 		player.Run("wait 4");
 		Assert.Equal(Cabinets(1, 5), CabinetsIn(Touch(player)));
@@ -107,6 +111,13 @@ public class MachinesTests
 	public void AMachineOfEachReelCountEntersSpinsAndLeaves()
 	{
 		Player player = Start(70, 1000000);
+		// A press on a cabinet that drifts 30 px sideways before its quick release is a move: it opens nothing and blocks nothing.
+		player.Run("tap FOCUS_ROOM_2");
+		player.Run("wait 4");
+		Vector3 at = Player.ScreenPoint(GameObject.Find("01_MAQUINA(Clone)")).Value;
+		for (int i = 0; i <= 4; i++) { Input.SetState(at + new Vector3(10 * Math.Min(i, 3), 0, 0), i < 4, false); Engine.Frame(); }
+		player.Wait(6);
+		Assert.Null(GameObject.Find("DATA_MACHINE"));
 		foreach ((int id, int reels, string leave) in new[] { (1, 3, "tap SLOT_LOBBY"), (2, 4, "back"), (9, 5, "tap SLOT_LOBBY") })
 		{
 			Enter(player, id);

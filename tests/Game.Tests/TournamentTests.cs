@@ -101,6 +101,12 @@ public class TournamentTests
 			Assert.Equal((row - 1) * -2, GameObject.Find("GO_CELDA_MIA").transform.localPosition.y, 1);
 			Assert.Equal(others, string.Join(" ", Enumerable.Range(1, 4).Where(i => i != row).Select(i => Text("TX_POSITION" + i) + " " + Text("TX_NAME" + i))));
 		}
+
+		// The 20:00 tournament pays five times: 1,001 players at x512 make a pool past the 32-bit range.
+		At(player, 20);
+		Others(1000);
+		player.Wait(6);
+		Assert.Equal("2,562,560,000 <ICON>A</ICON>", Text("TX_INFO3"));
 		Play.NoException();
 	}
 }

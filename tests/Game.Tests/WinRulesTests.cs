@@ -76,6 +76,7 @@ public class WinRulesTests
 	public void AWildMultipliesTheLineItCompletes()
 	{
 		Player player = Enter(1, new[] { "CEREZA", "WILD", "CEREZA" });
+		ObscuredPrefs.SetInt("L_CREDITOS", 9995);
 		long before = Balance;
 		player.Run("tap SLOT_BET_SPIN");
 		// Three cherries (5 credits) with the wild's x2 make 10 credits, 1,000 coins at 100 a credit: a BIG WIN, then the count-up.
@@ -85,6 +86,8 @@ public class WinRulesTests
 		Assert.Equal(1000, Win);
 		// The winning line's cells light on all three reels.
 		Assert.All(Maq.REELS.Take(3), r => Assert.True(r.SYMBOL_LUZ[1].activeSelf));
+		// The 10 credits take the credits achievement past its first goal, and its toast says so.
+		Assert.Equal("GANA 10000 CR", GameObject.Find("TX_LOGROS_TITULO").GetComponent<TextBox>().text);
 		Play.NoException();
 	}
 
