@@ -411,7 +411,7 @@ public class BONUS_9 : MonoBehaviour {
 			 }
 		 }
             b++;
-            b = b % 9;
+            b = b % 10;
         }
 
         for (int a = 0; a < 10; a++)

@@ -238,7 +238,7 @@ public SONIDO SONIDO;
 			case (int)TIPOMAQ.RUBY:
 				if(MODO2 == "INICIO")
 				{
-					StartCoroutine(M_FREESPIN_RUBY());
+					yield return StartCoroutine(M_FREESPIN_RUBY());
 					CERRAR = true;
 				}
 				else if(MODO2 == "FIN")

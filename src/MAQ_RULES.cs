@@ -51,7 +51,7 @@ public class MAQ_RULES : MonoBehaviour {
 
 					PAY_GO_TEMP = (GameObject)Instantiate (PREFAB_ESPECIAL,new Vector3(0,0,0), Quaternion.identity);
 					PAY_GO_TEMP.gameObject.transform.parent = this.gameObject.transform;
-					PAY_GO_TEMP.gameObject.transform.localPosition = VECTORES_ESPECIAL [DATOS_MAQ.SYMBOLOS [n_especial++].ORDENPAY];
+					PAY_GO_TEMP.gameObject.transform.localPosition = VECTORES_ESPECIAL [n_especial++];
 					PAY_GO_TEMP.gameObject.transform.localScale = new Vector3 (1, 1, 1);
 					PAY_GO_TEMP.gameObject.transform.localRotation = Quaternion.identity;
 					PAY_ESPECIAL_TEMP = PAY_GO_TEMP.gameObject.GetComponent("PAY_ESPECIAL") as PAY_ESPECIAL;

@@ -673,7 +673,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 		if (!GIRANDO ) {
 			GIRO_DEBUG=false;
 			if (GIROSFREE == -1 && !MODOFREE) {
-            if(ObscuredPrefs.GetInt ("FREEPLAY_SPIN")>0 && DENOM.DENOM_int()==DENOM.DENOM_int_id(ObscuredPrefs.GetInt("FREEPLAY_DENOM")))
+            if(ObscuredPrefs.GetInt ("FREEPLAY_SPIN")>0 && DENOM.DENOM_int()==DENOM.DENOM_int_id(ObscuredPrefs.GetInt("FREEPLAY_DENOM")) && !BLOCK_SPIN)
             {
 									
                 ObscuredPrefs.SetInt ("FREEPLAY_SPIN", ObscuredPrefs.GetInt ("FREEPLAY_SPIN") -1 );
@@ -869,7 +869,7 @@ public class MECANIC_SLOT : MonoBehaviour {
     IEnumerator MOSTRARPAYLINE(bool mostrar)
     {
         Debug.Log("EN_PAYOUT"+EN_PAYOUT);
-        if(!ENMOVE)
+        if(!ENMOVE && (mostrar || EN_PAYOUT))
         {
             ENMOVE=true;
 
@@ -929,7 +929,7 @@ public class MECANIC_SLOT : MonoBehaviour {
         {
             temp = Random.Range(DATOS_MAQ.RATE_FREE[reel-1], FRECUENCIA[reel - 1]);
         }
-		for (int a = 0; a < N_SYMBOL[reel-1]; a++)  
+		for (int a = 0; a < DATOS_MAQ.SYMBOLOS.Length; a++)  
 		{
 			if (temp < RATE[reel-1, a])
             {
@@ -1547,7 +1547,7 @@ public class MECANIC_SLOT : MonoBehaviour {
             }
             if(ObscuredPrefs.GetString ("EVENT_TIPO")=="SLOT_CREDIT")
             {
-                ObscuredPrefs.SetLong ("EVENT_ACTUAL", ObscuredPrefs.GetLong ("EVENT_ACTUAL") + Mathf.RoundToInt(GANADOBONUS));
+                ObscuredPrefs.SetLong ("EVENT_ACTUAL", ObscuredPrefs.GetLong ("EVENT_ACTUAL") + GANADOBONUS);
             }
 			SUBIENDO=true;
 			StartCoroutine(MARCADOR_INC(GANADOBONUS));
@@ -2923,7 +2923,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 			{
 				if (a == SCATTER_GLOBAL)
 				{
-					if (DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS[a-1] == 0)
+					if (DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS[a] == 0)
 					{
 						continue;
 					}
@@ -3202,7 +3202,7 @@ public class MECANIC_SLOT : MonoBehaviour {
                 if(DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1]>PENDIENTE_GANAR)
                 {
                     PENDIENTE_GANAR=DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N-1];
-                    MODO = (WILD_CORRELATIVO_ID-1);
+                    MODO = (WILD_CORRELATIVO_N-1);
                 }
                 
             }
@@ -3843,7 +3843,7 @@ public class MECANIC_SLOT : MonoBehaviour {
         }
         if(ObscuredPrefs.GetString ("EVENT_TIPO")=="SLOT_CREDIT")
         {
-            ObscuredPrefs.SetLong ("EVENT_ACTUAL", ObscuredPrefs.GetLong ("EVENT_ACTUAL") + Mathf.RoundToInt(ganas));
+            ObscuredPrefs.SetLong ("EVENT_ACTUAL", ObscuredPrefs.GetLong ("EVENT_ACTUAL") + ganas);
         }
         if(CREDITOS>=10 && ObscuredPrefs.GetString ("EVENT_TIPO")=="10WIN")
         {

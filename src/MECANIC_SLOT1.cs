@@ -553,7 +553,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 		yield return new WaitForSeconds(0.001f);
 		if (!GIRANDO) {
 			if (GIROSFREE == -1 && !MODOFREE) {
-				if (ObscuredPrefs.GetInt("FREEPLAY_SPIN") > 0 && DENOM.DENOM_int() == DENOM.DENOM_int_id(ObscuredPrefs.GetInt("FREEPLAY_DENOM"))) {
+				if (ObscuredPrefs.GetInt("FREEPLAY_SPIN") > 0 && DENOM.DENOM_int() == DENOM.DENOM_int_id(ObscuredPrefs.GetInt("FREEPLAY_DENOM")) && !BLOCK_SPIN) {
 					ObscuredPrefs.SetInt("FREEPLAY_SPIN", ObscuredPrefs.GetInt("FREEPLAY_SPIN") - 1);	
 					ObscuredPrefs.SetInt("FREEPLAY_PLAY", ObscuredPrefs.GetInt("FREEPLAY_PLAY") + 1);
 
@@ -718,7 +718,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
     
 	IEnumerator MOSTRARPAYLINE(bool mostrar) {
 		Debug.Log("EN_PAYOUT" + EN_PAYOUT);
-		if (!ENMOVE) {
+		if (!ENMOVE && (mostrar || EN_PAYOUT)) {
 			ENMOVE = true;
 			if (!EN_PAYOUT) {
 				EN_PAYOUT = true;
@@ -759,7 +759,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 		}else{
 			rand = UnityEngine.Random.Range(DATOS_MAQ.RATE_FREE[reel - 1], FRECUENCIA[reel - 1]);
 		}
-		for (int b = 0; b < N_SYMBOL[reel - 1]; b++) {
+		for (int b = 0; b < DATOS_MAQ.SYMBOLOS.Length; b++) {
 			if (rand < RATE[reel - 1, b]) {
 				if (DATOS_MAQ.SYMBOLOS[b].APARECE_ONE_FOR_REEL) {
 					if (APARECER_MAX) {
@@ -1241,7 +1241,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 						yield return new WaitForSeconds(2f);
 					}
 					if (ObscuredPrefs.GetString("EVENT_TIPO") == "SLOT_CREDIT") {
-                        ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + Mathf.RoundToInt(GANADOBONUS));
+                        ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + GANADOBONUS);
                     }
 					SUBIENDO = true;
 					StartCoroutine(MARCADOR_INC(GANADOBONUS));
@@ -2199,7 +2199,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 		if (line == 3 && SCATTER_GLOBAL > 0) {
 				for (int i = 0; i < DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS.Length; i++) {
 					if (i == SCATTER_GLOBAL) {
-						if (DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS[i - 1] == 0) {
+						if (DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS[i] == 0) {
 							continue;
 						}
 						GANAS(99, "COINS",DATOS_MAQ.SYMBOLOS[ID_SCATTER_GLOBAL].PREMIOS[i], ID_SCATTER_GLOBAL);
@@ -2407,7 +2407,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 				if (DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N - 1] != 0) {
 					if (DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N - 1] > premio) {
 						premio = DATOS_MAQ.SYMBOLOS[WILD_CORRELATIVO_ID].PREMIOS[WILD_CORRELATIVO_N - 1];
-						MEJOR_COMBINACION = WILD_CORRELATIVO_ID - 1;
+						MEJOR_COMBINACION = WILD_CORRELATIVO_N - 1;
 					}
 				}
 		}
@@ -2865,7 +2865,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
          	ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1);
         }
 		if (ObscuredPrefs.GetString("EVENT_TIPO") == "SLOT_CREDIT") {
-            ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + Mathf.RoundToInt(ganas));
+            ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + ganas);
         }
         if (CREDITOS >=10 && ObscuredPrefs.GetString("EVENT_TIPO") == "10WIN") {
             ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1);

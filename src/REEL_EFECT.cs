@@ -34,6 +34,7 @@ public class REEL_EFECT : MonoBehaviour
 
         if (a == 99)
         {
+            StopAllCoroutines();
             animar = false;
             g_particulas.SetActive(false);
         }

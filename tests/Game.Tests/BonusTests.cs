@@ -33,7 +33,7 @@ public class BonusTests
 	}
 
 	// A spin whose draw (Random seeded as found for that machine) brings up the bonus; the spin itself wins nothing.
-	// The machine is blocked while the round runs.
+	// The machine is blocked while the round runs, for a free-play spin at this bet too.
 	static long SpinIntoBonus(Player player, int seed)
 	{
 		Random.InitState(seed);
@@ -41,8 +41,12 @@ public class BonusTests
 		player.Run("wait 4");
 		Assert.NotNull(GameObject.Find("TODO"));
 		long before = Balance;
+		ObscuredPrefs.SetInt("FREEPLAY_SPIN", 1);
+		ObscuredPrefs.SetInt("FREEPLAY_DENOM", ObscuredPrefs.GetInt("DENOM"));
 		player.Run("tap SLOT_BET_SPIN");
 		Assert.Equal(before, Balance);
+		Assert.Equal(1, ObscuredPrefs.GetInt("FREEPLAY_SPIN"));
+		ObscuredPrefs.SetInt("FREEPLAY_SPIN", 0);
 		return before;
 	}
 

@@ -238,4 +238,18 @@ public class MachinesTests
 		Assert.Equal(0, Maq.transform.localPosition.y, 2);
 		Play.NoException();
 	}
+
+	// The scatter and wild boxes take the special slots in turn, wherever the rows of the first symbols are (here top down).
+	[Fact]
+	public void TheSpecialPayBoxesTakeTheirSlotsInTurn()
+	{
+		Player player = Start(70, 1000000);
+		DATA data = Scene.MaqRoot.transform.Find("MAQ/CREATE_MAQ").GetComponent<CREATE_MAQ>().PREFABS_MAQ[3].GetComponent<DATA>();
+		foreach (SYMBOL s in data.SYMBOLOS) s.ORDENPAY = 10 - s.ID;
+		Enter(player, 4);
+		MAQ_RULES rules = GameObject.Find("DATA_MACHINE/RULES").GetComponent<MAQ_RULES>();
+		Vector3[] boxes = Engine.AllGameObjects().Where(g => g.activeInHierarchy && g.GetComponent<PAY_ESPECIAL>() != null).Select(g => g.transform.localPosition).ToArray();
+		Assert.Equal(rules.VECTORES_ESPECIAL.Take(2), boxes);
+		Play.NoException();
+	}
 }

@@ -17,8 +17,8 @@ public class WinRulesTests
 	static MECANIC_SLOT Maq { get { return GameObject.Find("MAQ").GetComponent<MECANIC_SLOT>(); } }
 
 	// A player past the tour at LEVEL 70 with coins to spare, in machine ID whose reels draw only the given symbols (by name,
-	// one a reel; "A|B" draws either); DENOM is the bet step.
-	static Player Enter(int id, string[] reels, int denom = 0, bool rated = true)
+	// one a reel; "A|B" draws either); DENOM is the bet step; CHANGE edits the machine's data before it is entered.
+	static Player Enter(int id, string[] reels, int denom = 0, bool rated = true, Action<DATA> change = null)
 	{
 		if (toured == null)
 		{
@@ -39,6 +39,7 @@ public class WinRulesTests
 		ObscuredPrefs.SetString("EVENT_TIPO", "TOUR");
 		DATA data = Scene.MaqRoot.transform.Find("MAQ/CREATE_MAQ").GetComponent<CREATE_MAQ>().PREFABS_MAQ[id - 1].GetComponent<DATA>();
 		ObscuredPrefs.SetString("FREQ_" + id, "-1" + string.Concat(data.SYMBOLOS.Select(s => "&" + s.ID + string.Concat(reels.Select(r => "-" + (r.Split('|').Contains(s.NOMBRE) ? 1 : 0))))));
+		change?.Invoke(data);
 		player.Run("wait 5");
 		player.Run("tap FOCUS_ROOM_" + (id <= 5 ? 2 : id <= 10 ? 3 : 4));
 		player.Run("wait 3");
@@ -213,6 +214,28 @@ public class WinRulesTests
 		Assert.True(Until(player, () => Maq.CARTEL_HUB_CARTEL[2].text == "x3", 30));
 		Assert.True(Until(player, () => !Shown("HUB_FREE"), 300));
 		PaysTheTotal(player, before);
+		Play.NoException();
+	}
+
+	// The rubies' pays are by count: two anywhere on the screen pay PREMIOS[2], without free spins.
+	[Fact]
+	public void TwoScattersAnywherePayTheirCountsPrize()
+	{
+		Player player = Enter(5, new[] { "RUBI|NUEVE", "DIEZ", "DIEZ", "DIEZ", "DIEZ" });
+		long won = 0;
+		for (int i = 0; i < 10 && Maq.RELS_1.Count(s => s == 6) != 2; i++) won = Spin(player);
+		Assert.Equal(2, Maq.RELS_1.Count(s => s == 6));
+		Assert.Equal(GameObject.Find("DENOM").GetComponent<DENOM>().DENOM_LONG_CREDIT(Maq.DATOS_MAQ.SYMBOLOS[6].PREMIOS[2]), won);
+		Play.NoException();
+	}
+
+	// A symbol that reel 1 never shows (cherry) leaves the symbols after it drawable there: the wild on the line.
+	[Fact]
+	public void ASymbolMissingFromAReelLeavesTheOthersDrawn()
+	{
+		Player player = Enter(1, new[] { "WILD", "LIMON", "LIMON" }, change: d => d.SYMBOLOS[0].APARECE[0] = false);
+		Spin(player);
+		Assert.Equal(6, Maq.RELS_1[1]);
 		Play.NoException();
 	}
 
