@@ -377,8 +377,8 @@ public class SONIDO : MonoBehaviour
 
         if (ObscuredPrefs.GetBool("MENU_EFECTOS"))
         {
-            SoundID_SONIDOS[ID] = AndroidNativeAudio.play(FileID_SONIDOS[ID], 1f, -1f, 1, 0, 1f);
-            AndroidNativeAudio.setVolume(SoundID_SONIDOS[ID], 1f, -1f);
+            SoundID_SONIDOS[ID] = AndroidNativeAudio.play(FileID_SONIDOS[ID], VOLUMEN_SONIDOS[ID], -1f, 1, 0, 1f);
+            AndroidNativeAudio.setVolume(SoundID_SONIDOS[ID], VOLUMEN_SONIDOS[ID], -1f);
         }
     }
 
@@ -544,7 +544,7 @@ public class SONIDO : MonoBehaviour
             }
             else
             {
-                AndroidNativeAudio.stop(SoundID_SPIN[TEMP_ID]);
+                AndroidNativeAudio.stop(TEMP_ID == 60 ? SoundID_SONIDOS[60] : SoundID_SPIN[TEMP_ID]);
             }
         }
     }

@@ -124,6 +124,27 @@ public class SoundTests
 		Sonido.SPINER(false, "1");
 		Assert.Equal(new[] { "SONIDOS/Spins/spin01.ogg", "SONIDOS/suspense.ogg", "SONIDOS/suspense.ogg" }, Played(true));
 		Assert.All(AndroidNativeAudio.streams, s => Assert.True(s.stopped));
+		// Machine 15's spin loop stopped by its own call after a suspense ends the suspense too.
+		AndroidNativeAudio.streams.Clear();
+		Sonido.SPINER_15(true, "15", 0);
+		Sonido.EMOCIONAR();
+		Sonido.SPINER_15(false, "15", 0);
+		Assert.All(AndroidNativeAudio.streams, s => Assert.True(s.stopped));
+	}
+
+	// Each effect plays at its own volume: the daily wheel's ticks at 0.2.
+	[Fact]
+	public void TheWheelsTicksPlayAtTheirOwnVolume()
+	{
+		Player player = Play.Lobby(() => { ObscuredPrefs.SetBool("MENU_EFECTOS", true); ObscuredPrefs.SetString("TIME_DIARY", "null"); });
+		player.Run("tap FOCUS_ROOM_0");
+		player.Run("wait 3");
+		player.Run("tap RULETA_SPIN");
+		player.Run("wait 3");
+		AndroidNativeAudio.Stream[] ticks = AndroidNativeAudio.streams.Where(s => s.file == "SONIDOS/ruleta.ogg").ToArray();
+		Assert.NotEmpty(ticks);
+		Assert.All(ticks, s => Assert.Equal(0.2f, s.leftVolume));
+		Play.NoException();
 	}
 }
 
