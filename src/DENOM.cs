@@ -80,7 +80,7 @@ public class DENOM : MonoBehaviour
         Debug.Log("		"+"CREDIT" + CREDIT);
         long s_credit;
     	long s_denom = long.Parse(TRAMO_DENOM[ObscuredPrefs.GetInt("DENOM")].ToString());
-        s_credit = long.Parse(CREDIT.ToString());
+        s_credit = (long)CREDIT;
 
         Debug.Log("string" + s_denom* s_credit);
 
@@ -118,12 +118,12 @@ public class DENOM : MonoBehaviour
         {
             i_agregar_cero -= 2;
             float nc  = Mathf.Round(f_credit * Mathf.Pow(10,2));
-            l_credit = long.Parse(nc.ToString());
+            l_credit = (long)nc;
         }
         else
         {
             float nlc = Mathf.Round(f_credit * Mathf.Pow(10, Mathf.CeilToInt((f_bet_maxbet + 2) / 3)));
-            l_credit = long.Parse(nlc.ToString());
+            l_credit = (long)nlc;
             i_agregar_cero = 0;
         }
 
@@ -189,7 +189,7 @@ public class DENOM : MonoBehaviour
         long credito = ObscuredPrefs.GetLong("BALANCE");
         int denom_actual = ObscuredPrefs.GetInt("DENOM");
 
-        if (denom_actual == 21 && credito > 1000000000)
+        if (denom_actual == 21 && credito >= 1000000000)
         {
             return true;
         }
@@ -199,7 +199,7 @@ public class DENOM : MonoBehaviour
             {
                 bool sigue = false;
                 int i = denom_actual+1;
-                while (!sigue)
+                while (!sigue && i < 21)
                 {
                     if (TRAMO_ACTIVO_DENOM[i] == false)
                     {
