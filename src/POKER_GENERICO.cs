@@ -524,7 +524,7 @@ public class POKER_GENERICO : MonoBehaviour
 		}
 
 		if (ObscuredPrefs.GetString ("EVENT_TIPO") == "SLOT_CREDIT") {
-			ObscuredPrefs.SetLong ("EVENT_ACTUAL", (ObscuredPrefs.GetLong ("EVENT_ACTUAL") + Mathf.RoundToInt (ganas)));
+			ObscuredPrefs.SetLong ("EVENT_ACTUAL", (ObscuredPrefs.GetLong ("EVENT_ACTUAL") + ganas));
 		}
 		if (GANANDO >= (N_HAND * 3) && ObscuredPrefs.GetString ("EVENT_TIPO") == "10WIN") {
 			ObscuredPrefs.SetLong ("EVENT_ACTUAL", (ObscuredPrefs.GetLong ("EVENT_ACTUAL") + 1));
