@@ -2858,7 +2858,6 @@ public class MECANIC_SLOT1 : MonoBehaviour {
     void ENCENDER_SY(bool s1, bool s2, bool s3) {
     }
     public IEnumerator ANIMARMARCADOR_REAL(float CREDITOS) {			
-		DEBUG_SLOT.ganancias = DEBUG_SLOT.ganancias + CREDITOS;
 		Debug.Log("ANIMARMARCADOR:"+CREDITOS);
 		long ganas = DENOM.DENOM_LONG_CREDIT(CREDITOS);
 		if (ObscuredPrefs.GetString("EVENT_TIPO") == "WINMIN" && ganas >= ObscuredPrefs.GetLong("EVENT_PARAM1_L")) {

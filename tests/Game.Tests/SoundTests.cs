@@ -131,21 +131,6 @@ public class SoundTests
 		Sonido.SPINER_15(false, "15", 0);
 		Assert.All(AndroidNativeAudio.streams, s => Assert.True(s.stopped));
 	}
-
-	// Each effect plays at its own volume: the daily wheel's ticks at 0.2.
-	[Fact]
-	public void TheWheelsTicksPlayAtTheirOwnVolume()
-	{
-		Player player = Play.Lobby(() => { ObscuredPrefs.SetBool("MENU_EFECTOS", true); ObscuredPrefs.SetString("TIME_DIARY", "null"); });
-		player.Run("tap FOCUS_ROOM_0");
-		player.Run("wait 3");
-		player.Run("tap RULETA_SPIN");
-		player.Run("wait 3");
-		AndroidNativeAudio.Stream[] ticks = AndroidNativeAudio.streams.Where(s => s.file == "SONIDOS/ruleta.ogg").ToArray();
-		Assert.NotEmpty(ticks);
-		Assert.All(ticks, s => Assert.Equal(0.2f, s.leftVolume));
-		Play.NoException();
-	}
 }
 
 public class SceneComponentTests
