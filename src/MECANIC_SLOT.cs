@@ -285,7 +285,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 		EFECT=GameObject.Find("EFFECTOS").GetComponent<REEL_EFECT>();
 		DATOS_MAQ = GameObject.Find("DATA_MACHINE").GetComponent<DATA>();
 		REELS = new REEL_CS[DATOS_MAQ.N_REELS];
-		for(int id=0;id<(int)DATOS_MAQ.N_REELS;id++)
+		for(int id=0;id<DATOS_MAQ.N_REELS;id++)
 		{
 			REELS[id]= GameObject.Find("REEL_"+id).GetComponent<REEL_CS>();
             REELS[id].PRELOAD(DATOS_MAQ.SYMBOLOS.Length);
