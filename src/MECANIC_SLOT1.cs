@@ -814,13 +814,13 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 					IDS_SYMBOL[1] = 7;
 					MULTIPLICADOR_INCO = 0;
 				}else {
-					int rand84 = 99;
+					int rand = 99;
 					if(GIROSFREE <= 3 ) {
-						rand84 = Random.Range(1, (2 + MULTIPLICADOR_INCO) * MULTIPLICADOR_INCO);
+						rand = Random.Range(1, (2 + MULTIPLICADOR_INCO) * MULTIPLICADOR_INCO);
 					}
 					
 					if (MULTIPLICADOR_INCO < 5) {
-						if (rand84 <= 1) {
+						if (rand <= 1) {
 							IDS_SYMBOL[1] = 6;
 						}else {
 							IDS_SYMBOL[1] = IMPONER_SYMBOLO(reel);
@@ -2271,27 +2271,27 @@ public class MECANIC_SLOT1 : MonoBehaviour {
                             if (DATOS_MAQ.TIPO_FREESPIN == "JACKPOT") {
                                 Debug.Log("GANAS JACKPOT");
 
-                                long lgladq;
-                                double ib = (System.DateTime.Parse(ObscuredPrefs.GetString("JACKPOT_1_TIME")) - System.DateTime.Parse(ObscuredPrefs.GetString("HOY_TIME"))).TotalSeconds;
-                                lgladq = long.Parse(ib.ToString());
-                                lgladq = lgladq * -1;
-                                long large = ObscuredPrefs.GetLong("JACKPOT_1_BASE") + (lgladq) * ObscuredPrefs.GetLong("JACKPOT_1_INC");
+                                long resta;
+                                double segundos = (System.DateTime.Parse(ObscuredPrefs.GetString("JACKPOT_1_TIME")) - System.DateTime.Parse(ObscuredPrefs.GetString("HOY_TIME"))).TotalSeconds;
+                                resta = long.Parse(segundos.ToString());
+                                resta = resta * -1;
+                                long ganado_jackpot = ObscuredPrefs.GetLong("JACKPOT_1_BASE") + (resta) * ObscuredPrefs.GetLong("JACKPOT_1_INC");
                                 switch (ObscuredPrefs.GetInt("DENOM"))
                                 {
                                     case 12:
 										PUNTOS_TORNEO += SUMARPUNTOSTORNEO(500);
-                                        HUB.GANAR_JACKPOT(large);
+                                        HUB.GANAR_JACKPOT(ganado_jackpot);
                                         return 0;
                                     case 15:
 										PUNTOS_TORNEO += SUMARPUNTOSTORNEO(500);
-                                        HUB.GANAR_JACKPOT(large * 10);
+                                        HUB.GANAR_JACKPOT(ganado_jackpot * 10);
                                         return 0;
                                     case 18:
-                                       	HUB.GANAR_JACKPOT(large * 100);
+                                       	HUB.GANAR_JACKPOT(ganado_jackpot * 100);
 										PUNTOS_TORNEO += SUMARPUNTOSTORNEO(500);
 										return 0;
                                     case 21:
-                                        HUB.GANAR_JACKPOT(large * 1000);
+                                        HUB.GANAR_JACKPOT(ganado_jackpot * 1000);
 										PUNTOS_TORNEO += SUMARPUNTOSTORNEO(500);
                                         return 0;
 								}
