@@ -2632,9 +2632,9 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 	}
 	IEnumerator ILUMINAR243 (int SYMBOLO) {
 		iluminado = false;
-		for (int val = 0; val < REELS.Length; val++) {
-			for (int val2 = 0; val2 <= 2; val2++) {
-                REELS[val].APAGAR(""+val2);
+		for (int r = 0; r < REELS.Length; r++) {
+			for (int pos = 0; pos <= 2; pos++) {
+                REELS[r].APAGAR(""+pos);
             }
 		}
 		yield return new WaitForSeconds(0.1f);
@@ -2679,9 +2679,9 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 		while(iluminado) {
 			yield return new WaitForSeconds(0.1f);
 		}
-		for (int val = 0; val < REELS.Length; val++) {
-			for (int val2 = 0; val2 <= 2; val2++) {
-                REELS[val].APAGAR(""+val2);
+		for (int r = 0; r < REELS.Length; r++) {
+			for (int pos = 0; pos <= 2; pos++) {
+                REELS[r].APAGAR(""+pos);
             }
 		}
 	}
