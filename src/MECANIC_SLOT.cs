@@ -3024,8 +3024,8 @@ public class MECANIC_SLOT : MonoBehaviour {
                 {
                     Debug.Log("GANAS JACKPOT");
                     System.TimeSpan difference = System.DateTime.Parse(ObscuredPrefs.GetString("JACKPOT_1_TIME"))-System.DateTime.Parse(ObscuredPrefs.GetString("HOY_TIME"));
-                    double minutes = difference.TotalSeconds;
-                    long resta=long.Parse(minutes.ToString())*-1;
+                    double segundos = difference.TotalSeconds;
+                    long resta=long.Parse(segundos.ToString())*-1;
                     long ganado_jackpot=ObscuredPrefs.GetLong("JACKPOT_1_BASE")+(resta*ObscuredPrefs.GetLong("JACKPOT_1_INC"));
                     
                     switch(ObscuredPrefs.GetInt("DENOM"))
