@@ -63,7 +63,7 @@ public class MECANIC_SLOT1 : MonoBehaviour {
 	public int[] RELS_3;
 	public int[] RELS_4;
 	public int[] RELS_5;
-	public long GANADOBONUS = new long();
+	public long GANADOBONUS;
 	public float GANADOBONUS_CREDITOS;
 	public int[] RANDOM_MOSTRAR = new int[2];
 	public float PUNTOS_TORNEO;
