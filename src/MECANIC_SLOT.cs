@@ -285,7 +285,7 @@ public class MECANIC_SLOT : MonoBehaviour {
 		EFECT=GameObject.Find("EFFECTOS").GetComponent<REEL_EFECT>();
 		DATOS_MAQ = GameObject.Find("DATA_MACHINE").GetComponent<DATA>();
 		REELS = new REEL_CS[DATOS_MAQ.N_REELS];
-		for(int id=0;id<(int)DATOS_MAQ.N_REELS;id++)
+		for(int id=0;id<DATOS_MAQ.N_REELS;id++)
 		{
 			REELS[id]= GameObject.Find("REEL_"+id).GetComponent<REEL_CS>();
             REELS[id].PRELOAD(DATOS_MAQ.SYMBOLOS.Length);
@@ -3024,8 +3024,8 @@ public class MECANIC_SLOT : MonoBehaviour {
                 {
                     Debug.Log("GANAS JACKPOT");
                     System.TimeSpan difference = System.DateTime.Parse(ObscuredPrefs.GetString("JACKPOT_1_TIME"))-System.DateTime.Parse(ObscuredPrefs.GetString("HOY_TIME"));
-                    double minutes = difference.TotalSeconds;
-                    long resta=long.Parse(minutes.ToString())*-1;
+                    double segundos = difference.TotalSeconds;
+                    long resta=long.Parse(segundos.ToString())*-1;
                     long ganado_jackpot=ObscuredPrefs.GetLong("JACKPOT_1_BASE")+(resta*ObscuredPrefs.GetLong("JACKPOT_1_INC"));
                     
                     switch(ObscuredPrefs.GetInt("DENOM"))
