@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 using CatlikeCoding.TextBox;
 
 public class LOGROS : MonoBehaviour
@@ -101,7 +102,7 @@ public class LOGROS : MonoBehaviour
 
 
 
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN")>=LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")]){
+        if (ObscuredPrefs.GetInt("L_SPIN")>=LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")]){
 
             REFRESCARSPIN_WIN();
         }
@@ -111,7 +112,7 @@ public class LOGROS : MonoBehaviour
         }
 
 
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN") >= LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")])
+        if (ObscuredPrefs.GetInt("L_BIGWIN") >= LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")])
         {
 
             REFRESCARBIGWIN_WIN();
@@ -138,9 +139,9 @@ public class LOGROS : MonoBehaviour
 
     public void ADDSPIN()
     {
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN")>=LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")])
+        if (ObscuredPrefs.GetInt("L_SPIN")>=LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")])
         {
-            CARTELES_HUB.LOGROS_SHOW(true, "JUEGA " + LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " SPIN", "COMPLETADO", true);
+            CARTELES_HUB.LOGROS_SHOW(true, "JUEGA " + LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " SPIN", "COMPLETADO", true);
             REFRESCARSPIN_WIN();
            
         }
@@ -154,10 +155,10 @@ public class LOGROS : MonoBehaviour
 
     public void ADDBIGWIN()
     {
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_BIGWIN", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN" ) + 1);
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN") >= LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")])
+        ObscuredPrefs.SetInt("L_BIGWIN", ObscuredPrefs.GetInt("L_BIGWIN" ) + 1);
+        if (ObscuredPrefs.GetInt("L_BIGWIN") >= LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")])
         {
-            CARTELES_HUB.LOGROS_SHOW(true, "GANA " + LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " BIGWIN", "COMPLETADO", true);
+            CARTELES_HUB.LOGROS_SHOW(true, "GANA " + LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " BIGWIN", "COMPLETADO", true);
             REFRESCARBIGWIN_WIN();
             Debug.Log("LOGRO DESBLOQUEADO");
         }
@@ -174,10 +175,10 @@ public class LOGROS : MonoBehaviour
 
     public void ADDCREDITOS(float number)
     {
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_CREDITOS", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS") + Mathf.RoundToInt(number));
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS") >= LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")])
+        ObscuredPrefs.SetInt("L_CREDITOS", ObscuredPrefs.GetInt("L_CREDITOS") + Mathf.RoundToInt(number));
+        if (ObscuredPrefs.GetInt("L_CREDITOS") >= LOGROCREDITOS[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")])
         {
-            CARTELES_HUB.LOGROS_SHOW(true, "GANA " + LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")] + " CR", "COMPLETADO", true);
+            CARTELES_HUB.LOGROS_SHOW(true, "GANA " + LOGROCREDITOS[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")] + " CR", "COMPLETADO", true);
             REFRESCARCREDITOS(false);
             Debug.Log("LOGRO DESBLOQUEADO");
         }
@@ -195,10 +196,10 @@ public class LOGROS : MonoBehaviour
     {
 
 
-        TX_PREMIO[0].SetText("JUEGA " + LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + " SPIN");
+        TX_PREMIO[0].SetText("JUEGA " + LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + " SPIN");
         TX_PREMIO[0].RenderText();
 
-        TX_NAME[0].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " P.VIP");
+        TX_NAME[0].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " P.VIP");
         TX_NAME[0].RenderText();
 
         TX_PORCEN[0].SetText("100%");
@@ -214,13 +215,13 @@ public class LOGROS : MonoBehaviour
         {
 
 
-            TX_NAME[0].SetText("JUEGA " + LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + " SPIN");
+            TX_NAME[0].SetText("JUEGA " + LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + " SPIN");
             TX_NAME[0].RenderText();
-            TX_PREMIO[0].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " P.VIP");
+            TX_PREMIO[0].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_SPIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_SPIN_LEVEL")] + " P.VIP");
             TX_PREMIO[0].RenderText();
         }
 
-        TX_PORCEN[0].SetText(((CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN") * 100) / LOGROSPIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_SPIN_LEVEL")]) + "%");
+        TX_PORCEN[0].SetText(((ObscuredPrefs.GetInt("L_SPIN") * 100) / LOGROSPIN[ObscuredPrefs.GetInt("L_SPIN_LEVEL")]) + "%");
         TX_PORCEN[0].RenderText();
 
     }
@@ -235,13 +236,13 @@ public class LOGROS : MonoBehaviour
 
 
 
-            TX_NAME[1].SetText("TOP10 " + LOGROTORNEO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_TORNEO_LEVEL")].ToString("N0") + " TORNEO");
+            TX_NAME[1].SetText("TOP10 " + LOGROTORNEO[ObscuredPrefs.GetInt("L_TORNEO_LEVEL")].ToString("N0") + " TORNEO");
             TX_NAME[1].RenderText();
-            TX_PREMIO[1].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_TORNEO_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_TORNEO_LEVEL")] + " P.VIP");
+            TX_PREMIO[1].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_TORNEO_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_TORNEO_LEVEL")] + " P.VIP");
             TX_PREMIO[1].RenderText();
         }
 
-        TX_PORCEN[1].SetText(((CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_TORNEO") * 100) / LOGROTORNEO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_TORNEO_LEVEL")]) + "%");
+        TX_PORCEN[1].SetText(((ObscuredPrefs.GetInt("L_TORNEO") * 100) / LOGROTORNEO[ObscuredPrefs.GetInt("L_TORNEO_LEVEL")]) + "%");
         TX_PORCEN[1].RenderText();
 
     }
@@ -256,13 +257,13 @@ public class LOGROS : MonoBehaviour
         {
 
 
-            TX_NAME[2].SetText("SPIN " + LOGROBONUS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BONUS_LEVEL")].ToString("N0") + " BONUSXL");
+            TX_NAME[2].SetText("SPIN " + LOGROBONUS[ObscuredPrefs.GetInt("L_BONUS_LEVEL")].ToString("N0") + " BONUSXL");
             TX_NAME[2].RenderText();
-            TX_PREMIO[2].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BONUS_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BONUS_LEVEL")] + " P.VIP");
+            TX_PREMIO[2].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_BONUS_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_BONUS_LEVEL")] + " P.VIP");
             TX_PREMIO[2].RenderText();
         }
 
-        TX_PORCEN[2].SetText(((CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BONUS") * 100) / LOGROBONUS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BONUS_LEVEL")]) + "%");
+        TX_PORCEN[2].SetText(((ObscuredPrefs.GetInt("L_BONUS") * 100) / LOGROBONUS[ObscuredPrefs.GetInt("L_BONUS_LEVEL")]) + "%");
         TX_PORCEN[2].RenderText();
 
     }
@@ -277,9 +278,9 @@ public class LOGROS : MonoBehaviour
 
         
 
-            TX_PREMIO[3].SetText(string.Empty + LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + " BIG WIN");
+            TX_PREMIO[3].SetText(string.Empty + LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + " BIG WIN");
             TX_PREMIO[3].RenderText();
-            TX_NAME[3].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " P.VIP");
+            TX_NAME[3].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " P.VIP");
             TX_NAME[3].RenderText();
 
         TX_PORCEN[3].SetText("100%");
@@ -299,13 +300,13 @@ public class LOGROS : MonoBehaviour
 
 
 
-            TX_NAME[3].SetText(string.Empty + LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + " BIG WIN");
+            TX_NAME[3].SetText(string.Empty + LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + " BIG WIN");
             TX_NAME[3].RenderText();
-            TX_PREMIO[3].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " P.VIP");
+            TX_PREMIO[3].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")] + " P.VIP");
             TX_PREMIO[3].RenderText();
         }
 
-        TX_PORCEN[3].SetText(((CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN") * 100) / LOGROBIGWIN[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")]) + "%");
+        TX_PORCEN[3].SetText(((ObscuredPrefs.GetInt("L_BIGWIN") * 100) / LOGROBIGWIN[ObscuredPrefs.GetInt("L_BIGWIN_LEVEL")]) + "%");
         TX_PORCEN[3].RenderText();
 
     }
@@ -320,13 +321,13 @@ public class LOGROS : MonoBehaviour
         {
 
 
-            TX_NAME[4].SetText("KENO WIN " + LOGROKENO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + " CR");
+            TX_NAME[4].SetText("KENO WIN " + LOGROKENO[ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + " CR");
             TX_NAME[4].RenderText();
-            TX_PREMIO[4].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")] + " P.VIP");
+            TX_PREMIO[4].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_KENO_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_KENO_LEVEL")] + " P.VIP");
             TX_PREMIO[4].RenderText();
         }
 
-        TX_PORCEN[4].SetText(((CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO") * 100) / LOGROKENO[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO_LEVEL")]) + "%");
+        TX_PORCEN[4].SetText(((ObscuredPrefs.GetInt("L_KENO") * 100) / LOGROKENO[ObscuredPrefs.GetInt("L_KENO_LEVEL")]) + "%");
         TX_PORCEN[4].RenderText();
 
     }
@@ -339,13 +340,13 @@ public class LOGROS : MonoBehaviour
         if (modo)
         {
 
-            TX_NAME[5].SetText("WIN " + LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")].ToString("N0") + " CR");
+            TX_NAME[5].SetText("WIN " + LOGROCREDITOS[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")].ToString("N0") + " CR");
             TX_NAME[5].RenderText();
-            TX_PREMIO[5].SetText(LOGROS_PREMIO_C[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")] + " P.VIP");
+            TX_PREMIO[5].SetText(LOGROS_PREMIO_C[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")].ToString("N0") + "$ + " + LOGROS_PREMIO_V[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")] + " P.VIP");
             TX_PREMIO[5].RenderText();
         }
 
-        TX_PORCEN[5].SetText((((long)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS") * 100) / LOGROCREDITOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")]) + "%");
+        TX_PORCEN[5].SetText((((long)ObscuredPrefs.GetInt("L_CREDITOS") * 100) / LOGROCREDITOS[ObscuredPrefs.GetInt("L_CREDITOS_LEVEL")]) + "%");
         TX_PORCEN[5].RenderText();
 
     }

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class TOURNAMENT : MonoBehaviour {
 
@@ -685,7 +686,7 @@ public class TOURNAMENT : MonoBehaviour {
     {
         TX_POSITION[0].MI_SetText("GENERAL3", "#" + VAR_YO_POS);
         TX_NAME[0].MI_SetText("GENERAL3", "YOU");
-        TX_VIP.MI_SetText("GENERAL3", "+ <ICON>" + (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("VIP") + 1) + "</ICON>" + HUB.VIP_TORNEOS[CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("VIP")] + "%");
+        TX_VIP.MI_SetText("GENERAL3", "+ <ICON>" + (ObscuredPrefs.GetInt("VIP") + 1) + "</ICON>" + HUB.VIP_TORNEOS[ObscuredPrefs.GetInt("VIP")] + "%");
         TX_PRIZE[0].MI_SetText("GENERAL3", string.Empty + PREMIO_CELDA(VAR_YO_POS) + "<ICON>E</ICON>");
         TX_PUNTOS[0].MI_SetText("GENERAL3", string.Empty + VAR_YO_PUNTOS.ToString("n0") + "  PTS");
     }
