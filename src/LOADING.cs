@@ -26,7 +26,6 @@ public class LOADING : MonoBehaviour
 	private IEnumerator ANIMAR()
 	{
 		float num = 0f;
-		num = 0f;
 		while (num <= 1f)
 		{
 			num += 0.04f * this.TIMEAPP.multiplicador;
