@@ -25,21 +25,21 @@ public class LOADING : MonoBehaviour
 
 	private IEnumerator ANIMAR()
 	{
-		float num = 0f;
-		while (num <= 1f)
+		float VAL = 0f;
+		while (VAL <= 1f)
 		{
-			num += 0.04f * this.TIMEAPP.multiplicador;
+			VAL += 0.04f * this.TIMEAPP.multiplicador;
 			yield return new WaitForSeconds(0.01f);
-			this.DER.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(num) * -1f);
+			this.DER.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(VAL) * -1f);
 		}
 		this.DER.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		yield return new WaitForSeconds(0.01f);
-		num = 0f;
-		while (num <= 1f)
+		VAL = 0f;
+		while (VAL <= 1f)
 		{
-			num += 0.04f * this.TIMEAPP.multiplicador;
+			VAL += 0.04f * this.TIMEAPP.multiplicador;
 			yield return new WaitForSeconds(0.01f);
-			this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(num));
+			this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, this.CURVA.Evaluate(VAL));
 		}
 		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		yield return new WaitForSeconds(0.01f);
