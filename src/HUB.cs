@@ -620,7 +620,7 @@ public class HUB : MonoBehaviour {
 		int total = Mathf.RoundToInt(basetemp + ObscuredPrefs.GetLong ("CERDITO"));
 		TX_CERDITO.MI_SetText ("GENERAL", "" + total.ToString ("n0")+" <ICON>A</ICON>");
 		TX_CERDITO_FULL.MI_SetText ("GENERAL", "" + total.ToString ("n0")+" <ICON>A</ICON>");
-		return ((float)total * 100f / (float)basetemp) - 100f;
+		return (total * 100f / basetemp) - 100f;
 	}
 	/// <summary>
 	/// Formats the growth percent: above 100 with no decimals, above 10 with one decimal, otherwise
