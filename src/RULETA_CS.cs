@@ -344,22 +344,22 @@ public class RULETA_CS : MonoBehaviour {
             default: return 0;
         }
     }
-    int MULTI(int angulo)
+    int MULTI(int casilla)
     {
-        switch (angulo)
+        switch (casilla)
         {
-            case 0: return 6 + MULTI_SUMAN[angulo];
-            case 11: return 1 + MULTI_SUMAN[angulo];
-            case 10: return 4 + MULTI_SUMAN[angulo];
-            case 9: return 1 + MULTI_SUMAN[angulo];
-            case 8: return 0 + MULTI_SUMAN[angulo];
-            case 7: return 2 + MULTI_SUMAN[angulo];
-            case 6: return 4 + MULTI_SUMAN[angulo];
-            case 5: return 1 + MULTI_SUMAN[angulo];
-            case 4: return 3 + MULTI_SUMAN[angulo];
-            case 3: return 0 + MULTI_SUMAN[angulo];
-            case 2: return 2 + MULTI_SUMAN[angulo];
-            case 1: return 0 + MULTI_SUMAN[angulo];
+            case 0: return 6 + MULTI_SUMAN[casilla];
+            case 11: return 1 + MULTI_SUMAN[casilla];
+            case 10: return 4 + MULTI_SUMAN[casilla];
+            case 9: return 1 + MULTI_SUMAN[casilla];
+            case 8: return 0 + MULTI_SUMAN[casilla];
+            case 7: return 2 + MULTI_SUMAN[casilla];
+            case 6: return 4 + MULTI_SUMAN[casilla];
+            case 5: return 1 + MULTI_SUMAN[casilla];
+            case 4: return 3 + MULTI_SUMAN[casilla];
+            case 3: return 0 + MULTI_SUMAN[casilla];
+            case 2: return 2 + MULTI_SUMAN[casilla];
+            case 1: return 0 + MULTI_SUMAN[casilla];
             default: return 0;
         }
     }
