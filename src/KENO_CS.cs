@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using CatlikeCoding.TextBox;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class KENO_CS : MonoBehaviour
@@ -153,7 +153,7 @@ public class KENO_CS : MonoBehaviour
 		}
 		else
 		{
-			num = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("DENOM") + cambio;
+			num = ObscuredPrefs.GetInt("DENOM") + cambio;
 			if (cambio > 0)
 			{
 				base.StartCoroutine(this.PRESS(this.BT_BETMAS));
@@ -184,7 +184,7 @@ public class KENO_CS : MonoBehaviour
 			{
 				num = 0;
 			}
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("DENOM", num);
+			ObscuredPrefs.SetInt("DENOM", num);
 			this.TX_DENOM.Mi_SetText_sizemumber("SCOREBET", (long)this.DENOM.DENOM_int(), 0.6f, 12f);
 		}
 	}
@@ -197,13 +197,13 @@ public class KENO_CS : MonoBehaviour
 
 	public IEnumerator WINNER(int cambio)
 	{
-		if (this.PREMIO[cambio] >= 5L && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "10WIN")
+		if (this.PREMIO[cambio] >= 5L && ObscuredPrefs.GetString("EVENT_TIPO") == "10WIN")
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
-		if (this.PREMIO[cambio] >= 10L && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "25WIN")
+		if (this.PREMIO[cambio] >= 10L && ObscuredPrefs.GetString("EVENT_TIPO") == "25WIN")
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
 		if (this.PREMIO[cambio] >= 15L)
 		{
@@ -221,7 +221,7 @@ public class KENO_CS : MonoBehaviour
 		{
 			this.VALUES.CHANGE_BALANCE((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
 			this.VALUES.MAJOR_COIN((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_KENO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
+			ObscuredPrefs.SetInt("L_KENO", ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
 			this.HUB_G.MECANIC_SLOT.LOGROS.REFRESCARKENO(false);
 		}
 		yield return new WaitForSeconds(0.01f);
@@ -526,12 +526,12 @@ public class KENO_CS : MonoBehaviour
 			if (!this.ENRONDA)
 			{
 				this.TX_SELECT.MI_SetText("SCOREBET", " ");
-				if (this.DENOM.DENOM_int() <= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("BALANCE"))
+				if (this.DENOM.DENOM_int() <= ObscuredPrefs.GetLong("BALANCE"))
 				{
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("KENO_SPIN", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("KENO_SPIN") + 1);
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EXP", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EXP") + this.DENOM.ADDEXP());
+					ObscuredPrefs.SetInt("KENO_SPIN", ObscuredPrefs.GetInt("KENO_SPIN") + 1);
+					ObscuredPrefs.SetLong("EXP", ObscuredPrefs.GetLong("EXP") + this.DENOM.ADDEXP());
 					this.CARTELES_HUB.UPD_EXP();
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("CERDITO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("CERDITO") + this.DENOM.ADDCERDITO());
+					ObscuredPrefs.SetLong("CERDITO", ObscuredPrefs.GetLong("CERDITO") + this.DENOM.ADDCERDITO());
 					this.ANI_MONEDAS.ANIMAR_CERDIDTO();
 					this.VALUES.CHANGE_BALANCE((long)long.Parse((this.DENOM.DENOM_int() * -1).ToString()));
 					if (MODO == "LONG")
@@ -561,7 +561,7 @@ public class KENO_CS : MonoBehaviour
 					this.CHECKHITS(0);
 					base.StartCoroutine(this.RONDA());
 				}
-				else if ((long)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("BALANCE") > 100L)
+				else if ((long)ObscuredPrefs.GetLong("BALANCE") > 100L)
 				{
 					this.SONIDO.SONAR(8);
 					this.CARGADENOM(99);
@@ -624,9 +624,9 @@ public class KENO_CS : MonoBehaviour
 				}
 				else
 				{
-					if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_MATCH")
+					if (ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_MATCH")
 					{
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+						ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 					}
 					this.SONIDO.SONAR_TONO(17, 0.9f, this.SELECTION_W, 0.1f);
 					this.BALL_CIRCLE[i - 1].material = this.BALL_VERDE;
@@ -637,12 +637,12 @@ public class KENO_CS : MonoBehaviour
 				yield return new WaitForSeconds(0.25f);
 			}
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_PARAM1_L"))
+		if (ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= ObscuredPrefs.GetLong("EVENT_PARAM1_L"))
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
 		yield return base.StartCoroutine(this.WINNER(this.SELECTION_W));
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat("KENO_WIN", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat("KENO_WIN") + this.PREMIO[this.SELECTION_W]);
+		ObscuredPrefs.SetFloat("KENO_WIN", ObscuredPrefs.GetFloat("KENO_WIN") + this.PREMIO[this.SELECTION_W]);
 		yield return new WaitForSeconds(0.5f);
 		this.ENRONDA = false;
 		if (this.AUTOPLAY)
