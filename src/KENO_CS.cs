@@ -82,25 +82,25 @@ public class KENO_CS : MonoBehaviour
 
 	public ArrayList GAME_RANDOM = new ArrayList();
 
-	private int random_d = default(int);
+	private int random_d;
 
-	public bool ENRONDA = default(bool);
+	public bool ENRONDA;
 
-	private int SELECTION_N = default(int);
+	private int SELECTION_N;
 
-	private int SELECTION_W = default(int);
+	private int SELECTION_W;
 
 	public long[] PREMIO = new long[11];
 
 	public string[] HITS = new string[12];
 
-	private float OLD_FAR = default(float);
+	private float OLD_FAR;
 
-	public bool AUTOPLAY = default(bool);
+	public bool AUTOPLAY;
 
 	public Camera C_3D;
 
-	public bool MODO_JUEGO = default(bool);
+	public bool MODO_JUEGO;
 
 	public GameObject GO_MODOJUEGO_GENERAL;
 
