@@ -66,12 +66,12 @@ public class DENOM : MonoBehaviour
 
     public long ADDEXP()
     {
-        return (long)EXPERIENCE[ObscuredPrefs.GetInt("DENOM")] * ObscuredPrefs.GetInt("EXP_MULTI");
+        return EXPERIENCE[ObscuredPrefs.GetInt("DENOM")] * ObscuredPrefs.GetInt("EXP_MULTI");
     }
 
 	public long ADDCERDITO()
     {
-        return (long)EXPERIENCE[ObscuredPrefs.GetInt("DENOM")];
+        return EXPERIENCE[ObscuredPrefs.GetInt("DENOM")];
     }
 
     public long DENOM_LONG_CREDIT_KENO(float CREDIT)
@@ -84,7 +84,7 @@ public class DENOM : MonoBehaviour
 
         Debug.Log("string" + s_denom* s_credit);
 
-        long t_credit = s_denom * (long)s_credit;
+        long t_credit = s_denom * s_credit;
         return t_credit;
     }
 
@@ -111,7 +111,7 @@ public class DENOM : MonoBehaviour
                 break;
         }
 
-        f_credit = (float)CREDIT * s_base;
+        f_credit = CREDIT * s_base;
 
         i_agregar_cero = Mathf.CeilToInt((f_bet_maxbet + 2) / 3);
         if (i_agregar_cero >= 3)

@@ -219,8 +219,8 @@ public class KENO_CS : MonoBehaviour
 		}
 		if (this.PREMIO[cambio] >= 1L)
 		{
-			this.VALUES.CHANGE_BALANCE((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
-			this.VALUES.MAJOR_COIN((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
+			this.VALUES.CHANGE_BALANCE(long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
+			this.VALUES.MAJOR_COIN(long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
 			ObscuredPrefs.SetInt("L_KENO", ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
 			this.HUB_G.MECANIC_SLOT.LOGROS.REFRESCARKENO(false);
 		}
@@ -533,7 +533,7 @@ public class KENO_CS : MonoBehaviour
 					this.CARTELES_HUB.UPD_EXP();
 					ObscuredPrefs.SetLong("CERDITO", ObscuredPrefs.GetLong("CERDITO") + this.DENOM.ADDCERDITO());
 					this.ANI_MONEDAS.ANIMAR_CERDIDTO();
-					this.VALUES.CHANGE_BALANCE((long)long.Parse((this.DENOM.DENOM_int() * -1).ToString()));
+					this.VALUES.CHANGE_BALANCE(long.Parse((this.DENOM.DENOM_int() * -1).ToString()));
 					if (MODO == "LONG")
 					{
 						this.AUTOPLAY = true;
@@ -561,7 +561,7 @@ public class KENO_CS : MonoBehaviour
 					this.CHECKHITS(0);
 					base.StartCoroutine(this.RONDA());
 				}
-				else if ((long)ObscuredPrefs.GetLong("BALANCE") > 100L)
+				else if (ObscuredPrefs.GetLong("BALANCE") > 100L)
 				{
 					this.SONIDO.SONAR(8);
 					this.CARGADENOM(99);
