@@ -237,8 +237,7 @@ public class KENO_CS : MonoBehaviour
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
-			string text = name;
-			if (text != null && (text == "KENO_BUTTON_RESET" || text == "KENO_BUTTON_BETMAS" || text == "KENO_BUTTON_BETMENOS" || text == "KENO_BUTTON_RANDOM" || text == "KENO_BUTTON_PLAY"))
+			if (name != null && (name == "KENO_BUTTON_RESET" || name == "KENO_BUTTON_BETMAS" || name == "KENO_BUTTON_BETMENOS" || name == "KENO_BUTTON_RANDOM" || name == "KENO_BUTTON_PLAY"))
 			{
 				this.PRESSBOTON(raycastHit.collider.gameObject);
 			}
@@ -254,10 +253,9 @@ public class KENO_CS : MonoBehaviour
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
-			string text = name;
-			if (text != null)
+			if (name != null)
 			{
-				if (text == "KENO_BUTTON_RESET" || text == "KENO_BUTTON_BETMAS" || text == "KENO_BUTTON_BETMENOS" || text == "KENO_BUTTON_RANDOM" || text == "KENO_BUTTON_PLAY")
+				if (name == "KENO_BUTTON_RESET" || name == "KENO_BUTTON_BETMAS" || name == "KENO_BUTTON_BETMENOS" || name == "KENO_BUTTON_RANDOM" || name == "KENO_BUTTON_PLAY")
 				{
 					base.StartCoroutine(this.PASAR_MODO_JUEGO());
 				}
