@@ -146,14 +146,14 @@ public class KENO_CS : MonoBehaviour
 
 	public void CARGADENOM(int cambio)
 	{
-		int num;
+		int denom_id;
 		if (cambio == 99)
 		{
-			num = this.DENOM.DENOM_GETMAX();
+			denom_id = this.DENOM.DENOM_GETMAX();
 		}
 		else
 		{
-			num = ObscuredPrefs.GetInt("DENOM") + cambio;
+			denom_id = ObscuredPrefs.GetInt("DENOM") + cambio;
 			if (cambio > 0)
 			{
 				base.StartCoroutine(this.PRESS(this.BT_BETMAS));
@@ -176,15 +176,15 @@ public class KENO_CS : MonoBehaviour
 					this.SONIDO.SONAR(7);
 				}
 			}
-			if (num < 0)
+			if (denom_id < 0)
 			{
-				num = 21;
+				denom_id = 21;
 			}
-			if (num > 21)
+			if (denom_id > 21)
 			{
-				num = 0;
+				denom_id = 0;
 			}
-			ObscuredPrefs.SetInt("DENOM", num);
+			ObscuredPrefs.SetInt("DENOM", denom_id);
 			this.TX_DENOM.Mi_SetText_sizemumber("SCOREBET", (long)this.DENOM.DENOM_int(), 0.6f, 12f);
 		}
 	}
@@ -448,14 +448,14 @@ public class KENO_CS : MonoBehaviour
 			this.GAME_SELECT.Clear();
 			this.SELECTION_N = 0;
 			this.SELECTION_W = 0;
-			int num = 0;
-			while (num < 10)
+			int elegidos = 0;
+			while (elegidos < 10)
 			{
 				this.random_d = UnityEngine.Random.Range(1, 81);
 				if (!this.GAME_SELECT.Contains(this.random_d))
 				{
 					this.GAME_SELECT.Add(this.random_d);
-					num++;
+					elegidos++;
 					this.MESH_KENO[this.random_d - 1].material = this.KENO_ON;
 				}
 			}
