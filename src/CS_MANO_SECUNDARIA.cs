@@ -69,9 +69,9 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 			this.CARTA_PALO[j] = this.CS_ARRAY_CARTA[j].R_PALO();
 			this.CARTA_NUMERO[j] = this.CS_ARRAY_CARTA[j].R_NUMERO();
 		}
-		// num takes the suit of the first non-wild card, and W_COLOR survives only if every other
+		// palo takes the suit of the first non-wild card, and W_COLOR survives only if every other
 		// non-wild card matches it, so in WILD mode wilds never break a flush.
-		int num = -1;
+		int palo = -1;
 		this.W_COLOR = true;
 		this.W_POKER = false;
 		this.W_POKER_WILD = false;
@@ -96,11 +96,11 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 			}
 			else
 			{
-				if (num == -1)
+				if (palo == -1)
 				{
-					num = this.CARTA_PALO[k];
+					palo = this.CARTA_PALO[k];
 				}
-				if (num != this.CARTA_PALO[k])
+				if (palo != this.CARTA_PALO[k])
 				{
 					this.W_COLOR = false;
 				}
