@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using CatlikeCoding.TextBox;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class KENO_CS : MonoBehaviour
@@ -82,25 +82,25 @@ public class KENO_CS : MonoBehaviour
 
 	public ArrayList GAME_RANDOM = new ArrayList();
 
-	private int random_d = default(int);
+	private int random_d;
 
-	public bool ENRONDA = default(bool);
+	public bool ENRONDA;
 
-	private int SELECTION_N = default(int);
+	private int SELECTION_N;
 
-	private int SELECTION_W = default(int);
+	private int SELECTION_W;
 
 	public long[] PREMIO = new long[11];
 
 	public string[] HITS = new string[12];
 
-	private float OLD_FAR = default(float);
+	private float OLD_FAR;
 
-	public bool AUTOPLAY = default(bool);
+	public bool AUTOPLAY;
 
 	public Camera C_3D;
 
-	public bool MODO_JUEGO = default(bool);
+	public bool MODO_JUEGO;
 
 	public GameObject GO_MODOJUEGO_GENERAL;
 
@@ -146,14 +146,14 @@ public class KENO_CS : MonoBehaviour
 
 	public void CARGADENOM(int cambio)
 	{
-		int num;
+		int denom_id;
 		if (cambio == 99)
 		{
-			num = this.DENOM.DENOM_GETMAX();
+			denom_id = this.DENOM.DENOM_GETMAX();
 		}
 		else
 		{
-			num = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("DENOM") + cambio;
+			denom_id = ObscuredPrefs.GetInt("DENOM") + cambio;
 			if (cambio > 0)
 			{
 				base.StartCoroutine(this.PRESS(this.BT_BETMAS));
@@ -176,15 +176,15 @@ public class KENO_CS : MonoBehaviour
 					this.SONIDO.SONAR(7);
 				}
 			}
-			if (num < 0)
+			if (denom_id < 0)
 			{
-				num = 21;
+				denom_id = 21;
 			}
-			if (num > 21)
+			if (denom_id > 21)
 			{
-				num = 0;
+				denom_id = 0;
 			}
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("DENOM", num);
+			ObscuredPrefs.SetInt("DENOM", denom_id);
 			this.TX_DENOM.Mi_SetText_sizemumber("SCOREBET", (long)this.DENOM.DENOM_int(), 0.6f, 12f);
 		}
 	}
@@ -197,13 +197,13 @@ public class KENO_CS : MonoBehaviour
 
 	public IEnumerator WINNER(int cambio)
 	{
-		if (this.PREMIO[cambio] >= 5L && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "10WIN")
+		if (this.PREMIO[cambio] >= 5L && ObscuredPrefs.GetString("EVENT_TIPO") == "10WIN")
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
-		if (this.PREMIO[cambio] >= 10L && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "25WIN")
+		if (this.PREMIO[cambio] >= 10L && ObscuredPrefs.GetString("EVENT_TIPO") == "25WIN")
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
 		if (this.PREMIO[cambio] >= 15L)
 		{
@@ -219,9 +219,9 @@ public class KENO_CS : MonoBehaviour
 		}
 		if (this.PREMIO[cambio] >= 1L)
 		{
-			this.VALUES.CHANGE_BALANCE((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
-			this.VALUES.MAJOR_COIN((long)long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("L_KENO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
+			this.VALUES.CHANGE_BALANCE(long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
+			this.VALUES.MAJOR_COIN(long.Parse(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]).ToString()));
+			ObscuredPrefs.SetInt("L_KENO", ObscuredPrefs.GetInt("L_KENO") + (int)this.PREMIO[cambio]);
 			this.HUB_G.MECANIC_SLOT.LOGROS.REFRESCARKENO(false);
 		}
 		yield return new WaitForSeconds(0.01f);
@@ -237,8 +237,7 @@ public class KENO_CS : MonoBehaviour
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
-			string text = name;
-			if (text != null && (text == "KENO_BUTTON_RESET" || text == "KENO_BUTTON_BETMAS" || text == "KENO_BUTTON_BETMENOS" || text == "KENO_BUTTON_RANDOM" || text == "KENO_BUTTON_PLAY"))
+			if (name != null && (name == "KENO_BUTTON_RESET" || name == "KENO_BUTTON_BETMAS" || name == "KENO_BUTTON_BETMENOS" || name == "KENO_BUTTON_RANDOM" || name == "KENO_BUTTON_PLAY"))
 			{
 				this.PRESSBOTON(raycastHit.collider.gameObject);
 			}
@@ -254,10 +253,9 @@ public class KENO_CS : MonoBehaviour
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
-			string text = name;
-			if (text != null)
+			if (name != null)
 			{
-				if (text == "KENO_BUTTON_RESET" || text == "KENO_BUTTON_BETMAS" || text == "KENO_BUTTON_BETMENOS" || text == "KENO_BUTTON_RANDOM" || text == "KENO_BUTTON_PLAY")
+				if (name == "KENO_BUTTON_RESET" || name == "KENO_BUTTON_BETMAS" || name == "KENO_BUTTON_BETMENOS" || name == "KENO_BUTTON_RANDOM" || name == "KENO_BUTTON_PLAY")
 				{
 					base.StartCoroutine(this.PASAR_MODO_JUEGO());
 				}
@@ -450,14 +448,14 @@ public class KENO_CS : MonoBehaviour
 			this.GAME_SELECT.Clear();
 			this.SELECTION_N = 0;
 			this.SELECTION_W = 0;
-			int num = 0;
-			while (num < 10)
+			int elegidos = 0;
+			while (elegidos < 10)
 			{
 				this.random_d = UnityEngine.Random.Range(1, 81);
 				if (!this.GAME_SELECT.Contains(this.random_d))
 				{
 					this.GAME_SELECT.Add(this.random_d);
-					num++;
+					elegidos++;
 					this.MESH_KENO[this.random_d - 1].material = this.KENO_ON;
 				}
 			}
@@ -526,14 +524,14 @@ public class KENO_CS : MonoBehaviour
 			if (!this.ENRONDA)
 			{
 				this.TX_SELECT.MI_SetText("SCOREBET", " ");
-				if (this.DENOM.DENOM_int() <= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("BALANCE"))
+				if (this.DENOM.DENOM_int() <= ObscuredPrefs.GetLong("BALANCE"))
 				{
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("KENO_SPIN", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("KENO_SPIN") + 1);
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EXP", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EXP") + this.DENOM.ADDEXP());
+					ObscuredPrefs.SetInt("KENO_SPIN", ObscuredPrefs.GetInt("KENO_SPIN") + 1);
+					ObscuredPrefs.SetLong("EXP", ObscuredPrefs.GetLong("EXP") + this.DENOM.ADDEXP());
 					this.CARTELES_HUB.UPD_EXP();
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("CERDITO", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("CERDITO") + this.DENOM.ADDCERDITO());
+					ObscuredPrefs.SetLong("CERDITO", ObscuredPrefs.GetLong("CERDITO") + this.DENOM.ADDCERDITO());
 					this.ANI_MONEDAS.ANIMAR_CERDIDTO();
-					this.VALUES.CHANGE_BALANCE((long)long.Parse((this.DENOM.DENOM_int() * -1).ToString()));
+					this.VALUES.CHANGE_BALANCE(long.Parse((this.DENOM.DENOM_int() * -1).ToString()));
 					if (MODO == "LONG")
 					{
 						this.AUTOPLAY = true;
@@ -561,7 +559,7 @@ public class KENO_CS : MonoBehaviour
 					this.CHECKHITS(0);
 					base.StartCoroutine(this.RONDA());
 				}
-				else if ((long)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("BALANCE") > 100L)
+				else if (ObscuredPrefs.GetLong("BALANCE") > 100L)
 				{
 					this.SONIDO.SONAR(8);
 					this.CARGADENOM(99);
@@ -624,9 +622,9 @@ public class KENO_CS : MonoBehaviour
 				}
 				else
 				{
-					if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_MATCH")
+					if (ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_MATCH")
 					{
-						CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+						ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 					}
 					this.SONIDO.SONAR_TONO(17, 0.9f, this.SELECTION_W, 0.1f);
 					this.BALL_CIRCLE[i - 1].material = this.BALL_VERDE;
@@ -637,12 +635,12 @@ public class KENO_CS : MonoBehaviour
 				yield return new WaitForSeconds(0.25f);
 			}
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_PARAM1_L"))
+		if (ObscuredPrefs.GetString("EVENT_TIPO") == "KENO_WIN" && this.SELECTION_W >= ObscuredPrefs.GetLong("EVENT_PARAM1_L"))
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("EVENT_ACTUAL", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
+			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
 		yield return base.StartCoroutine(this.WINNER(this.SELECTION_W));
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat("KENO_WIN", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat("KENO_WIN") + this.PREMIO[this.SELECTION_W]);
+		ObscuredPrefs.SetFloat("KENO_WIN", ObscuredPrefs.GetFloat("KENO_WIN") + this.PREMIO[this.SELECTION_W]);
 		yield return new WaitForSeconds(0.5f);
 		this.ENRONDA = false;
 		if (this.AUTOPLAY)
