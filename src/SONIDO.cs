@@ -1,10 +1,6 @@
-using System;
 using System.Collections;
-using System.Diagnostics;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using Debug = UnityEngine.Debug;
-using Random = UnityEngine.Random;
 
 public class SONIDO : MonoBehaviour
 {
