@@ -468,7 +468,7 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 			}
 			else
 			{
-				base.StartCoroutine(this.animarmulti(this.TEMP_MULTI));
+				StartCoroutine(this.animarmulti(this.TEMP_MULTI));
 				this.TEXT_ULTIMATE.sprite = this.POKER_GENERICO.MULTI_ULTIMATE[this.TEMP_MULTI];
 			}
 		}
@@ -564,10 +564,10 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 		{
 			// The lookup is repeated so the reference is set even when this runs before Start.
 			this.POKER_GENERICO = (GameObject.Find("DATA_MACHINE").GetComponent("POKER_GENERICO") as POKER_GENERICO);
-			this.GO_ARRAY_CARTA[id] = UnityEngine.Object.Instantiate<GameObject>(this.PF_CARTA, base.transform.position, base.transform.rotation);
+			this.GO_ARRAY_CARTA[id] = UnityEngine.Object.Instantiate<GameObject>(this.PF_CARTA, transform.position, transform.rotation);
 			this.GO_ARRAY_CARTA[id].name = "SECUNCARTA_" + id;
 			this.CS_ARRAY_CARTA[id] = (this.GO_ARRAY_CARTA[id].GetComponent("CS_CARTA") as CS_CARTA);
-			this.GO_ARRAY_CARTA[id].transform.parent = base.gameObject.transform;
+			this.GO_ARRAY_CARTA[id].transform.parent = gameObject.transform;
 			this.GO_ARRAY_CARTA[id].transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 			// Slots sit 1.05 apart starting at x -2.125, so slot 4 lands at 2.075, and each slot
 			// is 0.1 further along negative z than the one before.

@@ -16,8 +16,8 @@ public class CUERPO_HYDRA : MonoBehaviour
 		{
 			this.CABEZA2[i].SetActive(true);
 		}
-		base.StartCoroutine(this.ENTRADA());
-		base.StartCoroutine(this.temblor());
+		StartCoroutine(this.ENTRADA());
+		StartCoroutine(this.temblor());
 	}
 
 	private IEnumerator ENTRADA()
@@ -25,7 +25,7 @@ public class CUERPO_HYDRA : MonoBehaviour
 		float t = 0f;
 		while (t < 1f)
 		{
-			base.gameObject.transform.localScale = new Vector3(this.curva.Evaluate(t), this.curva.Evaluate(t), this.curva.Evaluate(t));
+			gameObject.transform.localScale = new Vector3(this.curva.Evaluate(t), this.curva.Evaluate(t), this.curva.Evaluate(t));
 			yield return new WaitForSeconds(0.01f);
 			t += 0.01f;
 		}
@@ -37,9 +37,9 @@ public class CUERPO_HYDRA : MonoBehaviour
 		for (float t = 0f; t < 1f; t += 0.01f)
 		{
 			yield return new WaitForSeconds(UnityEngine.Random.Range(0.01f, 0.03f));
-			base.gameObject.transform.localPosition = new Vector3(this.curva2.Evaluate(t) / 2f, 0f, -0.6f);
+			gameObject.transform.localPosition = new Vector3(this.curva2.Evaluate(t) / 2f, 0f, -0.6f);
 		}
-		base.StartCoroutine(this.temblor());
+		StartCoroutine(this.temblor());
 		yield break;
 	}
 

@@ -156,11 +156,11 @@ public class KENO_CS : MonoBehaviour
 			denom_id = ObscuredPrefs.GetInt("DENOM") + cambio;
 			if (cambio > 0)
 			{
-				base.StartCoroutine(this.PRESS(this.BT_BETMAS));
+				StartCoroutine(this.PRESS(this.BT_BETMAS));
 			}
 			else
 			{
-				base.StartCoroutine(this.PRESS(this.BT_BETMENOS));
+				StartCoroutine(this.PRESS(this.BT_BETMENOS));
 			}
 		}
 		if (!this.ENRONDA)
@@ -207,11 +207,11 @@ public class KENO_CS : MonoBehaviour
 		}
 		if (this.PREMIO[cambio] >= 15L)
 		{
-			yield return base.StartCoroutine(this.CARTEL_INGAME.M_MEGAWIN(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]), false));
+			yield return StartCoroutine(this.CARTEL_INGAME.M_MEGAWIN(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]), false));
 		}
 		else if (this.PREMIO[cambio] >= 5L)
 		{
-			yield return base.StartCoroutine(this.CARTEL_INGAME.M_BIGWIN(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]), false));
+			yield return StartCoroutine(this.CARTEL_INGAME.M_BIGWIN(this.DENOM.DENOM_LONG_CREDIT_KENO(this.PREMIO[cambio]), false));
 		}
 		else if (this.PREMIO[cambio] >= 1L)
 		{
@@ -257,7 +257,7 @@ public class KENO_CS : MonoBehaviour
 			{
 				if (name == "KENO_BUTTON_RESET" || name == "KENO_BUTTON_BETMAS" || name == "KENO_BUTTON_BETMENOS" || name == "KENO_BUTTON_RANDOM" || name == "KENO_BUTTON_PLAY")
 				{
-					base.StartCoroutine(this.PASAR_MODO_JUEGO());
+					StartCoroutine(this.PASAR_MODO_JUEGO());
 				}
 			}
 		}
@@ -292,7 +292,7 @@ public class KENO_CS : MonoBehaviour
 	public void OnDestroy()
 	{
 		Debug.Log("OnDestroy");
-		if (base.gameObject.activeInHierarchy && this.C_3D.fieldOfView != 30f)
+		if (gameObject.activeInHierarchy && this.C_3D.fieldOfView != 30f)
 		{
 			this.C_3D.farClipPlane = this.OLD_FAR;
 			this.C_3D.fieldOfView = 30f;
@@ -368,14 +368,14 @@ public class KENO_CS : MonoBehaviour
 		{
 			if (!this.MODO_JUEGO)
 			{
-				base.StartCoroutine(this.PASAR_MODO_JUEGO());
+				StartCoroutine(this.PASAR_MODO_JUEGO());
 			}
 			if (this.GAME_RANDOM.Count == 20)
 			{
 				this.PAYOUT(99);
 				for (int i = 0; i < 20; i++)
 				{
-					base.StartCoroutine(this.ANIMARBOLA(i, false));
+					StartCoroutine(this.ANIMARBOLA(i, false));
 					this.BALL_CIRCLE[i].material = this.BALL_BLANCO;
 					Debug.Log("comprobar" + i + ":" + this.GAME_RANDOM[i]);
 					if (this.GAME_SELECT.Contains(this.GAME_RANDOM[i]))
@@ -401,7 +401,7 @@ public class KENO_CS : MonoBehaviour
 				}
 				else
 				{
-					base.StartCoroutine(this.PARPADEO_START());
+					StartCoroutine(this.PARPADEO_START());
 				}
 			}
 			else
@@ -424,7 +424,7 @@ public class KENO_CS : MonoBehaviour
 
 	public void RANDOM()
 	{
-		base.StartCoroutine(this.PRESS(this.BT_RAND));
+		StartCoroutine(this.PRESS(this.BT_RAND));
 		if (!this.ENRONDA)
 		{
 			if (this.GAME_RANDOM.Count == 20)
@@ -432,7 +432,7 @@ public class KENO_CS : MonoBehaviour
 				this.PAYOUT(99);
 				for (int i = 0; i < 20; i++)
 				{
-					base.StartCoroutine(this.ANIMARBOLA(i, false));
+					StartCoroutine(this.ANIMARBOLA(i, false));
 					this.BALL_CIRCLE[i].material = this.BALL_BLANCO;
 					this.MESH_KENO[int.Parse(this.GAME_RANDOM[i].ToString()) - 1].material = this.KENO_OFF;
 				}
@@ -487,7 +487,7 @@ public class KENO_CS : MonoBehaviour
 
 	public void RESET()
 	{
-		base.StartCoroutine(this.PRESS(this.BT_RESET));
+		StartCoroutine(this.PRESS(this.BT_RESET));
 		if (!this.ENRONDA)
 		{
 			if (this.GAME_RANDOM.Count == 20)
@@ -496,7 +496,7 @@ public class KENO_CS : MonoBehaviour
 				for (int i = 0; i < 20; i++)
 				{
 					this.MESH_KENO[int.Parse(this.GAME_RANDOM[i].ToString()) - 1].material = this.KENO_OFF;
-					base.StartCoroutine(this.ANIMARBOLA(i, false));
+					StartCoroutine(this.ANIMARBOLA(i, false));
 					this.BALL_CIRCLE[i].material = this.BALL_BLANCO;
 				}
 			}
@@ -541,7 +541,7 @@ public class KENO_CS : MonoBehaviour
 					{
 						for (int i = 0; i < 20; i++)
 						{
-							base.StartCoroutine(this.ANIMARBOLA(i, false));
+							StartCoroutine(this.ANIMARBOLA(i, false));
 							this.BALL_CIRCLE[i].material = this.BALL_BLANCO;
 							Debug.Log("comprobar" + i + ":" + this.GAME_RANDOM[i]);
 							if (this.GAME_SELECT.Contains(this.GAME_RANDOM[i]))
@@ -557,7 +557,7 @@ public class KENO_CS : MonoBehaviour
 					this.GAME_RANDOM.Clear();
 					this.SELECTION_W = 0;
 					this.CHECKHITS(0);
-					base.StartCoroutine(this.RONDA());
+					StartCoroutine(this.RONDA());
 				}
 				else if (ObscuredPrefs.GetLong("BALANCE") > 100L)
 				{
@@ -566,13 +566,13 @@ public class KENO_CS : MonoBehaviour
 				}
 				else
 				{
-					base.StartCoroutine(this.HUB_G.CARGAR_FULL("SALE", true));
+					StartCoroutine(this.HUB_G.CARGAR_FULL("SALE", true));
 				}
 			}
 		}
 		else
 		{
-			base.StartCoroutine(this.PARPADEO_TEXT());
+			StartCoroutine(this.PARPADEO_TEXT());
 		}
 	}
 
@@ -613,7 +613,7 @@ public class KENO_CS : MonoBehaviour
 			{
 				this.GAME_RANDOM.Add(this.random_d);
 				this.BALL_NUMBER[i].MI_SetText("SCOREBET_NEGRO", string.Empty + (81 - int.Parse(this.GAME_RANDOM[i].ToString())));
-				base.StartCoroutine(this.ANIMARBOLA(i, true));
+				StartCoroutine(this.ANIMARBOLA(i, true));
 				i++;
 				if (!this.GAME_SELECT.Contains(this.random_d))
 				{
@@ -639,7 +639,7 @@ public class KENO_CS : MonoBehaviour
 		{
 			ObscuredPrefs.SetLong("EVENT_ACTUAL", ObscuredPrefs.GetLong("EVENT_ACTUAL") + 1L);
 		}
-		yield return base.StartCoroutine(this.WINNER(this.SELECTION_W));
+		yield return StartCoroutine(this.WINNER(this.SELECTION_W));
 		ObscuredPrefs.SetFloat("KENO_WIN", ObscuredPrefs.GetFloat("KENO_WIN") + this.PREMIO[this.SELECTION_W]);
 		yield return new WaitForSeconds(0.5f);
 		this.ENRONDA = false;

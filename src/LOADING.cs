@@ -20,7 +20,7 @@ public class LOADING : MonoBehaviour
 	{
 		this.DER.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-		base.StartCoroutine(this.ANIMAR());
+		StartCoroutine(this.ANIMAR());
 	}
 
 	private IEnumerator ANIMAR()
@@ -43,7 +43,7 @@ public class LOADING : MonoBehaviour
 		}
 		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		yield return new WaitForSeconds(0.01f);
-		base.StartCoroutine(this.ANIMAR());
+		StartCoroutine(this.ANIMAR());
 		yield break;
 	}
 }
