@@ -233,7 +233,7 @@ public class KENO_CS : MonoBehaviour
 		Debug.Log("pulsando");
 		this.AUTOPLAY = false;
 		Ray ray = this.C_3D.ScreenPointToRay(Input.mousePosition);
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit raycastHit;
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
@@ -249,7 +249,7 @@ public class KENO_CS : MonoBehaviour
 		Debug.Log("pulsando");
 		this.AUTOPLAY = false;
 		Ray ray = this.C_3D.ScreenPointToRay(Input.mousePosition);
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit raycastHit;
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
 			string name = raycastHit.collider.gameObject.name;
