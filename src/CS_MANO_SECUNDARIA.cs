@@ -515,20 +515,10 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 			this.TEMP_WIN = dinero;
 			this.WIN.SetActive(true);
 			this.SR_WIN.material = this.POKER_GENERICO.COLOR_WINNER[color];
-			this.TEXT_WIN.MI_SetText("GENERAL", string.Concat(new object[]
-			{
-				name,
-				"\n",
-				(dinero * this.POKER_GENERICO.MIDENOM).ToString("N0"),
-				"x",
-				this.TEMP_MULTI,
-				" = ",
-				(dinero * this.POKER_GENERICO.MIDENOM * (float)this.TEMP_MULTI).ToString("N0"),
-				string.Empty
-			}));
+			this.TEXT_WIN.MI_SetText("GENERAL", name + "\n" + (dinero * this.POKER_GENERICO.MIDENOM).ToString("N0") + "x" + this.TEMP_MULTI + " = " + (dinero * this.POKER_GENERICO.MIDENOM * this.TEMP_MULTI).ToString("N0"));
 			this.TEXT_ULTIMATE_NEXT_MULTI.sprite = this.POKER_GENERICO.MULTI_ULTIMATE[multinext];
 			this.TEXT_ULTIMATE_NEXT.sprite = this.POKER_GENERICO.MULTI_ULTIMATE[0];
-			this.POKER_GENERICO.GANAS(dinero * (float)this.TEMP_MULTI);
+			this.POKER_GENERICO.GANAS(dinero * this.TEMP_MULTI);
 			this.TEMP_MULTI = multinext;
 		}
 	}
@@ -538,19 +528,13 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 	/// </summary>
 	public void GANAS(int dinero, string name, int color)
 	{
-		if ((float)dinero > this.TEMP_WIN)
+		if (dinero > this.TEMP_WIN)
 		{
-			this.POKER_GENERICO.GANAS((float)dinero - this.TEMP_WIN);
+			this.POKER_GENERICO.GANAS(dinero - this.TEMP_WIN);
 			this.WIN.SetActive(true);
 			this.SR_WIN.material = this.POKER_GENERICO.COLOR_WINNER[color];
-			this.TEXT_WIN.MI_SetText("GENERAL", string.Concat(new string[]
-			{
-				name,
-				"\n",
-				((float)dinero * this.POKER_GENERICO.MIDENOM).ToString("n0"),
-				string.Empty
-			}));
-			this.TEMP_WIN = (float)dinero;
+			this.TEXT_WIN.MI_SetText("GENERAL", name + "\n" + ((float)dinero * this.POKER_GENERICO.MIDENOM).ToString("n0"));
+			this.TEMP_WIN = dinero;
 		}
 	}
 
@@ -571,7 +555,7 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 			this.GO_ARRAY_CARTA[id].transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 			// Slots sit 1.05 apart starting at x -2.125, so slot 4 lands at 2.075, and each slot
 			// is 0.1 further along negative z than the one before.
-			this.GO_ARRAY_CARTA[id].transform.localPosition = new Vector3(-2.125f + (float)id * 1.05f, 0f, -0.1f + (float)id * -0.1f);
+			this.GO_ARRAY_CARTA[id].transform.localPosition = new Vector3(-2.125f + id * 1.05f, 0f, -0.1f + id * -0.1f);
 			this.CS_ARRAY_CARTA[id].CARGAR_CARTA(carta);
 		}
 		else

@@ -52,7 +52,7 @@ public class ESPADA : MonoBehaviour
 				yield return new WaitForSeconds(0.03f);
 				t2 += 0.1f;
 				this.TX_ESPADA.tint = new Color(1f, 1f, 1f, Mathf.Lerp(0f, 1f, this.curva.Evaluate(t2 / 2f)));
-				this.TX_ESPADA.MI_SetNumber("BONUS", (long)Mathf.Round(Mathf.Lerp(0f, (float)premio, t2)));
+				this.TX_ESPADA.MI_SetNumber("BONUS", (long)Mathf.Round(Mathf.Lerp(0f, premio, t2)));
 			}
 		}
 		// ganado accumulates across strikes; when no picks remain, bonus_10.SELECT is set to 1.
