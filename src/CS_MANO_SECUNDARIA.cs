@@ -497,7 +497,6 @@ public class CS_MANO_SECUNDARIA : MonoBehaviour
 		this.TEXT_ULTIMATE.sprite = null;
 		yield return new WaitForSeconds(0.1f);
 		this.TEXT_ULTIMATE.sprite = this.POKER_GENERICO.MULTI_ULTIMATE[ID];
-		yield break;
 	}
 
 	/// <summary>

@@ -29,7 +29,6 @@ public class CUERPO_HYDRA : MonoBehaviour
 			yield return new WaitForSeconds(0.01f);
 			t += 0.01f;
 		}
-		yield break;
 	}
 
 	private IEnumerator temblor()
@@ -40,7 +39,6 @@ public class CUERPO_HYDRA : MonoBehaviour
 			gameObject.transform.localPosition = new Vector3(this.curva2.Evaluate(t) / 2f, 0f, -0.6f);
 		}
 		StartCoroutine(this.temblor());
-		yield break;
 	}
 
 	public AnimationCurve curva;

@@ -62,7 +62,6 @@ public class ESPADA : MonoBehaviour
 		{
 			this.bonus_10.SELECT = 1;
 		}
-		yield break;
 	}
 
 	public AnimationCurve curva;

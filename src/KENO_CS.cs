@@ -225,7 +225,6 @@ public class KENO_CS : MonoBehaviour
 			this.HUB_G.MECANIC_SLOT.LOGROS.REFRESCARKENO(false);
 		}
 		yield return new WaitForSeconds(0.01f);
-		yield break;
 	}
 
 	private void PULSAR_DOWN()
@@ -324,7 +323,6 @@ public class KENO_CS : MonoBehaviour
 		this.MODO_JUEGO = false;
 		this.HUB_G.DESBLOCK_SALA();
 		this.HUB_G.MAQUINASNUEVAS();
-		yield break;
 	}
 
 	public IEnumerator PASAR_MODO_JUEGO()
@@ -346,7 +344,6 @@ public class KENO_CS : MonoBehaviour
 		this.GO_MODOJUEGO_GENERAL.transform.localPosition = new Vector3(0f, -0.45f, 0f);
 		this.GO_MODOJUEGO_MESA.transform.localPosition = new Vector3(0f, 0.2f, 1.75f);
 		this.GO_MODOJUEGO_MESA.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-		yield break;
 	}
 
 	public void PRESSBOTON(GameObject PRESS)
@@ -359,7 +356,6 @@ public class KENO_CS : MonoBehaviour
 	public IEnumerator PRESS(GameObject PRESS)
 	{
 		yield return new WaitForSeconds(0.1f);
-		yield break;
 	}
 
 	public void SELECTION(int id)
@@ -586,7 +582,6 @@ public class KENO_CS : MonoBehaviour
 		this.TX_SELECT.MI_SetText("SCOREBET_AMARILLO", "PRESS\nSTART!");
 		yield return new WaitForSeconds(0.1f);
 		this.TX_SELECT.MI_SetText("SCOREBET", "PRESS\nSTART!");
-		yield break;
 	}
 
 	public IEnumerator PARPADEO_TEXT()
@@ -599,7 +594,6 @@ public class KENO_CS : MonoBehaviour
 		this.TX_SELECT.MI_SetText("SCOREBET_AMARILLO", "SELECT\n" + (10 - this.SELECTION_N) + " MORE NUMBERS\nTO PLAY");
 		yield return new WaitForSeconds(0.1f);
 		this.TX_SELECT.MI_SetText("SCOREBET", "SELECT\n" + (10 - this.SELECTION_N) + " MORE NUMBERS\nTO PLAY");
-		yield break;
 	}
 
 	public IEnumerator RONDA()
@@ -647,7 +641,6 @@ public class KENO_CS : MonoBehaviour
 		{
 			this.PLAY("LONG");
 		}
-		yield break;
 	}
 
 	public IEnumerator ANIMARBOLA(int id, bool aparecer)
@@ -676,6 +669,5 @@ public class KENO_CS : MonoBehaviour
 				this.BALL[id].transform.localScale = new Vector3(0f, 0f, 0f);
 			}
 		}
-		yield break;
 	}
 }

@@ -44,6 +44,5 @@ public class LOADING : MonoBehaviour
 		this.IZQ.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		yield return new WaitForSeconds(0.01f);
 		StartCoroutine(this.ANIMAR());
-		yield break;
 	}
 }
